@@ -1,0 +1,6 @@
+public enum GameExitReason
+{
+	NONE,
+	QUIT,
+	LEVEL_COMPLETE
+}

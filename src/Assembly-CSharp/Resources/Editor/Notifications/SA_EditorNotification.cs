@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum SA_EditorNotificationType {
+	Message,
+	Achievement,
+	Leaderboards,
+	Error
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+
+
+public interface ISecretData
+{
+	long IdForSecret { get; }
+}

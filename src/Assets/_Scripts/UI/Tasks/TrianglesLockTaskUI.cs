@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TrianglesLockTaskUI : CodeButtonTaskUI
+{
+	private string openCode = "3816";
+	private string defaultCode = "0000";
+
+	protected override void Reset()
+	{
+		base.Reset();
+		
+		if (buttons != null)
+		{
+			for (int i = 0; i < buttons.Length; i++)
+			{
+				buttons[i].currentValue = Util.CharToNumber(defaultCode[i]);
+			}
+		}
+	}
+	
+	protected override bool GetResultStatus()
+	{
+		for (int i = 0; i < buttons.Length; i++)
+		{
+            if (buttons[i].currentValue != Util.CharToNumber(openCode[i]))
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+[AttributeUsage(AttributeTargets.Property)]
+public class DataFieldAttribute : Attribute {
+
+    public DataFieldAttribute(string key) {
+        Key = key;
+    }
+
+    public string Key { get; private set; }
+}

@@ -1,0 +1,7 @@
+public class SavePaymentRequest : OnlineRequest
+{
+    protected override string Path {
+        get { return "/payment/save"; }
+    }
+
+}

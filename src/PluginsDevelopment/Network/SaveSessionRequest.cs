@@ -1,0 +1,8 @@
+public class SaveSessionRequest : OnlineRequest
+{
+    protected override string Path {
+        get {
+            return "/session/save"; 
+        }
+    }
+}
