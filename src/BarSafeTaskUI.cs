@@ -12,10 +12,10 @@ public class BarSafeTaskUI : CodeButtonTaskUI {
 	}
 
 	protected override bool GetResultStatus() {
-		if (buttons[0].currentValue == Util.CharToNumber(openCode[0]) &&
-			buttons[1].currentValue == Util.CharToNumber(openCode[1]) &&
-			buttons[2].currentValue == Util.CharToNumber(openCode[2]) &&
-			buttons[3].currentValue == Util.CharToNumber(openCode[3])) {
+		if (buttons[0].currentValue == Utils.CharToNumber(openCode[0]) &&
+			buttons[1].currentValue == Utils.CharToNumber(openCode[1]) &&
+			buttons[2].currentValue == Utils.CharToNumber(openCode[2]) &&
+			buttons[3].currentValue == Utils.CharToNumber(openCode[3])) {
 			InventaryPanelUI.RemoveItem(QuestItemType.LEVEL_3_SAFE_CODE_PAPER);
 			ClientDataVo.userData.UseItem(QuestItemType.LEVEL_3_SAFE_CODE_PAPER);
 

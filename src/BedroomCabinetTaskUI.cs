@@ -5,14 +5,14 @@ public class BedroomCabinetTaskUI : CodeButtonTaskUI {
 		base.Reset();
 		if (buttons != null) {
 			for (var i = 0; i < buttons.Length; i++) {
-				buttons[i].currentValue = Util.CharToNumber(defaultCode[i]);
+				buttons[i].currentValue = Utils.CharToNumber(defaultCode[i]);
 			}
 		}
 	}
 
 	protected override bool GetResultStatus() {
 		for (var i = 0; i < buttons.Length; i++) {
-			if (buttons[i].currentValue != Util.CharToNumber(openCode[i])) {
+			if (buttons[i].currentValue != Utils.CharToNumber(openCode[i])) {
 				return false;
 			}
 		}

@@ -62,7 +62,7 @@ public class PadLockUI : CommonTaskUI
 	{
 		for (int i = 0; i < spinLocks.Length; i++)
 		{
-			if (spinLocks[i].currentValue != Util.CharToNumber(openVal[i]))
+			if (spinLocks[i].currentValue != Utils.CharToNumber(openVal[i]))
 			{
 				return;
 			}
@@ -85,7 +85,7 @@ public class PadLockUI : CommonTaskUI
 	{
 		for (int i = 0; i < spinLocks.Length; i++)
 		{
-			spinLocks[i].currentValue = Util.CharToNumber(initVal[i]);
+			spinLocks[i].currentValue = Utils.CharToNumber(initVal[i]);
 			spinLocks[i].isEnabled = true;
 		}
 	}

@@ -7,7 +7,7 @@ using UnityEngine;
 public abstract class OnlineRequest
 {
     private const float TIMEOUT = 10; //seconds
-    private const string SERVER_URL = "http://203.0.113.10:8080/service/";
+    public static readonly string SERVER_URL = Environment.GetEnvironmentVariable("SERVER_URL") ?? "http://203.0.113.10:8080/service/";
     
     private Action<bool, object> callback;
 

@@ -22,7 +22,7 @@ public class SurgerySafeTaskUI : DoorLockTaskUI {
     protected override void GetButtonItem(Transform child) {
         ImageStateButtonUI button = AddComponent<ImageStateButtonUI>(child);
         button.clickCallback = OnButtonChange;
-        button.defImageIndex = Util.CharToNumber(initCode[button.index - 1]);
+        button.defImageIndex = Utils.CharToNumber(initCode[button.index - 1]);
         letterBtnList[button.index - 1] = button;
     }
 
@@ -50,7 +50,7 @@ public class SurgerySafeTaskUI : DoorLockTaskUI {
                 }
             }
 
-            Util.DebugLog(code + " = 120321203");
+            Utils.DebugLog(code + " = 120321203");
 
             ClientDataVo.userData.WriteCachedParam(CachedParam.LEVEL_2_SURGERY_CODE, code);
 

@@ -77,7 +77,7 @@ public class SpinnerUI : ClipUI {
             _currentArea = 0;
         }
 
-        Util.DebugLog(name + " currentArea: " + currentArea);
+        Utils.DebugLog(name + " currentArea: " + currentArea);
         return _currentArea * areaPart;
     }
 

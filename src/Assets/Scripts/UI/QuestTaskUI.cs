@@ -356,7 +356,7 @@ public class QuestTaskUI : ClipUI
 
     public void ItemUsed(QuestItemType itemType)
     {
-        Util.DebugLog("ItemUsed: " + itemType.ToString());
+        Utils.DebugLog("ItemUsed: " + itemType.ToString());
         
         if (itemType == QuestItemType.LEVEL_2_DOOR_KEY_1 ||
             itemType == QuestItemType.LEVEL_2_DOOR_KEY_2 ||

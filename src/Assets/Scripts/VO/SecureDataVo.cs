@@ -180,15 +180,15 @@ public class SecureDataVo
 		else
 		{
 			string decodedData = GetDecodedData(encodedData,loginStatusEncription);
-			Util.DebugLog("> SecureDataVo Local data: "+decodedData);
+			Utils.DebugLog("> SecureDataVo Local data: "+decodedData);
 			if(!IsDataValid(decodedData))
 			{
-				Util.DebugLog("> SecureDataVo Local data is inValid! ");
+				Utils.DebugLog("> SecureDataVo Local data is inValid! ");
 				LoadEmptyData(MobileHandler.isServiceLoaded);
 			}
 			else
 			{
-				Util.DebugLog("> SecureDataVo Local data is Valid!");
+				Utils.DebugLog("> SecureDataVo Local data is Valid!");
 			}
 		}	
 	}
@@ -199,14 +199,14 @@ public class SecureDataVo
 		{
 			string decodedvirtualData = GetDecodedData(MobileHandler.GetLastSave(),EncryptType.PLAYER);
 			
-			Util.DebugLog("> SecureDataVo Virtual Data: " + decodedvirtualData);
+			Utils.DebugLog("> SecureDataVo Virtual Data: " + decodedvirtualData);
 			if(IsDataValid(decodedvirtualData))
 			{
 				float localTs = this.saveTs;
 				
 				encodedData = GetEncodedData(decodedvirtualData,EncryptType.PLAYER_DEVICE);
 				
-				Util.DebugLog("> SecureDataVo virtual data is Valid! localTs: " + localTs + ", saveTs: " + this.saveTs);
+				Utils.DebugLog("> SecureDataVo virtual data is Valid! localTs: " + localTs + ", saveTs: " + this.saveTs);
 				
 				MobileHandler.CheckConsumableItems();
 				
@@ -241,7 +241,7 @@ public class SecureDataVo
 	
 	public void ReloadUserData(System.Action completeCallback)
 	{
-		Util.DebugLog ("> SecureDataVo ReloadUserData!");
+		Utils.DebugLog ("> SecureDataVo ReloadUserData!");
 		savesReloadCallback = completeCallback;
 		if(!MobileHandler.isSavesLoaded)
 		{
@@ -257,7 +257,7 @@ public class SecureDataVo
 	{
 		this.SaveLocalData();
 		
-		Util.DebugLog ("> SecureDataVo SaveToVirtualStorage!");
+		Utils.DebugLog ("> SecureDataVo SaveToVirtualStorage!");
 		
 		string decodedData = GetDecodedData(encodedData, loginStatusEncription);
 		string encriptedData = GetEncodedData(decodedData,EncryptType.PLAYER);

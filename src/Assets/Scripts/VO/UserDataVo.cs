@@ -446,7 +446,7 @@ public class UserDataVo {
 
 	
 	public void ItemPurchaseCompleted(string itemName, bool success, System.Action saveDataCallback) {
-		Util.DebugLog(">UserDataVo ItemPurchaseCompleted");
+		Utils.DebugLog(">UserDataVo ItemPurchaseCompleted");
 		if(success)
 		{
 			bool advertVisible = !disableAdvertisements && !hasUnlimitedItem;

@@ -32,7 +32,7 @@ public class ViewLoader : ClipUI
         float initTime = Time.realtimeSinceStartup;
 		ResourceRequest resReq  = Resources.LoadAsync<GameObject>("Prefabs/Level_" + ClientDataVo.userData.currentLevel + "/Screens/" + viewToOpen.imageToLoad);
 		yield return resReq;
-        Util.DebugLog("LoadingTime (" + viewToOpen.imageToLoad + "): " + (Time.realtimeSinceStartup - initTime));
+        Utils.DebugLog("LoadingTime (" + viewToOpen.imageToLoad + "): " + (Time.realtimeSinceStartup - initTime));
 		GameObject resourceObj = (GameObject)resReq.asset;
 		Sprite sprite = null;
 		

@@ -19,7 +19,7 @@ public class HintLoader : ClipUI
 	{
 		if (wwwLoader != null)
 		{
-			Util.DebugLog("> HintLoader Hint load is in progress!!!");
+			Utils.DebugLog("> HintLoader Hint load is in progress!!!");
 			return;
 		}
 		
@@ -32,7 +32,7 @@ public class HintLoader : ClipUI
 	IEnumerator FileLoader()
 	{
 		videoLoaded = false;
-		Util.DebugLog("> HintLoader FileLoader: " + hint.hintUrl);
+		Utils.DebugLog("> HintLoader FileLoader: " + hint.hintUrl);
 		wwwLoader = new WWW(hint.hintUrl);
 		
 		yield return wwwLoader;
@@ -41,13 +41,13 @@ public class HintLoader : ClipUI
 		{
 			if (wwwLoader != null)
 			{
-				Util.DebugLog("> HintLoader Load stopped! error: " + wwwLoader.error);
+				Utils.DebugLog("> HintLoader Load stopped! error: " + wwwLoader.error);
 				ClearLoader();
 				VideoLoadCompleted(false);
 			}
 			else
 			{
-				Util.DebugLog("> HintLoader Load canceled!");
+				Utils.DebugLog("> HintLoader Load canceled!");
 			}
 		}
 		else
@@ -62,7 +62,7 @@ public class HintLoader : ClipUI
 	bool videoLoaded;
 	public void PlayVideo(HintDataVo hint)
 	{
-		Util.DebugLog("> HintLoader PlayVideo");
+		Utils.DebugLog("> HintLoader PlayVideo");
 		if (wwwLoader == null)
 		{
 			videoInitPlay = true;
@@ -92,7 +92,7 @@ public class HintLoader : ClipUI
 		loadedCallback = null;
 		ClearLoader();
 
-		Util.DebugLog("> HintLoader VideoLoadCompleted success: " + success);
+		Utils.DebugLog("> HintLoader VideoLoadCompleted success: " + success);
 		if (callback != null)
 			callback(success);
 	}

@@ -93,7 +93,7 @@ public class HintUI : ClipUI
 
 		if (levelHint.isHintAvailable)
 		{
-			Util.DebugLog("Hint url: " + levelHint.hintData.hintUrl);
+			Utils.DebugLog("Hint url: " + levelHint.hintData.hintUrl);
 		}
 		
 		hintPopupUI.UpdateHint(levelHint.hintData);
@@ -102,7 +102,7 @@ public class HintUI : ClipUI
 	bool increaseCashOnHint;
 	void OnHintAccept()
 	{
-		Util.DebugLog("> HintUI OnHintAccept isHintAvailable: " + isHintAvailable.ToString());
+		Utils.DebugLog("> HintUI OnHintAccept isHintAvailable: " + isHintAvailable.ToString());
 		increaseCashOnHint = false;
 		if (isHintAvailable)
 		{
@@ -161,7 +161,7 @@ public class HintUI : ClipUI
 	
 	void PlayHintVideo()
 	{
-		Util.DebugLog("> HintUI PlayHintVideo ID = " + levelHint.hintData.hintId);
+		Utils.DebugLog("> HintUI PlayHintVideo ID = " + levelHint.hintData.hintId);
 		hintLoader.PlayVideo(levelHint.hintData);
         MobileHandler.SendStatisticEvent("Hint", "Play", "Level_" + ClientDataVo.userData.currentLevel + "_Hint_" + levelHint.hintData.hintId);
 		loadingPanelUI.Close();
@@ -169,7 +169,7 @@ public class HintUI : ClipUI
 	
 	void SkipHint()
 	{
-		Util.DebugLog("> HintUI SkipHint ID = " + levelHint.hintData.hintId);
+		Utils.DebugLog("> HintUI SkipHint ID = " + levelHint.hintData.hintId);
 		levelHint.hintData.SkipHint();
         MobileHandler.SendStatisticEvent("Hint", "Play", "Level_" + ClientDataVo.userData.currentLevel + "_Hint_" + levelHint.hintData.hintId);
 		loadingPanelUI.Close();

@@ -118,12 +118,12 @@ public class QuestAnimationTrigger : MessageActivator
 	
 	void CheckActivation()
 	{
-        Util.DebugLog(name + "CheckActivation");
+        Utils.DebugLog(name + "CheckActivation");
 		if (!animationClip.isPlaying)
 		{
             if (animationStep == QuestStep.NONE || !ClientDataVo.userData.isQuestStepCompleted(animationStep))
 			{
-				Util.DebugLogWarning("Animation " + name + " begin play!");
+				Utils.DebugLogWarning("Animation " + name + " begin play!");
 
                 if (updateStepOnPlay)
                 {

@@ -41,7 +41,7 @@ public class Main : ClipUI
 	{
 		base.OnInit ();
 
-		Util.DebugLog("> Main: OnInit");
+		Utils.DebugLog("> Main: OnInit");
 
         LoadingScreenUI.Show();
 
@@ -55,14 +55,14 @@ public class Main : ClipUI
 
 	private void OnMobileApiInited() 
 	{
-		Util.DebugLog("> Main: OnMobileApiInited");
+		Utils.DebugLog("> Main: OnMobileApiInited");
 
 		MobileHandler.LoadSavedGames(ContinueInit);
 	}
 
 	private void ContinueInit() 
 	{
-		Util.DebugLog("> Main: Device id: " + MobileHandler.deviceId);
+		Utils.DebugLog("> Main: Device id: " + MobileHandler.deviceId);
 
         ClientDataVo.LoadGameData();
 
@@ -158,7 +158,7 @@ public class Main : ClipUI
         if (!hideBanner)
         {
             advertBannerHeight = MobileHandler.bannerHeight;
-            Util.DebugLog("> Main Banner height: " + advertBannerHeight);
+            Utils.DebugLog("> Main Banner height: " + advertBannerHeight);
         }
         
         float screenHeight2 = screenRealRectSize.x / (screenRealRectSize.y - advertBannerHeight);
@@ -256,7 +256,7 @@ public class Main : ClipUI
     
     private void DestroyGame() 
     {
-        Util.DebugLog("> Main: DestroyGame");
+        Utils.DebugLog("> Main: DestroyGame");
 
         LoadingScreenUI.Show();
         ClientDataVo.userData.updateLevelTime();
@@ -269,7 +269,7 @@ public class Main : ClipUI
         Resources.UnloadUnusedAssets();
         if (userInterface == null) 
         {
-            Util.DebugLog("> Main: LoadResource Prefabs/UserInterface");
+            Utils.DebugLog("> Main: LoadResource Prefabs/UserInterface");
 
             commonUI.LoadResource("Prefabs/UserInterface", UILoaded);
         }
@@ -288,7 +288,7 @@ public class Main : ClipUI
     
     private void UILoaded(GameObject obj) 
     {
-        Util.DebugLog("> Main: UILoaded");
+        Utils.DebugLog("> Main: UILoaded");
 
         userInterface = ClipUI.AddComponent<UserInterface>(obj);
         userInterface.transform.SetParent(container, false);
@@ -362,6 +362,6 @@ public class Main : ClipUI
 		yield return wwwLoader;
 		ClientDataVo.userData.tdp4PromoSended = string.IsNullOrEmpty(wwwLoader.error);
 		
-		Util.DebugLog("Sended promo: " + ClientDataVo.userData.tdp4PromoCode + " success: " + ClientDataVo.userData.tdp4PromoSended + ", error: " + wwwLoader.error);
+		Utils.DebugLog("Sended promo: " + ClientDataVo.userData.tdp4PromoCode + " success: " + ClientDataVo.userData.tdp4PromoSended + ", error: " + wwwLoader.error);
 	}
 }

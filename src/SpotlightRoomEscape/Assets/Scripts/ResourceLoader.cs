@@ -31,7 +31,7 @@ public class ResourceLoader : ClipUI
 		
 		yield return reqView;
 		
-		Util.DebugLog("LoadingTime (" + resourcePath + "): " + (Time.realtimeSinceStartup - initTime));
+		Utils.DebugLog("LoadingTime (" + resourcePath + "): " + (Time.realtimeSinceStartup - initTime));
         
 		if (instantiate)
 		{

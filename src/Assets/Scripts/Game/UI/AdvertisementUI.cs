@@ -18,7 +18,7 @@ public class AdvertisementUI : ClipUI {
 
   public void ShowAdvert(Action<ShowResult> advertCompleteCallback){
     this.advertCompleteCallback = advertCompleteCallback;
-    Util.DebugLog ("> AdvertisementUI ShowAdvertisement");
+    Utils.DebugLog ("> AdvertisementUI ShowAdvertisement");
     if (Advertisement.isInitialized && Advertisement.IsReady() && Advertisement.isSupported) {
       Advertisement.Show(null, options);
     } else {
@@ -29,7 +29,7 @@ public class AdvertisementUI : ClipUI {
   }
 
   private void AdvertResultCallback (ShowResult showResult){
-    Util.DebugLog ("> AdvertisementUI showResult: " + showResult.ToString ());
+    Utils.DebugLog ("> AdvertisementUI showResult: " + showResult.ToString ());
     this.showResult = showResult;
     switch (showResult) {
     case ShowResult.Finished: 

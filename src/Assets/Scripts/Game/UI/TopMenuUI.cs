@@ -49,7 +49,7 @@ public class TopMenuUI : ClipUI {
   }
 
   public void ResetHintButtonTweening (bool enableTween) {
-    hintButton.GetComponentInChildren <UIColorTween>().StopTween();
+    hintButton.GetComponentInChildren <UIColorTween>(true).StopTween();
     if (hintRoutine != null) {
       StopCoroutine (hintRoutine);
     }
@@ -75,8 +75,8 @@ public class TopMenuUI : ClipUI {
   }
 
   public void UpdateHintsCount (string hintsCount) {
-    UnityEngine.UI.Image image = hintButton.GetComponentInChildren <UIColorTween> ().GetComponentInChildren <Image> ();
-    Text text = image.GetComponentInChildren <Text> ();
+    UnityEngine.UI.Image image = hintButton.GetComponentInChildren <UIColorTween> (true).GetComponentInChildren <Image> (true);
+    Text text = image.GetComponentInChildren <Text> (true);
     text.text = hintsCount;
   }
 

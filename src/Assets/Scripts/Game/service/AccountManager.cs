@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using com.bririvex.common.managers;
 using UnityEngine;
 
 	public class AccountManager : Singleton<AccountManager>

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
-using com.bririvex.common.managers;
-using com.bririvex.common.mobile;
 using com.bririvex.common.vo;
-using assets.game.scripts.components.ui;
 
 public class HintShopUI : PanelUI {
 
@@ -72,7 +69,7 @@ public class HintShopUI : PanelUI {
 
     private void OnUserLoggedIn() {
 
-        Util.DebugLog("> ShopUI OnUserLoggedIn");
+        Utils.DebugLog("> ShopUI OnUserLoggedIn");
 
         if (MobileHandler.isServiceLoaded) {
 
@@ -200,7 +197,7 @@ public class HintShopUI : PanelUI {
 
     private void UpdateProductList() {
 
-        Util.DebugLog("> HintShopUI UpdateProductList:");
+        Utils.DebugLog("> HintShopUI UpdateProductList:");
 
         List<ProductInfoVo> productInfoList = MobileHandler.GetProducts();
 
@@ -208,7 +205,7 @@ public class HintShopUI : PanelUI {
 
             for (var i = 0; i < productInfoList.Count; ++i) {
 
-                Util.DebugLog("> HintShopUI UpdateProduct Info: " + productInfoList[i].productName + " localizedPrice: " + productInfoList[i].localizedPrice);
+                Utils.DebugLog("> HintShopUI UpdateProduct Info: " + productInfoList[i].productName + " localizedPrice: " + productInfoList[i].localizedPrice);
 
                 for (int j = 0; j < productList.Count; j++) {
 

@@ -21,6 +21,14 @@ public static class Utils
 
     }
 
+    public static void DebugLogWarning(string output) {
+        UnityEngine.Debug.LogWarning(output);
+    }
+
+    public static int CharToNumber(char c) {
+        return c - '0';
+    }
+
     public static T GetAttr<T, A>(object obj) where T : Attribute {
         return (T)Attribute.GetCustomAttribute(ForValue<A>(obj), typeof(T));
     }

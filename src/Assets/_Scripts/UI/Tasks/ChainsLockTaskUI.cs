@@ -17,7 +17,7 @@ public class ChainsLockTaskUI : CodeButtonTaskUI
         {
             for (int i = 0; i < buttons.Length; i++)
             {
-                buttons[i].currentValue = Util.CharToNumber(defaultCode[i]);
+                buttons[i].currentValue = Utils.CharToNumber(defaultCode[i]);
             }
             updateBackgroundImages();
         }

@@ -43,7 +43,7 @@ public class EmblemLockTaskUI : CodeButtonTaskUI
                 }
                 else
                 {
-                    buttons[i].currentValue = Util.CharToNumber(defaultCode[i]);
+                    buttons[i].currentValue = Utils.CharToNumber(defaultCode[i]);
                 }
             }
         }
@@ -53,7 +53,7 @@ public class EmblemLockTaskUI : CodeButtonTaskUI
     {
         for (int i = 0; i < buttons.Length; i++)
         {
-            if (buttons[i].currentValue != (buttons[i].asciiNumbers ? openCode[i] : Util.CharToNumber(openCode[i])))
+            if (buttons[i].currentValue != (buttons[i].asciiNumbers ? openCode[i] : Utils.CharToNumber(openCode[i])))
             {
                 return false;
             }

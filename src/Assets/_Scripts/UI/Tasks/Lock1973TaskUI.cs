@@ -13,7 +13,7 @@ public class Lock1973TaskUI : CodeButtonTaskUI
         {
             for (int i = 0; i < buttons.Length; i++)
             {
-                buttons[i].currentValue = Util.CharToNumber(defaultCode[i]);
+                buttons[i].currentValue = Utils.CharToNumber(defaultCode[i]);
             }
         }
     }
@@ -22,7 +22,7 @@ public class Lock1973TaskUI : CodeButtonTaskUI
     {
         for (int i = 0; i < buttons.Length; i++)
         {
-            if (buttons[i].currentValue != Util.CharToNumber(openCode[i]))
+            if (buttons[i].currentValue != Utils.CharToNumber(openCode[i]))
             {
                 return false;
             }

@@ -48,7 +48,7 @@ public class SafeCodeItem : ClipUI
 	
 	public void SelectSprite()
 	{
-		int num = Util.CharToNumber(ClientDataVo.userData.safeCode[_index - 1]);
+		int num = Utils.CharToNumber(ClientDataVo.userData.safeCode[_index - 1]);
 
         spriteImage.sprite = spriteHolder.spriteArray[num];
 	}

@@ -40,7 +40,7 @@ public class SymbolsTaskUI : CodeButtonTaskUI
         {
             for (int i = 0; i < buttons.Length; i++)
             {
-                buttons[i].currentValue = Util.CharToNumber(defaultCode[i]);
+                buttons[i].currentValue = Utils.CharToNumber(defaultCode[i]);
             }
             updateBackgroundImages();
         }

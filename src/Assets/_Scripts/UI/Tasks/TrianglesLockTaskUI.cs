@@ -14,7 +14,7 @@ public class TrianglesLockTaskUI : CodeButtonTaskUI
 		{
 			for (int i = 0; i < buttons.Length; i++)
 			{
-				buttons[i].currentValue = Util.CharToNumber(defaultCode[i]);
+				buttons[i].currentValue = Utils.CharToNumber(defaultCode[i]);
 			}
 		}
 	}
@@ -23,7 +23,7 @@ public class TrianglesLockTaskUI : CodeButtonTaskUI
 	{
 		for (int i = 0; i < buttons.Length; i++)
 		{
-            if (buttons[i].currentValue != Util.CharToNumber(openCode[i]))
+            if (buttons[i].currentValue != Utils.CharToNumber(openCode[i]))
 			{
 				return false;
 			}

@@ -584,7 +584,7 @@ public class InteractiveView : ImageUI
 	{
 		if (inGlobalIerarchy)
 		{
-			Util.DebugLog("UpdateView: " + view.name);
+			Utils.DebugLog("UpdateView: " + view.name);
 			if (activeView != view)
 			{
 				activeView.UnloadImage();

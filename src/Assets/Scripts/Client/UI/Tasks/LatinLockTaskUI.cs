@@ -58,7 +58,7 @@ public class LatinLockTaskUI : SpinnerTaskUI {
 	
 	protected bool GetResultStatus() {
 		for(int i=0; i<buttons.Length; i++) {
-			if(buttons[i].currentValue != Util.CharToNumber(openCode[i])) return false;
+			if(buttons[i].currentValue != Utils.CharToNumber(openCode[i])) return false;
 		}
 		return true;
 	}
@@ -66,7 +66,7 @@ public class LatinLockTaskUI : SpinnerTaskUI {
 	protected void Reset() {
 		LockButtons(false);
 		if(buttons != null) for(int i=0; i<buttons.Length; i++) {
-			buttons[i].currentValue = Util.CharToNumber(defaultCode[i]);
+			buttons[i].currentValue = Utils.CharToNumber(defaultCode[i]);
 		}
 	}
 	

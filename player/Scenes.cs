@@ -1,0 +1,312 @@
+// The scene and prefab builders: each layout is a tree in a small text notation, one node a line,
+// indentation = depth: `Name : Comp1, Comp2 "text" [sprite] field=value`. "text" adds a Text, [sprite] an Image
+// ([] without sprite), field=value sets a public field/property of a component on the node once the tree is
+// built (@Path = a node of this tree or its component, a,b = array/list, names of sprites/clips = placeholders).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
+using StandIn;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Scenes
+{
+	const string Singletons = @"
+OnlineManager : OnlineManager
+AccountManager : AccountManager
+FacebookManager : FacebookManager";
+
+	const string Alert = @"
+TitleLabel """"
+TextLabel """"
+CancelButton ""Cancel""";
+
+	const string Main = @"
+Main : Canvas, Main worldCamera=@Camera
+  Camera : Camera
+  ScaleContainer sizeDelta=1280,720
+  Common
+    Alert
+      Alert1Button []
+        ALERT
+      Alert2Button []
+        ALERT
+        OkButton """"
+      Alert3Button []
+        ALERT
+        OkButton """"
+        OkButton2 """"
+    LoadingScreen []
+      LoadingLabel """"
+    ResourceLoader
+    ScreenLock []
+    Shop
+      HintShop []
+        TitleLabel """"
+        CurrencyLabel """"
+        Products
+          hints_pack_0
+            BuyBtn """"
+          hints_pack_8
+            BuyBtn """"
+          hints_pack_18
+            BuyBtn """"
+          hints_pack_30
+            BuyBtn """"
+          hints_pack_unlim
+            BuyBtn """"
+        Advert
+          Enabled
+            AdvButton """"
+          Disabled
+            TextLabel """"
+            TimerLabel """"
+        CloseButton ""Close""
+    Advertisement : AdvertisementUI
+  AudioManager
+  AdButton """"";
+
+	const string Languages = "spriteArray=ENGLISH,RUSSIAN,SPANISH,JAPAN,POLISH,FRENCH,GERMAN,KOREAN,PORTUGUESE";
+
+	const string UserInterface = @"
+UserInterface
+  EnterGamePanel : EnterGamePanelUI rateUsLabel=@RateUsLabel followUsLabel=@FollowUsLabel
+    PlayButton """"
+    MusicToggle
+    SfxToggle
+    LanguageStateBtn : SpriteHolder [] " + Languages + @"
+    QuitBtn """"
+    RateUsLabel """"
+    RateButton
+    FollowUsLabel """"
+    VkButton
+    FacebookButton
+  LevelsPanel
+    Level_1 """"
+    Level_2 """"
+    Level_3 """"
+    Level_4 """"
+    Level_5 """"
+    Level_6 """"
+    Level_7 """"
+    Level_8 """"
+    CloseButton ""Back""";
+
+	const string Game = @"
+Game
+  GuiControls
+    LeftButton
+    RightButton
+    BackButton
+    InteractiveLabel """"
+  InventaryPanel : InventaryPanelUI [] infoPupupUI=@ItemInfoPanel
+    InfoButton
+    ItemPanel
+      ItemsGrid
+  TopMenu
+    SettingsButton
+    HintButton
+      HintTween : UIColorTween []
+        HintsCount """"
+    HintsAlert []
+      ALERT
+  SettingsPanel []
+    ContinueButton """"
+    MusicToggle
+    SfxToggle
+    LanguageStateBtn : SpriteHolder [] " + Languages + @"
+    QuitBtn """"
+    AdButton """"
+    RestoreButton """"
+  Tutorial
+    HelpComponent []
+  FadeScreen []
+  Hint : HintUI hintLoader=@HintLoader
+    HintLoader : HintLoader
+    LoadinScreen []
+      LoadingLabel """"
+      CancelButton """"
+    HintPopup []
+      TitleLabel """"
+      PriceLabel """"
+      CurrencyLabel """"
+      TextLabel """"
+      ShowButton """"
+      CloseButton ""Close""
+  ItemInfoPanel : InfoPopupUI []
+    Item
+      ItemImage []
+    InfoItem
+      ItemImage []
+      PromoLabel """"
+    NameLabel """"
+  GameCompletePanel : GameCompletePanelUI [] interstitialPanelUI=@InterstitialPanel levelCompleteScreens=level_1,level_2,level_3,level_4,level_5,level_6,level_7,level_8
+    TitleLabel """"
+    TextLabel """"
+    LevelImage []
+    StarsPanel
+      Star_1 [star]
+      Star_2 [star]
+      Star_3 [star]
+      Star_4 [star]
+      Star_5 [star]
+    VkButton """"
+    FbButton """"
+    CloseButton """"
+  InterstitialPanel : InterstitialPanelUI [] recommendLabel=@RecommendLabel downloadLabel=@DownloadLabel textLabel=@InterstitialPanel/TextLabel downloadButton=@DownloadButton contentImage=@ContentImage androidLogo=@AndroidLogo appleLogo=@AppleLogo
+    RecommendLabel : LabelUI """"
+    ContentImage [recommended_game]
+    TextLabel : LabelUI """"
+    DownloadButton : ButtonUI
+      DownloadLabel : LabelUI """"
+    AndroidLogo [android]
+    AppleLogo [apple]
+    CloseButton ""Close""";
+
+	const string ItemToggle = @"
+ItemToggle []
+  ItemImage []";
+
+	const string GameView = @"
+GameView : InteractiveType []
+  Room : InteractiveType [room] isMain=true";
+
+	public static void Register()
+	{
+		Host.RegisterPrefab("Prefabs/UserInterface", () => Build(UserInterface));
+		Host.RegisterPrefab("Prefabs/Game", () => Build(Game));
+		Host.RegisterPrefab("Prefabs/ItemToggle", () => Build(ItemToggle));
+		for (int n = 1; n <= 8; n++)
+		{
+			Host.RegisterPrefab("Prefabs/Level_" + n + "/GameView", () => Build(GameView));
+			Host.RegisterPrefab("Prefabs/Level_" + n + "/QuestTasks", () => Build("QuestTasks"));
+			Host.RegisterPrefab("Prefabs/Level_" + n + "/Sounds", () => Build("Sounds : AudioHolder"));
+		}
+	}
+
+	public static GameObject LoadMain()
+	{
+		foreach (string line in Singletons.Trim().Split('\n'))
+			Host.LoadScene(() => Build(line));
+		return Host.LoadScene(() => Build(Main));
+	}
+
+	static Dictionary<string, Type> types;
+
+	static Type TypeOf(string name)
+	{
+		if (types == null)
+		{
+			types = new Dictionary<string, Type>();
+			foreach (Type t in typeof(global::Main).Assembly.GetTypes().Concat(typeof(GameObject).Assembly.GetTypes()))
+				if (typeof(Component).IsAssignableFrom(t) && !types.ContainsKey(t.Name))
+					types[t.Name] = t;
+		}
+		return types[name];
+	}
+
+	public static GameObject Build(string text)
+	{
+		GameObject root = null;
+		var stack = new List<(int depth, GameObject go)>();
+		var sets = new List<(GameObject go, string key, string value)>();
+		text = Regex.Replace(text, @"^( *)ALERT", m => m.Groups[1].Value + Alert.Trim().Replace("\n", "\n" + m.Groups[1].Value), RegexOptions.Multiline);
+		foreach (string line in text.Split('\n'))
+		{
+			if (line.Trim().Length == 0)
+				continue;
+			int depth = line.Length - line.TrimStart().Length;
+			var tokens = Regex.Matches(line, @"""[^""]*""|\[[^\]]*\]|\w+=(""[^""]*""|\S+)|[^\s,:]+").Select(m => m.Value).ToList();
+			var go = new GameObject(tokens[0]);
+			while (stack.Count > 0 && stack[stack.Count - 1].depth >= depth)
+				stack.RemoveAt(stack.Count - 1);
+			if (stack.Count > 0)
+				go.transform.SetParent(stack[stack.Count - 1].go.transform, false);
+			else
+				root = go;
+			stack.Add((depth, go));
+			foreach (string t in tokens.Skip(1))
+			{
+				if (t[0] == '"')
+					go.AddComponent<Text>().text = t.Trim('"');
+				else if (t[0] == '[')
+					go.AddComponent<Image>().sprite = t.Length > 2 ? Resources.Load<Sprite>(t.Substring(1, t.Length - 2)) : null;
+				else if (t.Contains('='))
+					sets.Add((go, t.Substring(0, t.IndexOf('=')), t.Substring(t.IndexOf('=') + 1).Trim('"')));
+				else
+					typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(TypeOf(t)).Invoke(go, null);
+			}
+		}
+		foreach (var s in sets)
+			Set(s.go, s.key, s.value, root.transform);
+		return root;
+	}
+
+	static void Set(GameObject go, string key, string value, Transform root)
+	{
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			var field = c.GetType().GetField(key);
+			var prop = c.GetType().GetProperty(key);
+			if (field != null)
+			{
+				field.SetValue(c, Value(field.FieldType, value, root));
+				return;
+			}
+			if (prop != null && prop.CanWrite)
+			{
+				prop.SetValue(c, Value(prop.PropertyType, value, root));
+				return;
+			}
+		}
+		throw new ArgumentException("No field " + key + " on " + go.name);
+	}
+
+	static object Value(Type type, string v, Transform root)
+	{
+		bool list = type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>);
+		if (type.IsArray || list)
+		{
+			Type e = list ? type.GetGenericArguments()[0] : type.GetElementType();
+			var items = v.Split(',', StringSplitOptions.RemoveEmptyEntries);
+			var array = Array.CreateInstance(e, items.Length);
+			for (int i = 0; i < items.Length; i++)
+				array.SetValue(Value(e, items[i], root), i);
+			return list ? Activator.CreateInstance(type, array) : array;
+		}
+		if (v.StartsWith("@"))
+		{
+			Transform node = root;
+			foreach (string name in v.Substring(1).Split('/'))
+				node = Node(node, name);
+			return type == typeof(GameObject) ? node.gameObject : node.GetComponents<Component>().First(type.IsInstanceOfType);
+		}
+		if (type == typeof(Vector2))
+		{
+			var xy = v.Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+			return new Vector2(xy[0], xy[1]);
+		}
+		if (type == typeof(Sprite))
+			return Resources.Load<Sprite>(v);
+		if (type == typeof(AudioClip))
+			return Resources.Load<AudioClip>(v);
+		if (type.IsEnum)
+			return Enum.Parse(type, v);
+		return Convert.ChangeType(v, type, CultureInfo.InvariantCulture);
+	}
+
+	static Transform Node(Transform t, string name)
+	{
+		if (t.name == name)
+			return t;
+		for (int i = 0; i < t.childCount; i++)
+		{
+			Transform found = Node(t.GetChild(i), name);
+			if (found != null)
+				return found;
+		}
+		return null;
+	}
+}

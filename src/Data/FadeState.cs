@@ -1,0 +1,6 @@
+public enum FadeState
+{
+	FADE_IN,
+	FADING_OUT,
+	HIDED
+}

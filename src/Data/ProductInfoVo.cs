@@ -1,0 +1,8 @@
+namespace com.bririvex.common.vo
+{
+	public class ProductInfoVo
+	{
+		public string productName;
+		public string localizedPrice;
+	}
+}

@@ -1,0 +1,8 @@
+public enum TutorialTipStep
+{
+	CUPBOARD_CLICK = 0,
+	PICK_HAIRPIN = 1,
+	SELECT_HAIRPIN = 2,
+	CUPBOARD_UNLOCK = 3,
+	PICK_PAPER_KNIFE = 4
+}
