@@ -11,7 +11,7 @@ using StandIn;
 using UnityEngine;
 using UnityEngine.UI;
 
-public static class Scenes
+public static partial class Scenes
 {
 	const string Singletons = @"
 OnlineManager : OnlineManager
@@ -169,9 +169,11 @@ Game
 ItemToggle []
   ItemImage []";
 
-	const string GameView = @"
-GameView : InteractiveType []
-  Room : InteractiveType [room] isMain=true";
+	static readonly string[][] Levels = {
+		new[] { Level1View, Level1Tasks, Level1Sounds }, new[] { Level2View, Level2Tasks, Level2Sounds },
+		new[] { Level3View, Level3Tasks, Level3Sounds }, new[] { Level4View, Level4Tasks, Level4Sounds },
+		new[] { Level5View, Level5Tasks, Level5Sounds }, new[] { Level6View, Level6Tasks, Level6Sounds },
+		new[] { Level7View, Level7Tasks, Level7Sounds }, new[] { Level8View, Level8Tasks, Level8Sounds } };
 
 	public static void Register()
 	{
@@ -180,9 +182,10 @@ GameView : InteractiveType []
 		Host.RegisterPrefab("Prefabs/ItemToggle", () => Build(ItemToggle));
 		for (int n = 1; n <= 8; n++)
 		{
-			Host.RegisterPrefab("Prefabs/Level_" + n + "/GameView", () => Build(GameView));
-			Host.RegisterPrefab("Prefabs/Level_" + n + "/QuestTasks", () => Build("QuestTasks"));
-			Host.RegisterPrefab("Prefabs/Level_" + n + "/Sounds", () => Build("Sounds : AudioHolder"));
+			string[] level = Levels[n - 1];
+			Host.RegisterPrefab("Prefabs/Level_" + n + "/GameView", () => Build(level[0]));
+			Host.RegisterPrefab("Prefabs/Level_" + n + "/QuestTasks", () => Build(level[1]));
+			Host.RegisterPrefab("Prefabs/Level_" + n + "/Sounds", () => Build(level[2]));
 		}
 	}
 
