@@ -1,7 +1,9 @@
 // The scene and prefab builders: each layout is a tree in a small text notation, one node a line,
 // indentation = depth: `Name : Comp1, Comp2 "text" [sprite] field=value`. "text" adds a Text, [sprite] an Image
 // ([] without sprite), field=value sets a public field/property of a component on the node once the tree is
-// built (@Path = a node of this tree or its component, a,b = array/list, names of sprites/clips = placeholders).
+// built (@Path = a node of this tree or its component, a,b = array/list, names of sprites/clips = placeholders, the name
+// of another layout here = a prefab asset built from it, @Path.Method = a button's inspector call,
+// a;b = the fields of a [Serializable] object, 1+2 = an array in it).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -186,6 +188,8 @@ ItemToggle []
 			Host.RegisterPrefab("Prefabs/Level_" + n + "/GameView", () => Build(level[0]));
 			Host.RegisterPrefab("Prefabs/Level_" + n + "/QuestTasks", () => Build(level[1]));
 			Host.RegisterPrefab("Prefabs/Level_" + n + "/Sounds", () => Build(level[2]));
+			foreach (string art in new[] { "/Screens", "/Items", "/InfoItems" })
+				Host.RegisterPrefabs("Prefabs/Level_" + n + art, name => Build(name + " [" + name + "]"));
 		}
 	}
 
@@ -253,6 +257,8 @@ ItemToggle []
 		{
 			var field = c.GetType().GetField(key);
 			var prop = c.GetType().GetProperty(key);
+			if (prop != null && !prop.CanWrite)
+				prop = prop.GetMethod.GetBaseDefinition().DeclaringType.GetProperty(key);
 			if (field != null)
 			{
 				field.SetValue(c, Value(field.FieldType, value, root));
@@ -279,6 +285,24 @@ ItemToggle []
 				array.SetValue(Value(e, items[i], root), i);
 			return list ? Activator.CreateInstance(type, array) : array;
 		}
+		if (typeof(UnityEngine.Events.UnityEventBase).IsAssignableFrom(type))
+		{
+			var call = new UnityEngine.Events.PersistentCall { method = v.Substring(v.LastIndexOf('.') + 1) };
+			var target = (GameObject)Value(typeof(GameObject), v.Substring(0, v.LastIndexOf('.')), root);
+			call.target = target.GetComponents<Component>().First(c => c.GetType().GetMethod(call.method) != null);
+			var e = (UnityEngine.Events.UnityEventBase)Activator.CreateInstance(type);
+			e.persistentCalls.Add(call);
+			return e;
+		}
+		if (type.IsClass && type.Assembly != typeof(object).Assembly && type.IsDefined(typeof(SerializableAttribute), false) && !typeof(UnityEngine.Object).IsAssignableFrom(type))
+		{
+			// a;b;c = a [Serializable] object's fields in their order, 1+2 = an array inside it
+			object o = Activator.CreateInstance(type);
+			string[] parts = v.Split(';');
+			for (int i = 0; i < parts.Length; i++)
+				type.GetFields()[i].SetValue(o, Value(type.GetFields()[i].FieldType, parts[i].Replace('+', ','), root));
+			return o;
+		}
 		if (v.StartsWith("@"))
 		{
 			Transform node = root;
@@ -286,10 +310,16 @@ ItemToggle []
 				node = Node(node, name);
 			return type == typeof(GameObject) ? node.gameObject : node.GetComponents<Component>().First(type.IsInstanceOfType);
 		}
-		if (type == typeof(Vector2))
+		if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+		{
+			var layout = (string)typeof(Scenes).GetField(v, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+			GameObject asset = Host.BuildAsset(() => Build(layout));
+			return type == typeof(GameObject) ? asset : asset.GetComponents<Component>().First(type.IsInstanceOfType);
+		}
+		if (type == typeof(Vector2) || type == typeof(Vector3))
 		{
 			var xy = v.Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
-			return new Vector2(xy[0], xy[1]);
+			return type == typeof(Vector2) ? new Vector2(xy[0], xy[1]) : new Vector3(xy[0], xy[1], xy[2]);
 		}
 		if (type == typeof(Sprite))
 			return Resources.Load<Sprite>(v);

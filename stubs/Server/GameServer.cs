@@ -21,10 +21,13 @@ namespace StandIn
 		public static string Start()
 		{
 			if (listener != null) return url;
-			var probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-			probe.Stop();
+			if (url == null) // a restart after Stop keeps the address, as the game read it once
+			{
+				var probe = new TcpListener(IPAddress.Loopback, 0);
+				probe.Start();
+				url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+				probe.Stop();
+			}
 			listener = new HttpListener();
 			listener.Prefixes.Add(url);
 			listener.Start();

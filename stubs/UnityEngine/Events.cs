@@ -6,13 +6,20 @@ namespace UnityEngine.Events
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
 
-    public abstract class UnityEventBase { }
+    // The inspector's persistent calls (a target and a method without arguments), copied by Instantiate.
+    [System.Serializable] public class PersistentCall { public Object target; public string method; }
+
+    public abstract class UnityEventBase { public List<PersistentCall> persistentCalls = new List<PersistentCall>(); }
 
     public class UnityEvent : UnityEventBase
     {
         readonly List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => calls.Add(call);
-        public void Invoke() { foreach (var c in calls.ToArray()) c(); }
+        public void Invoke()
+        {
+            foreach (var p in persistentCalls) p.target.GetType().GetMethod(p.method).Invoke(p.target, null);
+            foreach (var c in calls.ToArray()) c();
+        }
     }
 
     public class UnityEvent<T0> : UnityEventBase

@@ -151,6 +151,16 @@ namespace StandIn
 
         public static GameObject Find(string path)
         {
+            // PATH#n: the n-th (from 1) object whose path ends with "/"+PATH, for clones of one prefab that share a name.
+            int hash = path.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(path.Substring(hash + 1), out int n))
+            {
+                var all = new List<GameObject>();
+                foreach (var r in Engine.roots)
+                    foreach (var t in r.GetComponentsInChildren<Transform>(true))
+                        if (PathOf(t).EndsWith("/" + path.Substring(0, hash))) all.Add(t.gameObject);
+                return n >= 1 && n <= all.Count ? all[n - 1] : null;
+            }
             int slash = path.IndexOf('/');
             string first = slash < 0 ? path : path.Substring(0, slash);
             foreach (var r in Engine.roots)
@@ -181,6 +191,8 @@ namespace StandIn
             if (text != null && text.enabled) sb.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
             var image = go.GetComponent<Image>();
             if (image != null && image.enabled && image.sprite) sb.Append(" [").Append(image.sprite.name).Append(']');
+            var at = go.transform.localPosition;
+            if (at.x != 0 || at.y != 0) sb.Append(" @").Append(at.x.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture)).Append(',').Append(at.y.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture));
             var button = go.GetComponent<Button>();
             if (button != null) sb.Append(button.enabled && button.interactable ? " (Button)" : " (Button off)");
             var toggle = go.GetComponent<Toggle>();

@@ -84,12 +84,17 @@ namespace UnityEngine
             if (v == null || v is string) return v;
             if (v is Object) return map.TryGetValue(v, out var m) ? m : v;
             if (v is Delegate) return null;
-            if (v is Events.UnityEventBase) return Activator.CreateInstance(v.GetType());
+            if (v is Events.UnityEventBase ev)
+            {
+                var ne = (Events.UnityEventBase)Activator.CreateInstance(v.GetType());
+                ne.persistentCalls = (List<Events.PersistentCall>)Map(ev.persistentCalls, map, depth);
+                return ne;
+            }
             var t = v.GetType();
             if (v is Array a)
             {
                 var na = (Array)a.Clone();
-                if (!t.GetElementType().IsValueType) for (int i = 0; i < a.Length; i++) na.SetValue(Map(a.GetValue(i), map, depth), i);
+                if (a.Rank == 1 && !t.GetElementType().IsValueType) for (int i = 0; i < a.Length; i++) na.SetValue(Map(a.GetValue(i), map, depth), i);
                 return na;
             }
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))

@@ -18,7 +18,7 @@ public class TimerUI : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		textLabel = GetComponent<Text>();
-    InsertValues (fullDuration - ClientDataVo.userData.timerPass, true);
+    InsertValues (fullDuration, true);
     instance = this;
 	}
 

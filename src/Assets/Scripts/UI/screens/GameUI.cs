@@ -41,6 +41,7 @@ public class GameUI : PanelUI
 		hintUI.hintsCountCallback = topMenuUI.UpdateHintsCount;
 
 		InteractiveView.fadeScreen = fadeImage;
+		codeItems.Clear();
 		
 		ClipUI.AddComponent<ViewLoader>(gameObject);
 	}

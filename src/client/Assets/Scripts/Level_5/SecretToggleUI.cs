@@ -41,7 +41,7 @@ class SecretToggleUI : ToggleUI
 			
 			for (int i = 0; i < 2; i ++)
 			{
-				if (i == index)
+				if (i == index && newVal)
 				{
 					codeStr += "1";
 				}
