@@ -19,6 +19,7 @@ public class TimerUI : MonoBehaviour {
 	void Start () {
 		textLabel = GetComponent<Text>();
     InsertValues (fullDuration, true);
+    UpdateGuiValue (ClientDataVo.userData.timerPass);
     instance = this;
 	}
 

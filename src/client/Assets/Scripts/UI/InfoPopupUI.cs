@@ -125,7 +125,7 @@ public class InfoPopupUI : PanelUI
 	{
 		get
 		{
-			return itemUI.type;
+			return infoItem.visible ? infoItem.type : itemUI.type;
 		}
 	}
 }
