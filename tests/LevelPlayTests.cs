@@ -22,8 +22,6 @@ public class LevelPlayTests
 
 	static void Level1(params QuestItemType[] items) => Level1(null, 0, items);
 
-	static void Select(QuestItemType item) => Host.Tap(InventaryPanelUI.GetInventaryItem(item).gameObject);
-
 	static string Message => Play.Label("GuiControls/InteractiveLabel");
 
 	static bool Enabled(string path) => Host.Find(path).GetComponent<Image>().enabled;
@@ -74,11 +72,11 @@ public class LevelPlayTests
 		Assert.False(Play.Shown("Cupboard"));
 		Play.Tap("Closet/OpenButton");
 		Assert.Equal("Something is missing there...", Message);
-		Select(Knife);
+		Play.Select(Knife);
 		Play.Tap("Closet/OpenButton");
 		Assert.False(Play.Shown("ClosetOpen"));
 		Assert.Null(InventaryPanelUI.GetSelectedItem());
-		Select(QuestItemType.LEVEL_1_DOOR_HANDLE);
+		Play.Select(QuestItemType.LEVEL_1_DOOR_HANDLE);
 		Play.Tap("Closet/OpenButton");
 		Assert.True(Play.Shown("ClosetOpen/Plunger"));
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_1_DOOR_HANDLE));
@@ -99,7 +97,7 @@ public class LevelPlayTests
 		for (var key = QuestItemType.LEVEL_2_DOOR_KEY_1; key <= QuestItemType.LEVEL_2_DOOR_KEY_5; key++)
 			ClientDataVo.userData.PickedItem(key);
 		Play.EnterLevel(2);
-		Select(QuestItemType.LEVEL_2_DOOR_KEY_3);
+		Play.Select(QuestItemType.LEVEL_2_DOOR_KEY_3);
 		Assert.True(QuestTaskUI.instance.CheckItemToOpen(QuestItemType.LEVEL_2_DOOR_KEY_3));
 		Assert.Empty(ClientDataVo.userData.collectedItems);
 		Assert.Equal(5, ClientDataVo.userData.usedItems.Count);
@@ -136,13 +134,13 @@ public class LevelPlayTests
 		Assert.True(Enabled("ArchiveLadder") && !Enabled("CabinetLadder"));
 		Play.Tap("LadderCabinet");
 		Assert.False(Done(QuestStep.LEVEL_7_CABINET_LADDER));
-		Select(QuestItemType.PROMO_CROCO_KEY);
+		Play.Select(QuestItemType.PROMO_CROCO_KEY);
 		Play.Tap("LadderArchive");
 		Assert.False(Has(QuestItemType.LEVEL_7_LADDER));
-		Select(QuestItemType.PROMO_CROCO_KEY);
+		Play.Select(QuestItemType.PROMO_CROCO_KEY);
 		Play.Tap("LadderArchive");
 		Assert.True(Has(QuestItemType.LEVEL_7_LADDER) && !Enabled("ArchiveLadder"));
-		Select(QuestItemType.LEVEL_7_LADDER);
+		Play.Select(QuestItemType.LEVEL_7_LADDER);
 		Play.Tap("LadderCabinet");
 		Assert.True(Done(QuestStep.LEVEL_7_CABINET_LADDER) && Enabled("CabinetLadder"));
 		Assert.False(Has(QuestItemType.LEVEL_7_LADDER));
@@ -162,17 +160,17 @@ public class LevelPlayTests
 		Level1(Knife, QuestItemType.LEVEL_1_MIRROR_FRAGMENT_1, QuestItemType.LEVEL_1_FLASHLIGHT_ON);
 		Play.Tap("LeftButton");
 		Assert.False(Enabled("Mirror_1"));
-		Select(QuestItemType.LEVEL_1_MIRROR_FRAGMENT_1);
+		Play.Select(QuestItemType.LEVEL_1_MIRROR_FRAGMENT_1);
 		Play.Tap("Mirror_2");
 		Assert.Null(InventaryPanelUI.GetSelectedItem());
 		Assert.Equal("Something is missing there...", Message);
-		Select(QuestItemType.LEVEL_1_MIRROR_FRAGMENT_1);
+		Play.Select(QuestItemType.LEVEL_1_MIRROR_FRAGMENT_1);
 		Play.Tap("Mirror_1");
 		Assert.True(Enabled("Mirror_1") && ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_1_MIRROR_FRAGMENT_1));
 		Play.Tap("RightButton");
 		Play.Tap("RightButton");
 		Assert.False(Play.Shown("Door/Lit"));
-		Select(QuestItemType.LEVEL_1_FLASHLIGHT_ON);
+		Play.Select(QuestItemType.LEVEL_1_FLASHLIGHT_ON);
 		Play.Tap("DarkCorner");
 		Assert.True(Play.Shown("Door/Lit/SafeCode_4"));
 		Assert.Equal(ClientDataVo.userData.safeCode.Substring(3), Host.Find("SafeCode_4").GetComponent<Image>().sprite.name);
@@ -183,19 +181,19 @@ public class LevelPlayTests
 	public void A12_CombineAWrongPairAndInfo()
 	{
 		Level1(Knife, QuestItemType.LEVEL_1_BATTERY, QuestItemType.LEVEL_1_FLASHLIGHT_OFF, QuestItemType.LEVEL_1_PASSWORD_PAPER);
-		Select(Knife);
-		Select(QuestItemType.LEVEL_1_BATTERY);
+		Play.Select(Knife);
+		Play.Select(QuestItemType.LEVEL_1_BATTERY);
 		Assert.Equal(QuestItemType.LEVEL_1_BATTERY, InventaryPanelUI.GetSelectedItem().type);
 		Play.Tap("InfoButton");
 		Assert.Equal("Battery", Play.Label("ItemInfoPanel/NameLabel"));
 		Assert.Equal("Item_12", Host.Find("ItemInfoPanel/Item/ItemImage").GetComponent<Image>().sprite.name);
 		Play.Tap("InfoButton");
 		Assert.False(Play.Shown("ItemInfoPanel"));
-		Select(QuestItemType.LEVEL_1_FLASHLIGHT_OFF);
+		Play.Select(QuestItemType.LEVEL_1_FLASHLIGHT_OFF);
 		Assert.True(Has(QuestItemType.LEVEL_1_FLASHLIGHT_ON) && ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_1_BATTERY));
 		Assert.Null(InventaryPanelUI.GetInventaryItem(QuestItemType.LEVEL_1_FLASHLIGHT_OFF));
 		Assert.NotNull(InventaryPanelUI.GetInventaryItem(QuestItemType.LEVEL_1_FLASHLIGHT_ON));
-		Select(QuestItemType.LEVEL_1_PASSWORD_PAPER);
+		Play.Select(QuestItemType.LEVEL_1_PASSWORD_PAPER);
 		Play.Tap("InfoButton");
 		Assert.False(Play.Shown("ItemInfoPanel/NameLabel"));
 		Assert.Equal("InfoItem_11", Host.Find("InfoItem/ItemImage").GetComponent<Image>().sprite.name);
@@ -212,7 +210,7 @@ public class LevelPlayTests
 		Assert.Equal("interactive_message_1", Message);
 		Play.Tap("Sink");
 		Assert.Equal("Something is missing there...", Message);
-		Select(QuestItemType.LEVEL_1_PLUNGER);
+		Play.Select(QuestItemType.LEVEL_1_PLUNGER);
 		Play.Tap("Sink");
 		Assert.False(Play.Shown("Sink"));
 		Assert.True(Has(QuestItemType.LEVEL_1_DOOR_KEY));
@@ -251,7 +249,7 @@ public class LevelPlayTests
 		Assert.Equal("Click on the hairpin to collect an item...", Message);
 		Play.Tap("HairPin");
 		Assert.Equal("Selecte the hairpin in the item inventary...", Message);
-		Select(QuestItemType.LEVEL_1_HAIR_PIN);
+		Play.Select(QuestItemType.LEVEL_1_HAIR_PIN);
 		Host.RunFrames(2);
 		Assert.Equal("Select to the drawer to open it!", Message);
 		Play.Tap("Drawer/OpenButton");

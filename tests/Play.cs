@@ -3,6 +3,7 @@ using System.IO;
 using StandIn;
 using UnityEngine;
 using UnityEngine.UI;
+using Xunit;
 
 // What the tests do the way a player would, through the player's builders: start the game on a fresh data
 // folder, enter a level, tap, look. Every test class that uses it is in the "Host" collection.
@@ -46,5 +47,43 @@ public static class Play
 	public static string Label(string path)
 	{
 		return Host.Find(path).transform.GetComponentInChildren<Text>(true).text;
+	}
+
+	// Enters the level, picks up the named items in its main view and taps the trigger that opens a task window.
+	public static void OpenTask(int level, string trigger, params string[] roomItems)
+	{
+		Start();
+		EnterLevel(level);
+		foreach (string item in roomItems)
+			Tap("Room/" + item);
+		Tap("Room/" + trigger);
+	}
+
+	public static void Drag(string path, float dx, float dy)
+	{
+		Host.Drag(Host.Find(path), new Vector2(dx, dy));
+		Host.RunFrames(30);
+	}
+
+	public static void Select(QuestItemType item)
+	{
+		Host.Tap(InventaryPanelUI.GetInventaryItem(item).gameObject);
+	}
+
+	// Taps button i + 1 of the row counts[i] times.
+	public static void Press(string row, string counts)
+	{
+		for (int i = 0; i < counts.Length; i++)
+			for (int n = counts[i] - '0'; n > 0; n--)
+				Tap(row + (i + 1));
+	}
+
+	// A task window records its step 2 s after the deciding input, then closes; a wrong input leaves it open.
+	public static void AssertDone(string task, QuestStep step, bool done)
+	{
+		Host.RunSeconds(2.5f);
+		Assert.Equal(done, ClientDataVo.userData.isQuestStepCompleted(step));
+		Assert.Equal(!done, Shown(task));
+		Assert.Empty(Host.Errors);
 	}
 }

@@ -22,14 +22,6 @@ public class PuzzlesLevel1And2Tests
 
 	static readonly QuestItemType[] Knife = { QuestItemType.LEVEL_1_PAPER_KNIFE };
 
-	// Taps button i of the row taps[i] times (':' = 10, ';' = 11).
-	static void Press(string row, string taps)
-	{
-		for (int i = 0; i < taps.Length; i++)
-			for (int n = taps[i] - '0'; n > 0; n--)
-				Play.Tap(row + (i + 1));
-	}
-
 	static void Turn(int ring, float degrees)
 	{
 		GameObject grip = Host.Find("Grip_" + ring);
@@ -72,7 +64,7 @@ public class PuzzlesLevel1And2Tests
 			taps += (char)('0' + (code[i] - "3814"[i] + (i < 3 ? 10 : 9)) % 10);
 		}
 		Play.Tap("Safe/OpenButton");
-		Press("SafeTask/Buttons/Button_", taps);
+		Play.Press("SafeTask/Buttons/Button_", taps);
 		AssertDone("SafeTask", QuestStep.LEVEL_1_STEP_SAFE, false);
 		Play.Tap("SafeTask/Buttons/Button_4");
 		AssertDone("SafeTask", QuestStep.LEVEL_1_STEP_SAFE, true);
@@ -84,10 +76,10 @@ public class PuzzlesLevel1And2Tests
 		Enter(1, Knife);
 		Play.Tap("GuiControls/RightButton");
 		Play.Tap("ExitDoor/OpenButton");
-		Press("DoorLockTask/Buttons/Letter_", "2924406:3");
+		Play.Press("DoorLockTask/Buttons/Letter_", "2924406:3");
 		AssertDone("DoorLockTask", QuestStep.LEVEL_1_STEP_FINAL_TASK, false);
 		ClientDataVo.userData.PickedItem(QuestItemType.LEVEL_1_PASSWORD_PAPER);
-		Press("DoorLockTask/Buttons/Letter_", ";");
+		Play.Press("DoorLockTask/Buttons/Letter_", ";");
 		AssertDone("DoorLockTask", QuestStep.LEVEL_1_STEP_FINAL_TASK, true);
 		Host.RunSeconds(2);
 		Assert.True(Play.Shown("GameCompletePanel"));
@@ -135,12 +127,12 @@ public class PuzzlesLevel1And2Tests
 	{
 		Enter(2, new[] { QuestItemType.LEVEL_2_SHAPES_PAPER });
 		Play.Tap("Room/SurgerySafe");
-		Press("SurgerySafe/Buttons/Button_", "31123103");
+		Play.Press("SurgerySafe/Buttons/Button_", "31123103");
 		AssertDone("SurgerySafe", QuestStep.LEVEL_2_SURGERY_SAFE, false);
 		Play.Start(false);
 		Play.EnterLevel(2);
 		Play.Tap("Room/SurgerySafe");
-		Press("SurgerySafe/Buttons/Button_", "00000000" + "3");
+		Play.Press("SurgerySafe/Buttons/Button_", "00000000" + "3");
 		AssertDone("SurgerySafe", QuestStep.LEVEL_2_SURGERY_SAFE, true);
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_2_SHAPES_PAPER));
 	}
@@ -150,9 +142,9 @@ public class PuzzlesLevel1And2Tests
 	{
 		Enter(2, new QuestItemType[0]);
 		Play.Tap("Room/ResultInsert");
-		Press("ResultInsertTask/Buttons/Button_", "35");
+		Play.Press("ResultInsertTask/Buttons/Button_", "35");
 		AssertDone("ResultInsertTask", QuestStep.LEVEL_2_VALUE_RESULT, false);
-		Press("ResultInsertTask/Buttons/Button_", "009");
+		Play.Press("ResultInsertTask/Buttons/Button_", "009");
 		AssertDone("ResultInsertTask", QuestStep.LEVEL_2_VALUE_RESULT, true);
 		Play.Tap("Room/MathBoard");
 		Play.Tap("MathTask/LeftPart/Sign_1");

@@ -6,46 +6,23 @@ using Xunit;
 [Collection("Host")]
 public class PuzzlesLevel3And4Tests
 {
-	static void Open(int level, string trigger, params string[] roomItems)
-	{
-		Play.Start();
-		Play.EnterLevel(level);
-		foreach (string item in roomItems)
-			Play.Tap("Room/" + item);
-		Play.Tap("Room/" + trigger);
-	}
-
-	static void Drag(string path, float dx, float dy)
-	{
-		Host.Drag(Host.Find(path), new Vector2(dx, dy));
-		Host.RunFrames(10);
-	}
-
 	static void Use(QuestItemType item, string target)
 	{
-		Host.Tap(InventaryPanelUI.GetInventaryItem(item).gameObject);
+		Play.Select(item);
 		Play.Tap(target);
-	}
-
-	static void AssertDone(string task, QuestStep step, bool done)
-	{
-		Host.RunSeconds(2.5f);
-		Assert.Equal(done, ClientDataVo.userData.isQuestStepCompleted(step));
-		Assert.Equal(!done, Play.Shown(task));
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
 	public void B11_PadLockOpensWhenTheWheelsRead7428()
 	{
-		Open(3, "DoorPadlock", "PacientsPaper");
-		Drag("CodeSpinner_1", 40, 0);
-		Drag("CodeSpinner_2", 10, 0);
+		Play.OpenTask(3, "DoorPadlock", "PacientsPaper");
+		Play.Drag("CodeSpinner_1", 40, 0);
+		Play.Drag("CodeSpinner_2", 10, 0);
 		Assert.Equal("digit_2", Host.Find("CodeSpinner_2/CurrentNumber").GetComponent<UnityEngine.UI.Image>().sprite.name);
-		AssertDone("PadLock", QuestStep.LEVEL_3_PADLOCK, false);
+		Play.AssertDone("PadLock", QuestStep.LEVEL_3_PADLOCK, false);
 		foreach (var (wheel, dx) in new[] { (1, 40), (1, 40), (2, 40), (2, 40), (3, 40), (3, 40), (3, 40), (4, -40), (4, -40) })
-			Drag("CodeSpinner_" + wheel, dx, 0);
-		AssertDone("PadLock", QuestStep.LEVEL_3_PADLOCK, true);
+			Play.Drag("CodeSpinner_" + wheel, dx, 0);
+		Play.AssertDone("PadLock", QuestStep.LEVEL_3_PADLOCK, true);
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_3_PACIENTS_PAPER));
 	}
 
@@ -54,35 +31,35 @@ public class PuzzlesLevel3And4Tests
 	[InlineData(4, "Elevator", "ElevatorCodeTask", QuestStep.LEVEL_4_ELEVATOR_CODE, "5334")]
 	public void B12_B17_CodeButtonsOpenOnTheirCode(int level, string trigger, string task, QuestStep step, string rest)
 	{
-		Open(level, trigger);
+		Play.OpenTask(level, trigger);
 		Play.Tap(task + "/Buttons/Button_1");
-		AssertDone(task, step, false);
+		Play.AssertDone(task, step, false);
 		Host.PressKey(KeyCode.Escape);
 		Assert.False(Play.Shown(task));
 		Play.Tap("Room/" + trigger);
 		for (int i = 0; i < rest.Length; i++)
 			for (int n = rest[i] - '0'; n > 0; n--)
 				Play.Tap(task + "/Buttons/Button_" + (i + 1));
-		AssertDone(task, step, true);
+		Play.AssertDone(task, step, true);
 	}
 
 	[Fact]
 	public void B13_TheSafeOpensAfterItsThreeUnblockPuzzles()
 	{
-		Open(3, "Safe");
-		Drag("SafeUnblock_1/Field/element_main", 400, 0);
+		Play.OpenTask(3, "Safe");
+		Play.Drag("SafeUnblock_1/Field/element_main", 400, 0);
 		Assert.Equal(240, Host.Find("SafeUnblock_1/Field/element_main").transform.localPosition.x);
-		AssertDone("SafeUnblock_1", QuestStep.LEVEL_3_SAFE_UNBLOCK_1, false);
+		Play.AssertDone("SafeUnblock_1", QuestStep.LEVEL_3_SAFE_UNBLOCK_1, false);
 		Play.Tap("SafeUnblock_1/ResetBtn");
 		Assert.Equal(160, Host.Find("SafeUnblock_1/Field/element_main").transform.localPosition.x);
 		for (int n = 1; n <= 3; n++)
 		{
 			if (n > 1)
 				Play.Tap("Room/Safe");
-			Drag("SafeUnblock_" + n + "/Field/element_1", 0, 160);
-			Drag("SafeUnblock_" + n + "/Field/element_main", 400, 0);
+			Play.Drag("SafeUnblock_" + n + "/Field/element_1", 0, 160);
+			Play.Drag("SafeUnblock_" + n + "/Field/element_main", 400, 0);
 			Assert.True(Play.Shown("SafeUnblock_" + n + "/Unlocked"));
-			AssertDone("SafeUnblock_" + n, QuestStep.LEVEL_3_SAFE_UNBLOCK_1 + n - 1, true);
+			Play.AssertDone("SafeUnblock_" + n, QuestStep.LEVEL_3_SAFE_UNBLOCK_1 + n - 1, true);
 		}
 		Assert.False(ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_3_SAFE_OPEN));
 		Play.Tap("Room/Safe");
@@ -114,38 +91,38 @@ public class PuzzlesLevel3And4Tests
 	[Fact]
 	public void B15_KitchenCircleOpensAtAreas9000()
 	{
-		Open(4, "KitchenDoor", "KitchenCircle");
+		Play.OpenTask(4, "KitchenDoor", "KitchenCircle");
 		Assert.False(Play.Shown("Spinners/Circle_4"));
 		Use(QuestItemType.LEVEL_4_KITCHEN_CIRCLE, "KitchenCircleTask/ItemRequireScreen");
 		Assert.True(Play.Shown("Spinners/Circle_4"));
 		Assert.False(Play.Shown("KitchenCircleTask/ItemRequireScreen"));
 		float grip = 40 * Main.canvasScale;
-		Drag("Grip_1", 0, 100);
-		AssertDone("KitchenCircleTask", QuestStep.LEVEL_4_KITCKEN_UNLOCK, false);
-		Drag("Grip_1", 50 - grip, 86.6f);
-		AssertDone("KitchenCircleTask", QuestStep.LEVEL_4_KITCKEN_UNLOCK, true);
+		Play.Drag("Grip_1", 0, 100);
+		Play.AssertDone("KitchenCircleTask", QuestStep.LEVEL_4_KITCKEN_UNLOCK, false);
+		Play.Drag("Grip_1", 50 - grip, 86.6f);
+		Play.AssertDone("KitchenCircleTask", QuestStep.LEVEL_4_KITCKEN_UNLOCK, true);
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_4_PAGER));
 	}
 
 	[Fact]
 	public void B16_SchemeConnectsOnceEveryChipIsInAndTurned()
 	{
-		Open(4, "Scheme", "SchemeItem_1", "SchemeItem_2", "SchemeItem_3", "SchemeItem_4");
+		Play.OpenTask(4, "Scheme", "SchemeItem_1", "SchemeItem_2", "SchemeItem_3", "SchemeItem_4");
 		Assert.False(Play.Shown("Chips/Chip_1"));
 		for (int i = 1; i <= 4; i++)
 			Use(QuestItemType.LEVEL_4_SCHEME_ITEM_1 + i - 1, "SchemeTask/ItemRequireScreen");
 		Assert.False(Play.Shown("SchemeTask/ItemRequireScreen"));
 		for (int i = 1; i <= 3; i++)
 			Play.Tap("Chips/Chip_" + i);
-		AssertDone("SchemeTask", QuestStep.LEVEL_4_SCHEME_TASK, false);
+		Play.AssertDone("SchemeTask", QuestStep.LEVEL_4_SCHEME_TASK, false);
 		Play.Tap("Chips/Chip_4");
-		AssertDone("SchemeTask", QuestStep.LEVEL_4_SCHEME_TASK, true);
+		Play.AssertDone("SchemeTask", QuestStep.LEVEL_4_SCHEME_TASK, true);
 	}
 
 	[Fact]
 	public void B18_PinCodeTakesACorrectCode()
 	{
-		Open(4, "PinCode", "ExitCard");
+		Play.OpenTask(4, "PinCode", "ExitCard");
 		void Type(string code)
 		{
 			Play.Tap("PinCodeTask/ClearButton");
@@ -156,11 +133,11 @@ public class PuzzlesLevel3And4Tests
 		Assert.False(Play.Shown("PinCodeTask/ExitCard"));
 		Type("12");
 		Assert.True(Play.Shown("Display/InCorrectBg"));
-		AssertDone("PinCodeTask", QuestStep.LEVEL_4_PINCODE_TASK, false);
+		Play.AssertDone("PinCodeTask", QuestStep.LEVEL_4_PINCODE_TASK, false);
 		Use(QuestItemType.LEVEL_4_EXIT_CARD, "PinCodeTask/ItemRequireScreen");
 		Assert.True(Play.Shown("PinCodeTask/ExitCard"));
 		Type("1234");
 		Assert.True(Play.Shown("Display/CorrectBg"));
-		AssertDone("PinCodeTask", QuestStep.LEVEL_4_PINCODE_TASK, true);
+		Play.AssertDone("PinCodeTask", QuestStep.LEVEL_4_PINCODE_TASK, true);
 	}
 }

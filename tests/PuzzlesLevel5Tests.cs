@@ -6,52 +6,23 @@ using Xunit;
 [Collection("Host")]
 public class PuzzlesLevel5Tests
 {
-	static void Open(string trigger, params string[] roomItems)
-	{
-		Play.Start();
-		Play.EnterLevel(5);
-		foreach (string item in roomItems)
-			Play.Tap("Room/" + item);
-		Play.Tap("Room/" + trigger);
-	}
-
-	static void Press(string task, string presses)
-	{
-		for (int i = 0; i < presses.Length; i++)
-			for (int n = presses[i] - '0'; n > 0; n--)
-				Play.Tap(task + "/Buttons/Button_" + (i + 1));
-	}
-
-	static void Drag(string path, float dx, float dy)
-	{
-		Host.Drag(Host.Find(path), new Vector2(dx, dy));
-	}
-
-	static void AssertDone(string task, QuestStep step, bool done)
-	{
-		Host.RunSeconds(2.5f);
-		Assert.Equal(done, ClientDataVo.userData.isQuestStepCompleted(step));
-		Assert.Equal(!done, Play.Shown(task));
-		Assert.Empty(Host.Errors);
-	}
-
 	[Theory]
 	[InlineData("BladesBox", QuestStep.LEVEL_5_BLADES_BOX_TASK, "2141", "PiPaper", QuestItemType.LEVEL_5_BARRELS_PI_PAPER)]
 	[InlineData("BedroomCabinet", QuestStep.LEVEL_5_BEDROOM_CABINET_TASK, "1451", "PcRoomPaper", QuestItemType.LEVEL_5_PC_ROOM_PAPER)]
 	public void B23_B29_CodeBoxesOpenOnTheirCode(string name, QuestStep step, string rest, string item, QuestItemType paper)
 	{
-		Open(name, item);
-		Press(name + "Task", "1");
-		AssertDone(name + "Task", step, false);
-		Press(name + "Task", rest);
-		AssertDone(name + "Task", step, true);
+		Play.OpenTask(5, name, item);
+		Play.Press(name + "Task" + "/Buttons/Button_", "1");
+		Play.AssertDone(name + "Task", step, false);
+		Play.Press(name + "Task" + "/Buttons/Button_", rest);
+		Play.AssertDone(name + "Task", step, true);
 		Assert.True(ClientDataVo.userData.HasUsedItem(paper));
 	}
 
 	[Fact]
 	public void B19_PathRiddleTakesTheCodeOnlyWithThePrintedPhoto()
 	{
-		Open("PathRiddle");
+		Play.OpenTask(5, "PathRiddle");
 		void Type(params int[] keys)
 		{
 			Play.Tap("PathRiddleTask/ClearButton");
@@ -60,62 +31,62 @@ public class PuzzlesLevel5Tests
 			Play.Tap("PathRiddleTask/EnterButton");
 		}
 		Type(8, 18, 0, 18);
-		AssertDone("PathRiddleTask", QuestStep.LEVEL_5_PATH_RIDDLE_TASK, false);
+		Play.AssertDone("PathRiddleTask", QuestStep.LEVEL_5_PATH_RIDDLE_TASK, false);
 		Play.Tap("Room/PhotopaperPrinted");
 		Type(8, 18, 0, 14);
 		Assert.False(Play.Shown("PathRiddleTask/Display/ActiveBg"));
-		AssertDone("PathRiddleTask", QuestStep.LEVEL_5_PATH_RIDDLE_TASK, false);
+		Play.AssertDone("PathRiddleTask", QuestStep.LEVEL_5_PATH_RIDDLE_TASK, false);
 		Type(8, 18, 0, 18);
-		AssertDone("PathRiddleTask", QuestStep.LEVEL_5_PATH_RIDDLE_TASK, true);
+		Play.AssertDone("PathRiddleTask", QuestStep.LEVEL_5_PATH_RIDDLE_TASK, true);
 	}
 
 	[Fact]
 	public void B21_BedroomSafeOpensOn1960AndRestartsOnAWrongArea()
 	{
-		Open("BedroomSafe", "IodineHelpPaper");
+		Play.OpenTask(5, "BedroomSafe", "IodineHelpPaper");
 		void Turn(float dx, float dy)
 		{
-			Drag("BedroomSafeTask/Spinner", dx, dy);
+			Play.Drag("BedroomSafeTask/Spinner", dx, dy);
 			Play.Tap("BedroomSafeTask/EnterButton");
 		}
 		Turn(87, 50);
 		Turn(87, 50);
-		AssertDone("BedroomSafeTask", QuestStep.LEVEL_5_BEDROOM_SAFE_TASK, false);
+		Play.AssertDone("BedroomSafeTask", QuestStep.LEVEL_5_BEDROOM_SAFE_TASK, false);
 		Turn(87, -50);
 		Turn(-50, -87);
 		Turn(0, -100);
-		AssertDone("BedroomSafeTask", QuestStep.LEVEL_5_BEDROOM_SAFE_TASK, false);
+		Play.AssertDone("BedroomSafeTask", QuestStep.LEVEL_5_BEDROOM_SAFE_TASK, false);
 		Turn(-100, 0);
-		AssertDone("BedroomSafeTask", QuestStep.LEVEL_5_BEDROOM_SAFE_TASK, true);
+		Play.AssertDone("BedroomSafeTask", QuestStep.LEVEL_5_BEDROOM_SAFE_TASK, true);
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_5_BEDROOM_IODINE_HELP_PAPER));
 	}
 
 	[Fact]
 	public void B20_GeneratorLightsTheSwitchboardAndStartsOnlyWithFuel()
 	{
-		Open("PowerGenerator", "Jerrycan", "SwitchboardPaper");
+		Play.OpenTask(5, "PowerGenerator", "Jerrycan", "SwitchboardPaper");
 		string g = "PowerGeneratorTask/Spinners/Dial_";
-		Drag(g + 1, -50, -87);
-		Drag(g + 2, -100, 0);
+		Play.Drag(g + 1, -50, -87);
+		Play.Drag(g + 2, -100, 0);
 		Assert.Equal("0010", ClientDataVo.userData.GetCachedParam(CachedParam.LEVEL_5_SWITCHBOARD_LIGHTS, ""));
-		Drag(g + 3, -87, -50);
-		Drag(g + 4, 50, -87);
+		Play.Drag(g + 3, -87, -50);
+		Play.Drag(g + 4, 50, -87);
 		Assert.Equal("1111", ClientDataVo.userData.GetCachedParam(CachedParam.LEVEL_5_SWITCHBOARD_LIGHTS, ""));
-		AssertDone("PowerGeneratorTask", QuestStep.LEVEL_5_POWER_GENERATOR_TASK, false);
+		Play.AssertDone("PowerGeneratorTask", QuestStep.LEVEL_5_POWER_GENERATOR_TASK, false);
 		Play.Tap("PowerGeneratorTask/CloseButton");
 		Play.Tap("ItemToggle(Clone)");
 		Play.Tap("Room/Generator");
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_5_BARRELS_JERRYCAN));
 		Play.Tap("Room/PowerGenerator");
-		Drag(g + 4, 100, 0);
-		AssertDone("PowerGeneratorTask", QuestStep.LEVEL_5_POWER_GENERATOR_TASK, true);
+		Play.Drag(g + 4, 100, 0);
+		Play.AssertDone("PowerGeneratorTask", QuestStep.LEVEL_5_POWER_GENERATOR_TASK, true);
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_5_SWITCHBOARD_PAPER));
 	}
 
 	[Fact]
 	public void B22_SwitchboardPlateOpensOnOneColumnAndTogglesSetSteps()
 	{
-		Open("Switchboard", "ToggleItem");
+		Play.OpenTask(5, "Switchboard", "ToggleItem");
 		string s = "SwitchboardTask/";
 		Play.Tap(s + "MetalPlate/Locks/Lock_0");
 		Assert.True(Play.Shown(s + "MetalPlate"));
@@ -133,13 +104,13 @@ public class PuzzlesLevel5Tests
 			Assert.True(ClientDataVo.userData.isQuestStepCompleted(step));
 		Play.Tap(s + "Toggles/Toggle_0");
 		Assert.False(ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_5_BEDROOM_DOOR_OPENED));
-		AssertDone(s.TrimEnd('/'), QuestStep.LEVEL_5_SWITCHBOARD_TASK, false);
+		Play.AssertDone(s.TrimEnd('/'), QuestStep.LEVEL_5_SWITCHBOARD_TASK, false);
 	}
 
 	[Fact]
 	public void B24_DotsPassThreeRoundsOfLineCounts()
 	{
-		Open("EncryptionDots");
+		Play.OpenTask(5, "EncryptionDots");
 		void Dots(params int[] dots)
 		{
 			foreach (int d in dots)
@@ -151,15 +122,15 @@ public class PuzzlesLevel5Tests
 		Assert.True(ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_5_ENCRYPTION_DOTS_TASK_ROUND1));
 		Assert.Equal("2/3", Play.Label("EncryptionDotsTask/Round(Clone)"));
 		Dots(0, 2, 3, 5, 7, 14, 16, 17, 18, 19, 28, 31, 33);
-		AssertDone("EncryptionDotsTask", QuestStep.LEVEL_5_ENCRYPTION_DOTS_TASK, false);
+		Play.AssertDone("EncryptionDotsTask", QuestStep.LEVEL_5_ENCRYPTION_DOTS_TASK, false);
 		Dots(34, 0, 2, 4, 6, 7, 9, 10, 14, 18, 19, 27, 28, 29, 30, 31, 32, 34);
-		AssertDone("EncryptionDotsTask", QuestStep.LEVEL_5_ENCRYPTION_DOTS_TASK, true);
+		Play.AssertDone("EncryptionDotsTask", QuestStep.LEVEL_5_ENCRYPTION_DOTS_TASK, true);
 	}
 
 	[Fact]
 	public void B26_MapOpensOneAllowedDoorAtATime()
 	{
-		Open("ComputerMap");
+		Play.OpenTask(5, "ComputerMap");
 		string c = "ComputerMapTask/";
 		Play.Tap(c + "BedRoomAccessDenied");
 		Assert.Equal("ACCESS DENIED", Play.Label(c + "Message"));
@@ -179,13 +150,13 @@ public class PuzzlesLevel5Tests
 		Assert.Equal("MORE THAN 1 DOOR OPENED", Play.Label(c + "Message"));
 		Play.Tap(c + "Locks/Lock_0");
 		Assert.False(ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_5_BEDROOM_DOOR_OPENED));
-		AssertDone("ComputerMapTask", QuestStep.LEVEL_5_COMPUTER_MAP_TASK, false);
+		Play.AssertDone("ComputerMapTask", QuestStep.LEVEL_5_COMPUTER_MAP_TASK, false);
 	}
 
 	[Fact]
 	public void B31_RadioAtTheExitPlaysTheFinaleAndCompletesTheLevel()
 	{
-		Open("ExitDoor");
+		Play.OpenTask(5, "ExitDoor");
 		var log = new System.Collections.Generic.List<string>();
 		Host.Output += log.Add;
 		Play.Tap("Room/Radio");
@@ -204,54 +175,54 @@ public class PuzzlesLevel5Tests
 	[Fact]
 	public void B25_RubicsLightsLeftUpperAndBottomSquares()
 	{
-		Open("EncryptionRubics");
+		Play.OpenTask(5, "EncryptionRubics");
 		Play.Tap("EncryptionRubicsTask/Arrows/DownLeftSimple");
-		AssertDone("EncryptionRubicsTask", QuestStep.LEVEL_5_ENCRYPTION_RUBICS_TASK, false);
+		Play.AssertDone("EncryptionRubicsTask", QuestStep.LEVEL_5_ENCRYPTION_RUBICS_TASK, false);
 		Play.Tap("EncryptionRubicsTask/Arrows/UpLeftSimple");
 		Play.Tap("EncryptionRubicsTask/Arrows/UpLeftSimple");
-		AssertDone("EncryptionRubicsTask", QuestStep.LEVEL_5_ENCRYPTION_RUBICS_TASK, true);
+		Play.AssertDone("EncryptionRubicsTask", QuestStep.LEVEL_5_ENCRYPTION_RUBICS_TASK, true);
 	}
 
 	[Fact]
 	public void B27_MirrorLightsFiveCellsAfterItsGlassIsBroken()
 	{
-		Open("LabMirror", "PipePaper");
+		Play.OpenTask(5, "LabMirror", "PipePaper");
 		Play.Tap("LabMirrorTask/MirrorNormal");
 		Play.Tap("LabMirrorTask/MirrorBroken");
 		Assert.True(ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_5_LAB_MIRROR_BROKEN));
 		foreach (int light in new[] { 1, 9, 13, 20, 2, 22 })
 			Play.Tap("LabMirrorTask/Lights(Clone)/Light(Clone)#" + light);
-		AssertDone("LabMirrorTask", QuestStep.LEVEL_5_LAB_MIRROR_TASK, false);
+		Play.AssertDone("LabMirrorTask", QuestStep.LEVEL_5_LAB_MIRROR_TASK, false);
 		Play.Tap("LabMirrorTask/Lights(Clone)/Light(Clone)#2");
-		AssertDone("LabMirrorTask", QuestStep.LEVEL_5_LAB_MIRROR_TASK, true);
+		Play.AssertDone("LabMirrorTask", QuestStep.LEVEL_5_LAB_MIRROR_TASK, true);
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_5_LAB_PIPE_PAPER));
 	}
 
 	[Fact]
 	public void B28_LabCabinetOpensOn815AndShowsUvUnderTheLamp()
 	{
-		Open("LabCabinet", "UvLamp");
+		Play.OpenTask(5, "LabCabinet", "UvLamp");
 		Play.Tap("ItemToggle(Clone)");
 		Play.Tap("LabCabinetTask");
 		Assert.Equal("cabinet_uv", Host.Find("LabCabinetTask").GetComponent<UnityEngine.UI.Image>().sprite.name);
 		foreach (int key in new[] { 9, 2, 5 })
 			Play.Tap("LabCabinetTask/Keys(Clone)/Key(Clone)#" + key);
-		AssertDone("LabCabinetTask", QuestStep.LEVEL_5_LAB_CABINET_TASK, false);
+		Play.AssertDone("LabCabinetTask", QuestStep.LEVEL_5_LAB_CABINET_TASK, false);
 		foreach (int key in new[] { 9, 2, 6 })
 			Play.Tap("LabCabinetTask/Keys(Clone)/Key(Clone)#" + key);
-		AssertDone("LabCabinetTask", QuestStep.LEVEL_5_LAB_CABINET_TASK, true);
+		Play.AssertDone("LabCabinetTask", QuestStep.LEVEL_5_LAB_CABINET_TASK, true);
 	}
 
 	[Fact]
 	public void B30_PasswordOpensOnTheDrawnNumbers()
 	{
-		Open("EncryptionPassword");
+		Play.OpenTask(5, "EncryptionPassword");
 		string n = "EncryptionPasswordTask/Numbers(Clone)/Number(Clone)#";
 		for (int i = 0; i < 9; i++)
 			Play.Tap(n + 1);
 		Play.Tap("EncryptionPasswordTask/EnterButton");
 		Assert.Equal("1/10", Play.Label("EncryptionPasswordTask/Attempts(Clone)"));
-		AssertDone("EncryptionPasswordTask", QuestStep.LEVEL_5_ENCRYPTION_PASSWORD_TASK, false);
+		Play.AssertDone("EncryptionPasswordTask", QuestStep.LEVEL_5_ENCRYPTION_PASSWORD_TASK, false);
 		Play.Tap(n + 1);
 		var task = Host.Find("EncryptionPasswordTask").GetComponent<EncryptionPasswordTaskUI>();
 		var drawn = (int[])typeof(EncryptionPasswordTaskUI).GetField("winNumbers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(task);
@@ -259,6 +230,6 @@ public class PuzzlesLevel5Tests
 			for (int k = 0; k < drawn[i]; k++)
 				Play.Tap(n + (i + 1));
 		Play.Tap("EncryptionPasswordTask/EnterButton");
-		AssertDone("EncryptionPasswordTask", QuestStep.LEVEL_5_ENCRYPTION_PASSWORD_TASK, true);
+		Play.AssertDone("EncryptionPasswordTask", QuestStep.LEVEL_5_ENCRYPTION_PASSWORD_TASK, true);
 	}
 }

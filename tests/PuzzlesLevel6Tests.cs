@@ -8,47 +8,25 @@ using Xunit;
 [Collection("Host")]
 public class PuzzlesLevel6Tests
 {
-	static void Open(string trigger, params string[] roomItems)
-	{
-		Play.Start();
-		Play.EnterLevel(6);
-		foreach (string item in roomItems)
-			Play.Tap("Room/" + item);
-		Play.Tap("Room/" + trigger);
-	}
-
 	static void Tap(string path, int times)
 	{
 		for (int n = 0; n < times; n++)
 			Play.Tap(path);
 	}
 
-	static void Select(QuestItemType item)
-	{
-		Host.Tap(InventaryPanelUI.GetInventaryItem(item).gameObject);
-	}
-
-	static void AssertDone(string task, QuestStep step, bool done)
-	{
-		Host.RunSeconds(2.5f);
-		Assert.Equal(done, ClientDataVo.userData.isQuestStepCompleted(step));
-		Assert.Equal(!done, Play.Shown(task));
-		Assert.Empty(Host.Errors);
-	}
-
 	[Fact]
 	public void B32_LockPickOpensOnTheDrawnPinsAndDropsThemOnAWrongOne()
 	{
-		Open("DoorLock", "Lockpick");
+		Play.OpenTask(6, "DoorLock", "Lockpick");
 		var win = (int[])typeof(LockPickTaskUI).GetField("winNumbers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
 			.GetValue(Object.FindObjectsOfType<LockPickTaskUI>()[0]);
 		Tap("LockPin(Clone)#1", win[0] + 1);
 		Tap("LockPin(Clone)#2", 1);
 		Assert.All(Enumerable.Range(1, 6), i => Assert.Equal(0f, Host.Find("LockPin(Clone)#" + i).transform.localPosition.y));
-		AssertDone("LockPickTask", QuestStep.LEVEL_6_LOCK_PICK_TASK, false);
+		Play.AssertDone("LockPickTask", QuestStep.LEVEL_6_LOCK_PICK_TASK, false);
 		for (int i = 0; i < 6; i++)
 			Tap("LockPin(Clone)#" + (i + 1), win[i]);
-		AssertDone("LockPickTask", QuestStep.LEVEL_6_LOCK_PICK_TASK, true);
+		Play.AssertDone("LockPickTask", QuestStep.LEVEL_6_LOCK_PICK_TASK, true);
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_6_LOCKPICK));
 	}
 
@@ -67,19 +45,19 @@ public class PuzzlesLevel6Tests
 	[Fact]
 	public void B33_SafeLockTakesItsPartsTurnsOnlyAfterThePhoneAndOpensTheSafe()
 	{
-		Open("Safe/OpenButton", "SafeInner1", "SafeInner6", "SafeOuter5", "SafeOuter10");
+		Play.OpenTask(6, "Safe/OpenButton", "SafeInner1", "SafeInner6", "SafeOuter5", "SafeOuter10");
 		Assert.False(Play.Shown("SafeLockTask/InnerRing/Piece_1"));
 		foreach (var part in new[] { QuestItemType.LEVEL_6_SAFELOCK_INNER_1, QuestItemType.LEVEL_6_SAFELOCK_INNER_6,
 			QuestItemType.LEVEL_6_SAFELOCK_OUTER_5, QuestItemType.LEVEL_6_SAFELOCK_OUTER_10 })
 		{
-			Select(part);
+			Play.Select(part);
 			Play.Tap("SafeLockTask/InnerRing");
 			Assert.True(ClientDataVo.userData.HasUsedItem(part));
 		}
 		Assert.True(Play.Shown("SafeLockTask/InnerRing/Piece_1") && Play.Shown("SafeLockTask/OuterRing/Piece_10"));
 		Play.Tap("SafeLockTask/InnerSlots/Slot_0");
 		Assert.True(Play.Shown("GuiControls/InteractiveLabel"));
-		AssertDone("SafeLockTask", QuestStep.LEVEL_6_SAFE_LOCK_TASK, false);
+		Play.AssertDone("SafeLockTask", QuestStep.LEVEL_6_SAFE_LOCK_TASK, false);
 		ClientDataVo.userData.QuestCompleted(QuestStep.LEVEL_6_PHONE_TASK);
 		Play.Tap("SafeLockTask/CloseButton");
 		Play.Tap("Room/Safe/OpenButton");
@@ -87,74 +65,74 @@ public class PuzzlesLevel6Tests
 			Play.Tap("SafeLockTask/InnerSlots/Slot_" + i);
 		foreach (int i in SortTaps(8, 5, 11, 7, 1, 6, 4, 0, 3, 10, 2, 9))
 			Play.Tap("SafeLockTask/OuterSlots/Slot_" + i);
-		AssertDone("SafeLockTask", QuestStep.LEVEL_6_SAFE_LOCK_TASK, true);
+		Play.AssertDone("SafeLockTask", QuestStep.LEVEL_6_SAFE_LOCK_TASK, true);
 		Assert.True(Play.Shown("Room/Safe/SafeInside/Exit"));
 	}
 
 	[Fact]
 	public void B34_WallLockOpensAtColumns224400()
 	{
-		Open("WallLock");
+		Play.OpenTask(6, "WallLock");
 		Assert.Equal("064017025", Play.Label("WallLockTask/Column_1"));
 		Play.Tap("WallLockTask/Column_1/Up_1");
 		Tap("WallLockTask/Column_2/Down_2", 2);
-		AssertDone("WallLockTask", QuestStep.LEVEL_6_WALL_LOCK_TASK, false);
+		Play.AssertDone("WallLockTask", QuestStep.LEVEL_6_WALL_LOCK_TASK, false);
 		Play.Tap("WallLockTask/Column_1/Up_1");
 		Tap("WallLockTask/Column_2/Up_2", 4);
 		Tap("WallLockTask/Column_3/Down_3", 2);
 		Tap("WallLockTask/Column_4/Down_4", 2);
 		Assert.Equal("025031048", Play.Label("WallLockTask/Column_1"));
-		AssertDone("WallLockTask", QuestStep.LEVEL_6_WALL_LOCK_TASK, true);
+		Play.AssertDone("WallLockTask", QuestStep.LEVEL_6_WALL_LOCK_TASK, true);
 	}
 
 	[Fact]
 	public void B35_CapsuleDrumsTurnTogetherUpwardOnlyAndOpenAt202()
 	{
-		Open("Capsule");
+		Play.OpenTask(6, "Capsule");
 		string Drum(int n) => Host.Find("CapsuleTask/CodeSpinner_" + n + "/CurrentNumber").GetComponent<UnityEngine.UI.Image>().sprite.name;
 		void Up(int n, float dy = 300) => Host.Drag(Host.Find("CapsuleTask/CodeSpinner_" + n), new Vector2(0, dy));
 		Up(1, -300);
 		Assert.Equal("digit_0", Drum(1));
 		Up(1);
 		Assert.Equal(("digit_1", "digit_1", "digit_9"), (Drum(1), Drum(2), Drum(3)));
-		AssertDone("CapsuleTask", QuestStep.LEVEL_6_CAPSULE_TASK, false);
+		Play.AssertDone("CapsuleTask", QuestStep.LEVEL_6_CAPSULE_TASK, false);
 		Up(2);
 		Up(3);
 		Up(3);
-		AssertDone("CapsuleTask", QuestStep.LEVEL_6_CAPSULE_TASK, true);
+		Play.AssertDone("CapsuleTask", QuestStep.LEVEL_6_CAPSULE_TASK, true);
 	}
 
 	[Fact]
 	public void B36_SecretCasketOpensOn870499()
 	{
-		Open("Casket", "ExpeditionPaper");
+		Play.OpenTask(6, "Casket", "ExpeditionPaper");
 		Play.Tap("CasketButton(Clone)#2");
-		AssertDone("SecretCasketTask", QuestStep.LEVEL_6_SECRET_CASKET_TASK, false);
+		Play.AssertDone("SecretCasketTask", QuestStep.LEVEL_6_SECRET_CASKET_TASK, false);
 		string rest = "860499";
 		for (int i = 0; i < 6; i++)
 			Tap("CasketButton(Clone)#" + (i + 1), rest[i] - '0');
 		Assert.Equal("digit_7", Host.Find("CasketButton(Clone)#2").transform.GetChild(0).GetComponent<UnityEngine.UI.Image>().sprite.name);
-		AssertDone("SecretCasketTask", QuestStep.LEVEL_6_SECRET_CASKET_TASK, true);
+		Play.AssertDone("SecretCasketTask", QuestStep.LEVEL_6_SECRET_CASKET_TASK, true);
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_6_EXPEDITION_PAPER));
 	}
 
 	[Fact]
 	public void B37_CommodeLockOpensOn424389()
 	{
-		Open("Commode", "Persistence");
+		Play.OpenTask(6, "Commode", "Persistence");
 		Play.Tap("CommodeLockTask/Buttons/Button_2");
-		AssertDone("CommodeLockTask", QuestStep.LEVEL_6_COMMODE_LOCK_TASK, false);
+		Play.AssertDone("CommodeLockTask", QuestStep.LEVEL_6_COMMODE_LOCK_TASK, false);
 		string rest = "414389";
 		for (int i = 0; i < 6; i++)
 			Tap("CommodeLockTask/Buttons/Button_" + (i + 1), rest[i] - '0');
-		AssertDone("CommodeLockTask", QuestStep.LEVEL_6_COMMODE_LOCK_TASK, true);
+		Play.AssertDone("CommodeLockTask", QuestStep.LEVEL_6_COMMODE_LOCK_TASK, true);
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_6_PERSISTENCE));
 	}
 
 	[Fact]
 	public void B38_PhoneWorksPluggedWithTheSimCallsThenTakesTheSmsCode()
 	{
-		Open("Phone", "SimCard", "SecurityPaper");
+		Play.OpenTask(6, "Phone", "SimCard", "SecurityPaper");
 		void Type(string keys, string button)
 		{
 			foreach (char k in keys)
@@ -165,7 +143,7 @@ public class PuzzlesLevel6Tests
 		Play.Tap("PhoneTask/CloseButton");
 		Play.Tap("Room/Cable");
 		Play.Tap("Room/Phone");
-		Select(QuestItemType.LEVEL_6_SIM_CARD);
+		Play.Select(QuestItemType.LEVEL_6_SIM_CARD);
 		Play.Tap("PhoneTask/Screen");
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_6_SIM_CARD));
 		Type("1466", "Enter");
@@ -174,11 +152,11 @@ public class PuzzlesLevel6Tests
 		Assert.False(ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_6_PHONE_CALL));
 		Play.Tap("PhoneTask/Reset");
 		Assert.Equal("", Play.Label("PhoneTask/Screen/ScreenLabel"));
-		AssertDone("PhoneTask", QuestStep.LEVEL_6_PHONE_TASK, false);
+		Play.AssertDone("PhoneTask", QuestStep.LEVEL_6_PHONE_TASK, false);
 		Type("47515", "Call");
 		Assert.True(ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_6_PHONE_CALL));
 		Type("1466", "Enter");
-		AssertDone("PhoneTask", QuestStep.LEVEL_6_PHONE_TASK, true);
+		Play.AssertDone("PhoneTask", QuestStep.LEVEL_6_PHONE_TASK, true);
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_6_SECURITY_PAPER));
 	}
 }

@@ -7,28 +7,11 @@ using Xunit;
 [Collection("Host")]
 public class PuzzlesLevel8Tests
 {
-	static void Open(string trigger, params string[] roomItems)
-	{
-		Play.Start();
-		Play.EnterLevel(8);
-		foreach (string item in roomItems)
-			Play.Tap("Room/" + item);
-		Play.Tap("Room/" + trigger);
-	}
-
 	// Uses the first item of the inventory on the window's item screen.
 	static void Insert(string task)
 	{
 		Play.Tap("ItemToggle(Clone)");
 		Play.Tap(task + "/ItemRequireScreen");
-	}
-
-	// counts[i] presses on button i+1.
-	static void Press(string buttons, string counts)
-	{
-		for (int i = 0; i < counts.Length; i++)
-			for (int n = counts[i] - '0'; n > 0; n--)
-				Play.Tap(buttons + (i + 1));
 	}
 
 	static void PressInOrder(string buttons, params int[] order)
@@ -37,60 +20,52 @@ public class PuzzlesLevel8Tests
 			Play.Tap(buttons + i);
 	}
 
-	static void AssertDone(string task, QuestStep step, bool done)
-	{
-		Host.RunSeconds(2.5f);
-		Assert.Equal(done, ClientDataVo.userData.isQuestStepCompleted(step));
-		Assert.Equal(!done, Play.Shown(task));
-		Assert.Empty(Host.Errors);
-	}
-
 	[Fact]
 	public void B48_DeskCardsOpenOn330AndGiveTheKingEmblem()
 	{
-		Open("DeskCards");
-		Press("DeskCardsLockTask/Buttons/Card_", "1");
-		AssertDone("DeskCardsLockTask", QuestStep.LEVEL_8_DESK_CARDS_LOCK_TASK, false);
-		Press("DeskCardsLockTask/Buttons/Card_", "23");
-		AssertDone("DeskCardsLockTask", QuestStep.LEVEL_8_DESK_CARDS_LOCK_TASK, true);
+		Play.OpenTask(8, "DeskCards");
+		Play.Press("DeskCardsLockTask/Buttons/Card_", "1");
+		Play.AssertDone("DeskCardsLockTask", QuestStep.LEVEL_8_DESK_CARDS_LOCK_TASK, false);
+		Play.Press("DeskCardsLockTask/Buttons/Card_", "23");
+		Play.AssertDone("DeskCardsLockTask", QuestStep.LEVEL_8_DESK_CARDS_LOCK_TASK, true);
 		Assert.True(ClientDataVo.userData.HasItem(QuestItemType.LEVEL_8_MAP_EMBLEM_4));
 	}
 
 	[Fact]
 	public void B49_ArrowsLightTheLampOnTheirOrderOnceTheBatteryIsIn()
 	{
-		Open("Arrows", "Screwdriver", "Battery");
+		Play.OpenTask(8, "Arrows", "Screwdriver", "Battery");
 		Insert("ArrowsTask");
 		Insert("ArrowsTask");
 		Assert.False(Play.Shown("ArrowsTask/ItemRequireScreen"));
 		Assert.True(Host.Find("ArrowsTask/Battery").GetComponent<Image>().enabled);
 		PressInOrder("ArrowsTask/NumberButtons/Arrow_", 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14);
 		Assert.True(Host.Find("Arrow_6").GetComponent<Button>().interactable);
-		AssertDone("ArrowsTask", QuestStep.LEVEL_8_ARROWS_TASK, false);
+		Play.AssertDone("ArrowsTask", QuestStep.LEVEL_8_ARROWS_TASK, false);
 		PressInOrder("ArrowsTask/NumberButtons/Arrow_", 6, 5, 12, 14, 3, 7, 4, 0, 2, 1, 9, 10, 13, 11, 8);
 		Assert.True(Host.Find("ArrowsTask/Lamp").GetComponent<Image>().enabled);
-		AssertDone("ArrowsTask", QuestStep.LEVEL_8_ARROWS_TASK, true);
+		Play.AssertDone("ArrowsTask", QuestStep.LEVEL_8_ARROWS_TASK, true);
 	}
 
 	[Fact]
 	public void B50_ChainsOpenOnTheirSymbols()
 	{
-		Open("Chains");
-		Press("ChainsLockTask/Buttons/Chain_", "1");
-		AssertDone("ChainsLockTask", QuestStep.LEVEL_8_CHAINS_LOCK_TASK, false);
-		Press("ChainsLockTask/Buttons/Chain_", "113");
+		Play.OpenTask(8, "Chains");
+		Play.Press("ChainsLockTask/Buttons/Chain_", "1");
+		Play.AssertDone("ChainsLockTask", QuestStep.LEVEL_8_CHAINS_LOCK_TASK, false);
+		Play.Press("ChainsLockTask/Buttons/Chain_", "113");
 		Assert.Equal("chain_2", Host.Find("Chain_1").GetComponent<Image>().sprite.name);
-		AssertDone("ChainsLockTask", QuestStep.LEVEL_8_CHAINS_LOCK_TASK, true);
+		Play.AssertDone("ChainsLockTask", QuestStep.LEVEL_8_CHAINS_LOCK_TASK, true);
 	}
 
 	[Fact]
 	public void B51_FireplaceBlocksOpenOnTheirOrderAndUseTheCupAndPaper()
 	{
-		Open("Fireplace", "HotCup", "FireplacePaper");
+		Play.OpenTask(8, "Fireplace", "HotCup", "FireplacePaper");
 		PressInOrder("FireplaceBlocksTask/NumberButtons/Block_", 0, 1, 2, 3, 4, 5, 6, 7);
-		AssertDone("FireplaceBlocksTask", QuestStep.LEVEL_8_FIREPLACE_BLOCKS_TASK, false);
+		Play.AssertDone("FireplaceBlocksTask", QuestStep.LEVEL_8_FIREPLACE_BLOCKS_TASK, false);
 		PressInOrder("FireplaceBlocksTask/NumberButtons/Block_", 0, 8, 14, 1, 10, 6, 9, 3);
-		AssertDone("FireplaceBlocksTask", QuestStep.LEVEL_8_FIREPLACE_BLOCKS_TASK, true);
+		Play.AssertDone("FireplaceBlocksTask", QuestStep.LEVEL_8_FIREPLACE_BLOCKS_TASK, true);
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_8_HOT_CUP));
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_8_FIREPLACE_PAPER));
 		Assert.True(ClientDataVo.userData.HasItem(QuestItemType.LEVEL_8_FIREPLACE_CYLINDER));
@@ -99,7 +74,7 @@ public class PuzzlesLevel8Tests
 	[Fact]
 	public void B52_LabyrinthBallLightsTheGreenLightAndStopsAtTheFinish()
 	{
-		Open("Labyrinth", "Magnet");
+		Play.OpenTask(8, "Labyrinth", "Magnet");
 		Insert("LabyrinthTask");
 		Assert.True(Host.Find("MissedMagnet").GetComponent<Image>().enabled);
 		Transform ball = Host.Find("LabyrinthTask/Ball").transform;
@@ -115,57 +90,57 @@ public class PuzzlesLevel8Tests
 		Assert.Equal(0f, Host.Find("Part_0").transform.localEulerAngles.z);
 		Move("Part_4");
 		Assert.Equal(270f, Host.Find("Part_4").transform.localEulerAngles.z, 2);
-		AssertDone("LabyrinthTask", QuestStep.LEVEL_8_LABYRINTH_TASK, false);
+		Play.AssertDone("LabyrinthTask", QuestStep.LEVEL_8_LABYRINTH_TASK, false);
 		Move("RightMagnet");
 		Assert.True(Play.Shown("GreenLight_1"));
 		Assert.False(Host.Find("FinishCover").GetComponent<Image>().enabled);
 		Move("BottomMagnet");
 		Move("RightMagnet");
 		Move("TopMagnet");
-		AssertDone("LabyrinthTask", QuestStep.LEVEL_8_LABYRINTH_TASK, true);
+		Play.AssertDone("LabyrinthTask", QuestStep.LEVEL_8_LABYRINTH_TASK, true);
 	}
 
 	[Fact]
 	public void B53_ToolboxLockOpensOnItsDots()
 	{
-		Open("Toolbox");
+		Play.OpenTask(8, "Toolbox");
 		PressInOrder("ToolboxLockTask/NumberButtons/Dot_", 0, 1, 2, 3);
-		AssertDone("ToolboxLockTask", QuestStep.LEVEL_8_TOOLBOX_LOCK_TASK, false);
+		Play.AssertDone("ToolboxLockTask", QuestStep.LEVEL_8_TOOLBOX_LOCK_TASK, false);
 		Assert.False(Host.Find("Line_0").GetComponent<Image>().enabled);
 		PressInOrder("ToolboxLockTask/NumberButtons/Dot_", 4, 3, 7, 6);
-		AssertDone("ToolboxLockTask", QuestStep.LEVEL_8_TOOLBOX_LOCK_TASK, true);
+		Play.AssertDone("ToolboxLockTask", QuestStep.LEVEL_8_TOOLBOX_LOCK_TASK, true);
 	}
 
 	[Fact]
 	public void B54_EmblemLockOpensOnTheMapPairsAndUsesTheMap()
 	{
-		Open("Emblems", "CabinMap", "MapEmblem1");
+		Play.OpenTask(8, "Emblems", "CabinMap", "MapEmblem1");
 		Play.Tap("ItemToggle(Clone)#2");
 		Play.Tap("EmblemLockTask/ItemRequireScreen");
 		Assert.True(Host.Find("Emblem_1").GetComponent<Image>().enabled);
 		Assert.False(Host.Find("Emblem_2").GetComponent<Image>().enabled);
-		Press("EmblemLockTask/Buttons/Pair_", "3205356537");
+		Play.Press("EmblemLockTask/Buttons/Pair_", "3205356537");
 		Assert.Equal("D", Play.Label("Pair_9"));
-		AssertDone("EmblemLockTask", QuestStep.LEVEL_8_EMBLEM_LOCK_TASK, false);
-		Press("EmblemLockTask/Buttons/Pair_", "0000000001");
-		AssertDone("EmblemLockTask", QuestStep.LEVEL_8_EMBLEM_LOCK_TASK, true);
+		Play.AssertDone("EmblemLockTask", QuestStep.LEVEL_8_EMBLEM_LOCK_TASK, false);
+		Play.Press("EmblemLockTask/Buttons/Pair_", "0000000001");
+		Play.AssertDone("EmblemLockTask", QuestStep.LEVEL_8_EMBLEM_LOCK_TASK, true);
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_8_CABIN_MAP));
 	}
 
 	[Fact]
 	public void B55_LatinLockOpensOn0368UnderItsCover()
 	{
-		Open("Door/OpenButton", "LatinCircle");
+		Play.OpenTask(8, "Door/OpenButton", "LatinCircle");
 		Assert.True(Play.Shown("LatinLockTask/LatinCover"));
 		Insert("LatinLockTask");
 		Assert.True(Host.Find("MissedCircle").GetComponent<Image>().enabled);
 		Host.Drag(Host.Find("LatinLockTask/DragArea/Grip"), new Vector2(0, 150));
 		Host.RunSeconds(0.5f);
 		Assert.Equal(2 * 360f / 13, Host.Find("Ring_1").transform.eulerAngles.z, 2);
-		Press("LatinLockTask/Buttons/Digit_", "0367");
-		AssertDone("LatinLockTask", QuestStep.LEVEL_8_LATIN_LOCK_TASK, false);
-		Press("LatinLockTask/Buttons/Digit_", "0001");
-		AssertDone("LatinLockTask", QuestStep.LEVEL_8_LATIN_LOCK_TASK, true);
+		Play.Press("LatinLockTask/Buttons/Digit_", "0367");
+		Play.AssertDone("LatinLockTask", QuestStep.LEVEL_8_LATIN_LOCK_TASK, false);
+		Play.Press("LatinLockTask/Buttons/Digit_", "0001");
+		Play.AssertDone("LatinLockTask", QuestStep.LEVEL_8_LATIN_LOCK_TASK, true);
 		Play.Tap("Room/Door/DoorOpen/Exit");
 		Assert.True(Play.Shown("GameCompletePanel"));
 		Assert.True(ClientDataVo.userData.IsLevelCompleted(8));
@@ -174,7 +149,7 @@ public class PuzzlesLevel8Tests
 	[Fact]
 	public void B56_ShapesOpenAndTheGreenOneShowsWithItsCylinder()
 	{
-		Open("Shapes", "Pliers", "GreenCylinder");
+		Play.OpenTask(8, "Shapes", "Pliers", "GreenCylinder");
 		Assert.False(Play.Shown("ShapesTask/GreenShape"));
 		Insert("ShapesTask");
 		Assert.True(Play.Shown("ShapesTask/ItemRequireScreen"));
@@ -188,6 +163,6 @@ public class PuzzlesLevel8Tests
 		Play.Tap("GreenShape");
 		Play.Tap("GreenShapeOpened/MapEmblem3");
 		Assert.True(ClientDataVo.userData.HasItem(QuestItemType.LEVEL_8_MAP_EMBLEM_3));
-		AssertDone("ShapesTask", QuestStep.LEVEL_8_SHAPES_TASK, false);
+		Play.AssertDone("ShapesTask", QuestStep.LEVEL_8_SHAPES_TASK, false);
 	}
 }
