@@ -62,7 +62,6 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, c => c == routine);
         public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.it == routine);
         public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.name == methodName);
-        public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
     }
 
     public class YieldInstruction { }

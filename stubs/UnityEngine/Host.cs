@@ -78,7 +78,6 @@ namespace StandIn
             return go;
         }
 
-        public static void Pause(bool paused) => Engine.Pause(paused);
         public static void RunFrames(int n) { for (int i = 0; i < n; i++) Engine.RunFrame(); }
         public static void RunSeconds(float seconds) => RunFrames((int)Math.Ceiling(seconds / FrameTime - 1e-3));
 

@@ -44,6 +44,7 @@ namespace UnityEngine
 
     public static class Handheld
     {
-        public static bool PlayFullScreenMovie(string path) { Host.Write("PlayFullScreenMovie: " + path); return true; }
+        // The phone's player covers the app while the movie plays: the app is paused, then resumed.
+        public static bool PlayFullScreenMovie(string path) { Host.Write("PlayFullScreenMovie: " + path); Engine.Pause(true); Engine.Pause(false); return true; }
     }
 }
