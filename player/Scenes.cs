@@ -1,7 +1,7 @@
 // The scene and prefab builders: each layout is a tree in a small text notation, one node a line,
 // indentation = depth: `Name : Comp1, Comp2 "text" [sprite] field=value`. "text" adds a Text, [sprite] an Image
 // ([] without sprite), field=value sets a public field/property of a component on the node once the tree is
-// built (@Path = a node of this tree or its component, a,b = array/list, names of sprites/clips = placeholders, the name
+// built (@Path = a node of this tree or its component, a,b = array, names of sprites/clips = placeholders, the name
 // of another layout here = a prefab asset built from it, @Path.Method = a button's inspector call,
 // a;b = the fields of a [Serializable] object, 1+2 = an array in it).
 using System;
@@ -171,11 +171,59 @@ Game
 ItemToggle []
   ItemImage []";
 
+	// Pieces of the levels' layouts that several windows share: a level's sounds (level 2 has its own), a code
+	// window's four number buttons (the window sets their values), a keyboard window's keys and display, and the
+	// drag area over four rings 100 px apart (a grip on each ring).
+	const string Sounds = "Sounds : AudioHolder";
+
+	const string Code4 = @"
+    Buttons
+      Button_1 """"
+      Button_2 """"
+      Button_3 """"
+      Button_4 """"
+    CloseButton ""Close""";
+
+	const string Keyboard = @"
+    Display
+      InputLabel """"
+      CorrectBg []
+      InCorrectBg []
+    NumberButtons
+      Key_0 ""0""
+      Key_1 ""1""
+      Key_2 ""2""
+      Key_3 ""3""
+      Key_4 ""4""
+      Key_5 ""5""
+      Key_6 ""6""
+      Key_7 ""7""
+      Key_8 ""8""
+      Key_9 ""9""
+    ClearButton ""Clear""
+    EnterButton ""Enter""";
+
+	const string RingGrips = @"
+    DragArea [] sizeDelta=500,500
+      Grip_1 anchoredPosition=75,0
+      Grip_2 anchoredPosition=125,0
+      Grip_3 anchoredPosition=175,0
+      Grip_4 anchoredPosition=225,0";
+
+	// The lines repeated n times, # = 1..n.
+	static string Rows(string lines, int n)
+	{
+		string text = "";
+		for (int i = 1; i <= n; i++)
+			text += lines.Replace("#", i.ToString());
+		return text;
+	}
+
 	static readonly string[][] Levels = {
-		new[] { Level1View, Level1Tasks, Level1Sounds }, new[] { Level2View, Level2Tasks, Level2Sounds },
-		new[] { Level3View, Level3Tasks, Level3Sounds }, new[] { Level4View, Level4Tasks, Level4Sounds },
-		new[] { Level5View, Level5Tasks, Level5Sounds }, new[] { Level6View, Level6Tasks, Level6Sounds },
-		new[] { Level7View, Level7Tasks, Level7Sounds }, new[] { Level8View, Level8Tasks, Level8Sounds } };
+		new[] { Level1View, Level1Tasks, Sounds }, new[] { Level2View, Level2Tasks, Level2Sounds },
+		new[] { Level3View, Level3Tasks, Sounds }, new[] { Level4View, Level4Tasks, Sounds },
+		new[] { Level5View, Level5Tasks, Sounds }, new[] { Level6View, Level6Tasks, Sounds },
+		new[] { Level7View, Level7Tasks, Sounds }, new[] { Level8View, Level8Tasks, Sounds } };
 
 	public static void Register()
 	{
@@ -208,7 +256,7 @@ ItemToggle []
 		{
 			types = new Dictionary<string, Type>();
 			foreach (Type t in typeof(global::Main).Assembly.GetTypes().Concat(typeof(GameObject).Assembly.GetTypes()))
-				if (typeof(Component).IsAssignableFrom(t) && !types.ContainsKey(t.Name))
+				if (typeof(Component).IsAssignableFrom(t))
 					types[t.Name] = t;
 		}
 		return types[name];
@@ -225,7 +273,7 @@ ItemToggle []
 			if (line.Trim().Length == 0)
 				continue;
 			int depth = line.Length - line.TrimStart().Length;
-			var tokens = Regex.Matches(line, @"""[^""]*""|\[[^\]]*\]|\w+=(""[^""]*""|\S+)|[^\s,:]+").Select(m => m.Value).ToList();
+			var tokens = Regex.Matches(line, @"""[^""]*""|\[[^\]]*\]|\w+=\S+|[^\s,:]+").Select(m => m.Value).ToList();
 			var go = new GameObject(tokens[0]);
 			while (stack.Count > 0 && stack[stack.Count - 1].depth >= depth)
 				stack.RemoveAt(stack.Count - 1);
@@ -241,7 +289,7 @@ ItemToggle []
 				else if (t[0] == '[')
 					go.AddComponent<Image>().sprite = t.Length > 2 ? Resources.Load<Sprite>(t.Substring(1, t.Length - 2)) : null;
 				else if (t.Contains('='))
-					sets.Add((go, t.Substring(0, t.IndexOf('=')), t.Substring(t.IndexOf('=') + 1).Trim('"')));
+					sets.Add((go, t.Substring(0, t.IndexOf('=')), t.Substring(t.IndexOf('=') + 1)));
 				else
 					typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(TypeOf(t)).Invoke(go, null);
 			}
@@ -275,15 +323,14 @@ ItemToggle []
 
 	static object Value(Type type, string v, Transform root)
 	{
-		bool list = type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>);
-		if (type.IsArray || list)
+		if (type.IsArray)
 		{
-			Type e = list ? type.GetGenericArguments()[0] : type.GetElementType();
+			Type e = type.GetElementType();
 			var items = v.Split(',', StringSplitOptions.RemoveEmptyEntries);
 			var array = Array.CreateInstance(e, items.Length);
 			for (int i = 0; i < items.Length; i++)
 				array.SetValue(Value(e, items[i], root), i);
-			return list ? Activator.CreateInstance(type, array) : array;
+			return array;
 		}
 		if (typeof(UnityEngine.Events.UnityEventBase).IsAssignableFrom(type))
 		{
@@ -310,11 +357,10 @@ ItemToggle []
 				node = Node(node, name);
 			return type == typeof(GameObject) ? node.gameObject : node.GetComponents<Component>().First(type.IsInstanceOfType);
 		}
-		if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+		if (typeof(Component).IsAssignableFrom(type))
 		{
 			var layout = (string)typeof(Scenes).GetField(v, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-			GameObject asset = Host.BuildAsset(() => Build(layout));
-			return type == typeof(GameObject) ? asset : asset.GetComponents<Component>().First(type.IsInstanceOfType);
+			return Host.BuildAsset(() => Build(layout)).GetComponents<Component>().First(type.IsInstanceOfType);
 		}
 		if (type == typeof(Vector2) || type == typeof(Vector3))
 		{

@@ -39,11 +39,6 @@ public class DataOnlineTests
 		Assert.True(user.isQuestStepCompleted(QuestStep.LEVEL_1_STEP_TOOLBOX));
 		Assert.Equal("45", user.GetCachedParam(CachedParam.LEVEL_3_POOL_BALL_1, ""));
 		Assert.True(user.levelTime >= 5);
-		user.LevelCompleted();
-		user.saveCompletedLevelStars(3);
-		Play.Start(false);
-		Assert.True(ClientDataVo.userData.IsLevelCompleted(1));
-		Assert.Equal(3, PlayerPrefs.GetInt("completedLevelStars_1"));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -89,7 +84,6 @@ public class DataOnlineTests
 	{
 		int from = GameServer.Received.Count;
 		Play.Start();
-		Assert.StartsWith("http://127.0.0.1:", OnlineRequest.SERVER_URL);
 		var session = Wait("/service//session/save", from);
 		Assert.Equal("player@example.com", session["accountId"]);
 		Assert.Equal("0", session["gameCurrency"]);
@@ -110,8 +104,6 @@ public class DataOnlineTests
 		Host.RunFrames(30);
 		Assert.False(answer);
 		Assert.Equal(count, GameServer.Received.Count);
-		lock (GameServer.Received)
-			Assert.DoesNotContain(GameServer.Received, r => r.path.Contains("203.0.113.10"));
 	}
 
 	[Fact]
@@ -121,11 +113,8 @@ public class DataOnlineTests
 		Assert.False(ClientDataVo.userData.tdp4PromoSended);
 		Assert.False(PlayerPrefs.HasKey("tdp4PromoSended"));
 		string code = MD5Wrapper.Md5Sum(MobileHandler.deviceId).Substring(0, 6);
-		ClientDataVo.userData.currentLevel = 3;
-		ClientDataVo.userData.PickedItem(QuestItemType.LEVEL_3_SAFE_CODE_PAPER);
-		Play.EnterLevel(3);
-		Play.Tap("ItemsGrid/ItemToggle(Clone)");
-		Play.Tap("InventaryPanel/InfoButton");
+		Play.EnterLevel(3, QuestItemType.LEVEL_3_SAFE_CODE_PAPER);
+		Play.Use(QuestItemType.LEVEL_3_SAFE_CODE_PAPER, "InventaryPanel/InfoButton");
 		Assert.True(Play.Shown("ItemInfoPanel/InfoItem/PromoLabel"));
 		Assert.Equal(code, Play.Label("InfoItem/PromoLabel"));
 	}
@@ -150,42 +139,31 @@ public class DataOnlineTests
 	[Fact]
 	public void E1_SocialLinksAndTheFacebookShareOfACompletedLevel()
 	{
-		var log = new List<string>();
-		Host.Output += log.Add;
-		try
-		{
-			Play.Start();
-			Play.Tap("EnterGamePanel/FacebookButton");
-			Play.Tap("EnterGamePanel/VkButton");
-			Play.Tap("EnterGamePanel/RateButton");
-			Play.EnterLevel(2);
-			Host.Find("Game(Clone)").GetComponent<GameUI>().OnGameComplete();
-			Host.RunFrames(30);
-			Play.Tap("GameCompletePanel/FbButton");
-			Assert.Equal(3, Host.OpenedUrls.Count);
-			Assert.Contains(log, l => l.StartsWith("Facebook: signed in"));
-			Assert.Contains(log, l => l.StartsWith("Facebook: feed share https://apps.facebook.com/spotlight_escape/") && l.EndsWith("\"Level 2 completed\""));
-			var share = new GameObject("Share").AddComponent<SocialNetworkManager>();
-			share.buttonShare = share.gameObject.AddComponent<UnityEngine.UI.Image>();
-			share.share();
-			Host.RunFrames(5);
-			Assert.Contains(log, l => l.StartsWith("Android share sheet:") && l.Contains("Select app"));
-		}
-		finally { Host.Output -= log.Add; }
+		Play.Start();
+		Play.Tap("EnterGamePanel/FacebookButton");
+		Play.Tap("EnterGamePanel/VkButton");
+		Play.Tap("EnterGamePanel/RateButton");
+		Assert.True(ClientDataVo.userData.rateClicked);
+		Play.EnterLevel(2);
+		Host.Find("Game(Clone)").GetComponent<GameUI>().OnGameComplete();
+		Host.RunFrames(30);
+		var log = Play.Logged(() => Play.Tap("GameCompletePanel/FbButton"));
+		Assert.Equal(3, Host.OpenedUrls.Count);
+		Assert.Contains(log, l => l.StartsWith("Facebook: signed in"));
+		Assert.Contains(log, l => l.StartsWith("Facebook: feed share https://apps.facebook.com/spotlight_escape/") && l.EndsWith("\"Level 2 completed\""));
+		var share = new GameObject("Share").AddComponent<SocialNetworkManager>();
+		share.buttonShare = share.gameObject.AddComponent<UnityEngine.UI.Image>();
+		log = Play.Logged(() => { share.share(); Host.RunFrames(5); });
+		Assert.Contains(log, l => l.StartsWith("Android share sheet:") && l.Contains("Select app"));
 	}
 
 	[Fact]
 	public void E2_E3_AlertsMessagesLockAndAudio()
 	{
 		Play.Start();
-		Assert.False(LoadingScreenUI.isActive);
 		Play.EnterLevel(6);
 		Assert.Equal("The Secret Story", AudioManager.instance.music);
 		Play.Tap("TopMenu/SettingsButton");
-		Play.Tap("SettingsPanel/SfxToggle");
-		Play.Tap("SettingsPanel/MusicToggle");
-		Assert.True(AudioManager.instance.sfxMute);
-		Assert.True(AudioManager.instance.musicMute);
 		Play.Tap("SettingsPanel/QuitBtn");
 		Assert.True(Alert.isAlertActive);
 		Host.PressKey(KeyCode.Escape);

@@ -1,7 +1,5 @@
-using System.Collections.Generic;
 using StandIn;
 using StandIn.Phone;
-using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
@@ -12,36 +10,29 @@ public class HintShopTests
 	[Fact]
 	public void C1_C3_HintRefusedBoughtThenShown()
 	{
-		var log = new List<string>();
-		Host.Output += log.Add;
-		try
-		{
-			Play.Start();
-			Play.EnterLevel(1);
-			Play.Tap("TopMenu/HintButton");
-			Assert.Equal("1", Play.Label("HintPopup/PriceLabel"));
-			Play.Tap("HintPopup/ShowButton");
-			Assert.True(Play.Shown("Shop/HintShop"));
-			Play.Tap("hints_pack_8/BuyBtn");
-			Assert.Contains("billing: purchase hints_pack_8 unpaid", log);
-			Assert.Equal(0, ClientDataVo.userData.gameCurrency);
-			Assert.True(Play.Shown("Shop/HintShop"));
-			Billing.TestPurchaseSucceeds = true;
-			Play.Tap("hints_pack_8/BuyBtn");
-			Assert.Equal(8, ClientDataVo.userData.gameCurrency);
-			Assert.True(ClientDataVo.userData.disableAdvertisements);
-			Assert.False(Play.Shown("Shop/HintShop"));
-			Assert.True(Play.Shown("HintPopup"));
-			Play.Tap("HintPopup/ShowButton");
-			Assert.Equal(7, ClientDataVo.userData.gameCurrency);
-			Assert.Contains(log, l => l.StartsWith("PlayFullScreenMovie:") && l.EndsWith("level1_hint1.mp4"));
-			Play.Tap("TopMenu/HintButton");
-			Assert.Equal("0", Play.Label("HintPopup/PriceLabel"));
-			Play.Tap("HintPopup/ShowButton");
-			Assert.Equal(7, ClientDataVo.userData.gameCurrency);
-			Assert.Empty(Host.Errors);
-		}
-		finally { Host.Output -= log.Add; }
+		Play.Start();
+		Play.EnterLevel(1);
+		Play.Tap("TopMenu/HintButton");
+		Assert.Equal("1", Play.Label("HintPopup/PriceLabel"));
+		Play.Tap("HintPopup/ShowButton");
+		Assert.True(Play.Shown("Shop/HintShop"));
+		Assert.Contains("billing: purchase hints_pack_8 unpaid", Play.Logged(() => Play.Tap("hints_pack_8/BuyBtn")));
+		Assert.Equal(0, ClientDataVo.userData.gameCurrency);
+		Assert.True(Play.Shown("Shop/HintShop"));
+		Billing.TestPurchaseSucceeds = true;
+		Play.Tap("hints_pack_8/BuyBtn");
+		Assert.Equal(8, ClientDataVo.userData.gameCurrency);
+		Assert.True(ClientDataVo.userData.disableAdvertisements);
+		Assert.False(Play.Shown("Shop/HintShop"));
+		Assert.True(Play.Shown("HintPopup"));
+		var log = Play.Logged(() => Play.Tap("HintPopup/ShowButton"));
+		Assert.Equal(7, ClientDataVo.userData.gameCurrency);
+		Assert.Contains(log, l => l.StartsWith("PlayFullScreenMovie:") && l.EndsWith("level1_hint1.mp4"));
+		Play.Tap("TopMenu/HintButton");
+		Assert.Equal("0", Play.Label("HintPopup/PriceLabel"));
+		Play.Tap("HintPopup/ShowButton");
+		Assert.Equal(7, ClientDataVo.userData.gameCurrency);
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]

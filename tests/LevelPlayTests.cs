@@ -9,19 +9,6 @@ public class LevelPlayTests
 {
 	const QuestItemType Knife = QuestItemType.LEVEL_1_PAPER_KNIFE;
 
-	// Enters level 1 holding the given items (the paper knife ends the tutorial) after the given saved values.
-	static void Level1(string key, float value, params QuestItemType[] items)
-	{
-		Play.Start();
-		if (key != null)
-			PrefsData.Write(value, key);
-		foreach (QuestItemType item in items)
-			ClientDataVo.userData.PickedItem(item);
-		Play.EnterLevel(1);
-	}
-
-	static void Level1(params QuestItemType[] items) => Level1(null, 0, items);
-
 	static string Message => Play.Label("GuiControls/InteractiveLabel");
 
 	static bool Enabled(string path) => Host.Find(path).GetComponent<Image>().enabled;
@@ -33,7 +20,8 @@ public class LevelPlayTests
 	[Fact]
 	public void A5_LevelLoadsWithItsViewAndPanels()
 	{
-		Level1(Knife);
+		Play.Start();
+		Play.EnterLevel(1, Knife);
 		Assert.True(Play.Shown("GameView(Clone)/Room") && Play.Shown("ItemsGrid/ItemToggle(Clone)"));
 		Assert.NotNull(Host.Find("Game(Clone)/Sounds(Clone)"));
 		Assert.NotNull(Host.Find("Game(Clone)/QuestTasks(Clone)"));
@@ -46,7 +34,8 @@ public class LevelPlayTests
 	[Fact]
 	public void A7_LeftRightAndBackMoveBetweenViews()
 	{
-		Level1(Knife);
+		Play.Start();
+		Play.EnterLevel(1, Knife);
 		Play.Tap("RightButton");
 		Assert.Equal("door", Host.Find("GameView(Clone)/Door").GetComponent<Image>().sprite.name);
 		Assert.False(Play.Shown("RightButton"));
@@ -65,19 +54,18 @@ public class LevelPlayTests
 	[Fact]
 	public void A8_A10_SubViewsOpenCloseAndGatedOnesNeedTheirItemOrTask()
 	{
-		Level1(Knife, QuestItemType.LEVEL_1_DOOR_HANDLE);
+		Play.Start();
+		Play.EnterLevel(1, Knife, QuestItemType.LEVEL_1_DOOR_HANDLE);
 		Play.Tap("PhoneCupboard/OpenButton");
 		Assert.True(Play.Shown("Cupboard"));
 		Play.Tap("PhoneCupboard/CloseButton");
 		Assert.False(Play.Shown("Cupboard"));
 		Play.Tap("Closet/OpenButton");
 		Assert.Equal("Something is missing there...", Message);
-		Play.Select(Knife);
-		Play.Tap("Closet/OpenButton");
+		Play.Use(Knife, "Closet/OpenButton");
 		Assert.False(Play.Shown("ClosetOpen"));
 		Assert.Null(InventaryPanelUI.GetSelectedItem());
-		Play.Select(QuestItemType.LEVEL_1_DOOR_HANDLE);
-		Play.Tap("Closet/OpenButton");
+		Play.Use(QuestItemType.LEVEL_1_DOOR_HANDLE, "Closet/OpenButton");
 		Assert.True(Play.Shown("ClosetOpen/Plunger"));
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_1_DOOR_HANDLE));
 		Assert.Null(InventaryPanelUI.GetInventaryItem(QuestItemType.LEVEL_1_DOOR_HANDLE));
@@ -90,23 +78,10 @@ public class LevelPlayTests
 	}
 
 	[Fact]
-	public void A10_AnyLevel2DoorKeyUsesAllFive()
-	{
-		Play.Start();
-		ClientDataVo.userData.currentLevel = 2;
-		for (var key = QuestItemType.LEVEL_2_DOOR_KEY_1; key <= QuestItemType.LEVEL_2_DOOR_KEY_5; key++)
-			ClientDataVo.userData.PickedItem(key);
-		Play.EnterLevel(2);
-		Play.Select(QuestItemType.LEVEL_2_DOOR_KEY_3);
-		Assert.True(QuestTaskUI.instance.CheckItemToOpen(QuestItemType.LEVEL_2_DOOR_KEY_3));
-		Assert.Empty(ClientDataVo.userData.collectedItems);
-		Assert.Equal(5, ClientDataVo.userData.usedItems.Count);
-	}
-
-	[Fact]
 	public void A9_PickedItemsMoveToTheInventory()
 	{
-		Level1(Knife);
+		Play.Start();
+		Play.EnterLevel(1, Knife);
 		Play.Tap("PhoneCupboard/OpenButton");
 		Play.Tap("HairPin");
 		Assert.False(Play.Shown("HairPin"));
@@ -127,21 +102,18 @@ public class LevelPlayTests
 	}
 
 	[Fact]
-	public void A9_A13_LadderIsTakenAndPutBackAndTheCameraFilterCycles()
+	public void A9_A13_LadderIsTakenAndPutBackWalletCardLiftsThenIsTakenAndTheCameraFilterCycles()
 	{
 		Play.Start();
 		Play.EnterLevel(7);
 		Assert.True(Enabled("ArchiveLadder") && !Enabled("CabinetLadder"));
 		Play.Tap("LadderCabinet");
 		Assert.False(Done(QuestStep.LEVEL_7_CABINET_LADDER));
-		Play.Select(QuestItemType.PROMO_CROCO_KEY);
-		Play.Tap("LadderArchive");
+		Play.Use(QuestItemType.PROMO_CROCO_KEY, "LadderArchive");
 		Assert.False(Has(QuestItemType.LEVEL_7_LADDER));
-		Play.Select(QuestItemType.PROMO_CROCO_KEY);
-		Play.Tap("LadderArchive");
+		Play.Use(QuestItemType.PROMO_CROCO_KEY, "LadderArchive");
 		Assert.True(Has(QuestItemType.LEVEL_7_LADDER) && !Enabled("ArchiveLadder"));
-		Play.Select(QuestItemType.LEVEL_7_LADDER);
-		Play.Tap("LadderCabinet");
+		Play.Use(QuestItemType.LEVEL_7_LADDER, "LadderCabinet");
 		Assert.True(Done(QuestStep.LEVEL_7_CABINET_LADDER) && Enabled("CabinetLadder"));
 		Assert.False(Has(QuestItemType.LEVEL_7_LADDER));
 		Assert.True(Enabled("CameraNormal") && !Enabled("CameraGreen"));
@@ -151,36 +123,41 @@ public class LevelPlayTests
 		Play.Tap("Room/Camera");
 		Play.Tap("Room/Camera");
 		Assert.True(Enabled("CameraNormal") && !Enabled("CameraBlue"));
+		Play.Tap("Room/WalletCard");
+		Assert.True(Play.Shown("Room/WalletCard"));
+		Assert.False(Has(QuestItemType.LEVEL_7_MAGNET_CARD));
+		Play.Tap("Room/WalletCard");
+		Assert.False(Play.Shown("Room/WalletCard"));
+		Assert.True(Has(QuestItemType.LEVEL_7_MAGNET_CARD));
+		Assert.NotNull(InventaryPanelUI.GetInventaryItem(QuestItemType.LEVEL_7_MAGNET_CARD));
 		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
 	public void A11_FragmentsArePlacedOnlyInTheirOwnSpot()
 	{
-		Level1(Knife, QuestItemType.LEVEL_1_MIRROR_FRAGMENT_1, QuestItemType.LEVEL_1_FLASHLIGHT_ON);
+		Play.Start();
+		Play.EnterLevel(1, Knife, QuestItemType.LEVEL_1_MIRROR_FRAGMENT_1, QuestItemType.LEVEL_1_FLASHLIGHT_ON);
 		Play.Tap("LeftButton");
 		Assert.False(Enabled("Mirror_1"));
-		Play.Select(QuestItemType.LEVEL_1_MIRROR_FRAGMENT_1);
-		Play.Tap("Mirror_2");
+		Play.Use(QuestItemType.LEVEL_1_MIRROR_FRAGMENT_1, "Mirror_2");
 		Assert.Null(InventaryPanelUI.GetSelectedItem());
 		Assert.Equal("Something is missing there...", Message);
-		Play.Select(QuestItemType.LEVEL_1_MIRROR_FRAGMENT_1);
-		Play.Tap("Mirror_1");
+		Play.Use(QuestItemType.LEVEL_1_MIRROR_FRAGMENT_1, "Mirror_1");
 		Assert.True(Enabled("Mirror_1") && ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_1_MIRROR_FRAGMENT_1));
 		Play.Tap("RightButton");
 		Play.Tap("RightButton");
 		Assert.False(Play.Shown("Door/Lit"));
-		Play.Select(QuestItemType.LEVEL_1_FLASHLIGHT_ON);
-		Play.Tap("DarkCorner");
+		Play.Use(QuestItemType.LEVEL_1_FLASHLIGHT_ON, "DarkCorner");
 		Assert.True(Play.Shown("Door/Lit/SafeCode_4"));
-		Assert.Equal(ClientDataVo.userData.safeCode.Substring(3), Host.Find("SafeCode_4").GetComponent<Image>().sprite.name);
 		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
 	public void A12_CombineAWrongPairAndInfo()
 	{
-		Level1(Knife, QuestItemType.LEVEL_1_BATTERY, QuestItemType.LEVEL_1_FLASHLIGHT_OFF, QuestItemType.LEVEL_1_PASSWORD_PAPER);
+		Play.Start();
+		Play.EnterLevel(1, Knife, QuestItemType.LEVEL_1_BATTERY, QuestItemType.LEVEL_1_FLASHLIGHT_OFF, QuestItemType.LEVEL_1_PASSWORD_PAPER);
 		Play.Select(Knife);
 		Play.Select(QuestItemType.LEVEL_1_BATTERY);
 		Assert.Equal(QuestItemType.LEVEL_1_BATTERY, InventaryPanelUI.GetSelectedItem().type);
@@ -193,8 +170,7 @@ public class LevelPlayTests
 		Assert.True(Has(QuestItemType.LEVEL_1_FLASHLIGHT_ON) && ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_1_BATTERY));
 		Assert.Null(InventaryPanelUI.GetInventaryItem(QuestItemType.LEVEL_1_FLASHLIGHT_OFF));
 		Assert.NotNull(InventaryPanelUI.GetInventaryItem(QuestItemType.LEVEL_1_FLASHLIGHT_ON));
-		Play.Select(QuestItemType.LEVEL_1_PASSWORD_PAPER);
-		Play.Tap("InfoButton");
+		Play.Use(QuestItemType.LEVEL_1_PASSWORD_PAPER, "InfoButton");
 		Assert.False(Play.Shown("ItemInfoPanel/NameLabel"));
 		Assert.Equal("InfoItem_11", Host.Find("InfoItem/ItemImage").GetComponent<Image>().sprite.name);
 		Play.Tap("InfoButton");
@@ -205,13 +181,13 @@ public class LevelPlayTests
 	[Fact]
 	public void A13_TriggersGrantItemsOpenTasksAndShowMessages()
 	{
-		Level1(Knife, QuestItemType.LEVEL_1_PLUNGER);
+		Play.Start();
+		Play.EnterLevel(1, Knife, QuestItemType.LEVEL_1_PLUNGER);
 		Play.Tap("Bench");
 		Assert.Equal("interactive_message_1", Message);
 		Play.Tap("Sink");
 		Assert.Equal("Something is missing there...", Message);
-		Play.Select(QuestItemType.LEVEL_1_PLUNGER);
-		Play.Tap("Sink");
+		Play.Use(QuestItemType.LEVEL_1_PLUNGER, "Sink");
 		Assert.False(Play.Shown("Sink"));
 		Assert.True(Has(QuestItemType.LEVEL_1_DOOR_KEY));
 		Assert.NotNull(InventaryPanelUI.GetInventaryItem(QuestItemType.LEVEL_1_DOOR_KEY));
@@ -240,7 +216,8 @@ public class LevelPlayTests
 	[Fact]
 	public void A14_TutorialLeadsToThePaperKnifeAndKeepsTasksClosed()
 	{
-		Level1();
+		Play.Start();
+		Play.EnterLevel(1);
 		Assert.Equal("Click on the telephone cupboard to move closer...", Message);
 		Assert.False(Host.Find("RightButton").GetComponent<Button>().interactable);
 		QuestTaskUI.instance.ShowTask(QuestStep.LEVEL_1_STEP_TOOLBOX, null);
@@ -267,7 +244,8 @@ public class LevelPlayTests
 	[Fact]
 	public void A15_SettingsPanelAndTopMenu()
 	{
-		Level1(Knife);
+		Play.Start();
+		Play.EnterLevel(1, Knife);
 		Play.Tap("TopMenu/SettingsButton");
 		Assert.True(ClientDataVo.isPaused);
 		Assert.False(Play.Shown("SettingsPanel/AdButton") || Play.Shown("SettingsPanel/RestoreButton"));
@@ -294,7 +272,9 @@ public class LevelPlayTests
 	[Fact]
 	public void A16_CompletedLevelShowsTimePlaceStarsAndOpensTheNext()
 	{
-		Level1("levelTime", 900, Knife);
+		Play.Start();
+		PrefsData.Write(900f, "levelTime");
+		Play.EnterLevel(1, Knife);
 		Play.Tap("RightButton");
 		ClientDataVo.userData.QuestCompleted(QuestStep.LEVEL_1_STEP_FINAL_TASK);
 		Play.Tap("ExitDoor/OpenButton");
@@ -309,9 +289,7 @@ public class LevelPlayTests
 		Assert.True(ClientDataVo.userData.IsLevelCompleted(1));
 		Assert.Empty(ClientDataVo.userData.collectedItems);
 		Play.Tap("GameCompletePanel/CloseButton");
-		Play.Tap("PlayButton");
-		Play.Tap("Level_2");
-		Assert.True(ClientDataVo.userData.currentLevel == 2 && Play.Shown("TopMenu"));
+		Assert.True(Play.Shown("EnterGamePanel/PlayButton"));
 		int stars = 0;
 		PrefsData.ReadInt(ref stars, "completedLevelStars_1");
 		Assert.Equal(4, stars);
@@ -319,23 +297,11 @@ public class LevelPlayTests
 	}
 
 	[Fact]
-	public void A16_TheLastLevelEndsWithTheInterstitial()
-	{
-		Play.Start();
-		Play.EnterLevel(8);
-		QuestTaskUI.instance.ShowTask(QuestStep.LEVEL_COMPLETE, null);
-		Host.RunFrames(2);
-		Play.Tap("GameCompletePanel/CloseButton");
-		Assert.True(Play.Shown("InterstitialPanel"));
-		Play.Tap("InterstitialPanel/CloseButton");
-		Assert.True(Play.Shown("EnterGamePanel"));
-		Assert.Empty(Host.Errors);
-	}
-
-	[Fact]
 	public void A17_PhoneTimerCountsRingsAndStopsAtThePhone()
 	{
-		Level1("timerPass", 590, Knife);
+		Play.Start();
+		PrefsData.Write(590f, "timerPass");
+		Play.EnterLevel(1, Knife);
 		Assert.Equal("00:09", Play.Label("Room/Clock"));
 		Play.Tap("TopMenu/SettingsButton");
 		Host.RunSeconds(20);

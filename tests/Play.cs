@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using StandIn;
 using UnityEngine;
@@ -24,10 +25,13 @@ public static class Play
 		Host.RunFrames(30);
 	}
 
-	// Enters a level as the menu's level choice does (UserInterface: currentLevel, then uiCloseCallback).
-	public static void EnterLevel(int level)
+	// Enters a level as the menu's level choice does (UserInterface: currentLevel, then uiCloseCallback), holding the
+	// given items (on level 1 the paper knife ends the tutorial).
+	public static void EnterLevel(int level, params QuestItemType[] held)
 	{
 		ClientDataVo.userData.currentLevel = level;
+		foreach (QuestItemType item in held)
+			ClientDataVo.userData.PickedItem(item);
 		ClientDataVo.uiCloseCallback();
 		Host.RunFrames(30);
 	}
@@ -68,6 +72,23 @@ public static class Play
 	public static void Select(QuestItemType item)
 	{
 		Host.Tap(InventaryPanelUI.GetInventaryItem(item).gameObject);
+	}
+
+	// Selects the item in the inventory and taps the target with it.
+	public static void Use(QuestItemType item, string target)
+	{
+		Select(item);
+		Tap(target);
+	}
+
+	// The lines the game logs while run runs.
+	public static List<string> Logged(Action run)
+	{
+		var log = new List<string>();
+		Host.Output += log.Add;
+		try { run(); }
+		finally { Host.Output -= log.Add; }
+		return log;
 	}
 
 	// Taps button i + 1 of the row counts[i] times.

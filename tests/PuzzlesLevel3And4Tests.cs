@@ -1,17 +1,10 @@
 using StandIn;
-using UnityEngine;
 using Xunit;
 
 // Issue 5 (jobs B11-B18) and issue 4's A11 pool balls: level 3 and 4 puzzles, opened from the level's view as the player does.
 [Collection("Host")]
 public class PuzzlesLevel3And4Tests
 {
-	static void Use(QuestItemType item, string target)
-	{
-		Play.Select(item);
-		Play.Tap(target);
-	}
-
 	[Fact]
 	public void B11_PadLockOpensWhenTheWheelsRead7428()
 	{
@@ -32,14 +25,9 @@ public class PuzzlesLevel3And4Tests
 	public void B12_B17_CodeButtonsOpenOnTheirCode(int level, string trigger, string task, QuestStep step, string rest)
 	{
 		Play.OpenTask(level, trigger);
-		Play.Tap(task + "/Buttons/Button_1");
+		Play.Press(task + "/Buttons/Button_", "1");
 		Play.AssertDone(task, step, false);
-		Host.PressKey(KeyCode.Escape);
-		Assert.False(Play.Shown(task));
-		Play.Tap("Room/" + trigger);
-		for (int i = 0; i < rest.Length; i++)
-			for (int n = rest[i] - '0'; n > 0; n--)
-				Play.Tap(task + "/Buttons/Button_" + (i + 1));
+		Play.Press(task + "/Buttons/Button_", rest);
 		Play.AssertDone(task, step, true);
 	}
 
@@ -74,14 +62,14 @@ public class PuzzlesLevel3And4Tests
 		Play.EnterLevel(3);
 		for (int i = 1; i <= 4; i++)
 			Play.Tap("Room/Ball_" + i);
-		Use(QuestItemType.LEVEL_3_POOL_BALL_2, "Room/Slot_1");
+		Play.Use(QuestItemType.LEVEL_3_POOL_BALL_2, "Room/Slot_1");
 		Assert.Equal("46", ClientDataVo.userData.GetCachedParam(CachedParam.LEVEL_3_POOL_BALL_1, ""));
 		Assert.True(Play.Shown("Slot_1/Ball_46"));
 		Play.Tap("Room/Slot_1");
 		Assert.True(ClientDataVo.userData.HasItem(QuestItemType.LEVEL_3_POOL_BALL_2));
 		Assert.False(Play.Shown("Slot_1/Ball_46"));
 		for (int i = 1; i <= 4; i++)
-			Use(QuestItemType.LEVEL_3_POOL_BALL_1 + i - 1, "Room/Slot_" + i);
+			Play.Use(QuestItemType.LEVEL_3_POOL_BALL_1 + i - 1, "Room/Slot_" + i);
 		Assert.True(ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_3_POOL_BALL_COMBINATION));
 		Play.Tap("Room/Slot_4");
 		Assert.False(ClientDataVo.userData.HasItem(QuestItemType.LEVEL_3_POOL_BALL_4));
@@ -93,7 +81,7 @@ public class PuzzlesLevel3And4Tests
 	{
 		Play.OpenTask(4, "KitchenDoor", "KitchenCircle");
 		Assert.False(Play.Shown("Spinners/Circle_4"));
-		Use(QuestItemType.LEVEL_4_KITCHEN_CIRCLE, "KitchenCircleTask/ItemRequireScreen");
+		Play.Use(QuestItemType.LEVEL_4_KITCHEN_CIRCLE, "KitchenCircleTask/ItemRequireScreen");
 		Assert.True(Play.Shown("Spinners/Circle_4"));
 		Assert.False(Play.Shown("KitchenCircleTask/ItemRequireScreen"));
 		float grip = 40 * Main.canvasScale;
@@ -110,7 +98,7 @@ public class PuzzlesLevel3And4Tests
 		Play.OpenTask(4, "Scheme", "SchemeItem_1", "SchemeItem_2", "SchemeItem_3", "SchemeItem_4");
 		Assert.False(Play.Shown("Chips/Chip_1"));
 		for (int i = 1; i <= 4; i++)
-			Use(QuestItemType.LEVEL_4_SCHEME_ITEM_1 + i - 1, "SchemeTask/ItemRequireScreen");
+			Play.Use(QuestItemType.LEVEL_4_SCHEME_ITEM_1 + i - 1, "SchemeTask/ItemRequireScreen");
 		Assert.False(Play.Shown("SchemeTask/ItemRequireScreen"));
 		for (int i = 1; i <= 3; i++)
 			Play.Tap("Chips/Chip_" + i);
@@ -134,7 +122,7 @@ public class PuzzlesLevel3And4Tests
 		Type("12");
 		Assert.True(Play.Shown("Display/InCorrectBg"));
 		Play.AssertDone("PinCodeTask", QuestStep.LEVEL_4_PINCODE_TASK, false);
-		Use(QuestItemType.LEVEL_4_EXIT_CARD, "PinCodeTask/ItemRequireScreen");
+		Play.Use(QuestItemType.LEVEL_4_EXIT_CARD, "PinCodeTask/ItemRequireScreen");
 		Assert.True(Play.Shown("PinCodeTask/ExitCard"));
 		Type("1234");
 		Assert.True(Play.Shown("Display/CorrectBg"));

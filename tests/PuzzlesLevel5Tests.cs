@@ -1,5 +1,4 @@
 using StandIn;
-using UnityEngine;
 using Xunit;
 
 // Issue 6 (jobs B19-B31): level 5's task windows, opened from the level's view as the player does.
@@ -74,8 +73,7 @@ public class PuzzlesLevel5Tests
 		Assert.Equal("1111", ClientDataVo.userData.GetCachedParam(CachedParam.LEVEL_5_SWITCHBOARD_LIGHTS, ""));
 		Play.AssertDone("PowerGeneratorTask", QuestStep.LEVEL_5_POWER_GENERATOR_TASK, false);
 		Play.Tap("PowerGeneratorTask/CloseButton");
-		Play.Tap("ItemToggle(Clone)");
-		Play.Tap("Room/Generator");
+		Play.Use(QuestItemType.LEVEL_5_BARRELS_JERRYCAN, "Room/Generator");
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_5_BARRELS_JERRYCAN));
 		Play.Tap("Room/PowerGenerator");
 		Play.Drag(g + 4, 100, 0);
@@ -97,8 +95,7 @@ public class PuzzlesLevel5Tests
 		Assert.False(Play.Shown(s + "Toggles/Toggle_1"));
 		Play.Tap(s + "ItemRequireScreen");
 		Assert.True(Play.Shown(s + "ItemRequireScreen"));
-		Play.Tap("ItemToggle(Clone)");
-		Play.Tap(s + "ItemRequireScreen");
+		Play.Use(QuestItemType.LEVEL_5_BEDROOM_TOGGLE, s + "ItemRequireScreen");
 		Play.Tap(s + "Toggles/Toggle_1");
 		foreach (QuestStep step in new[] { QuestStep.LEVEL_5_SWITCHBOARD_METAL_PLATE_REMOVED, QuestStep.LEVEL_5_BEDROOM_POWER_ON, QuestStep.LEVEL_5_BEDROOM_DOOR_OPENED, QuestStep.LEVEL_5_PC_ROOM_POWER_ON })
 			Assert.True(ClientDataVo.userData.isQuestStepCompleted(step));
@@ -157,16 +154,11 @@ public class PuzzlesLevel5Tests
 	public void B31_RadioAtTheExitPlaysTheFinaleAndCompletesTheLevel()
 	{
 		Play.OpenTask(5, "ExitDoor");
-		var log = new System.Collections.Generic.List<string>();
-		Host.Output += log.Add;
 		Play.Tap("Room/Radio");
 		Play.Tap("Room/ExitDoor");
-		Play.Tap("ItemToggle(Clone)");
-		Play.Tap("Room/ExitDoor");
+		Play.Use(QuestItemType.LEVEL_5_LAST_DOOR_RADIO, "Room/ExitDoor");
 		Assert.False(Play.Shown("GameCompletePanel"));
-		Play.Tap("Room/ExitDoor");
-		Host.Output -= log.Add;
-		Assert.Contains("PlayFullScreenMovie: Level5Final.mp4", log);
+		Assert.Contains("PlayFullScreenMovie: Level5Final.mp4", Play.Logged(() => Play.Tap("Room/ExitDoor")));
 		Assert.True(Play.Shown("GameCompletePanel"));
 		Assert.True(ClientDataVo.userData.IsLevelCompleted(5));
 		Assert.Empty(Host.Errors);
@@ -202,8 +194,7 @@ public class PuzzlesLevel5Tests
 	public void B28_LabCabinetOpensOn815AndShowsUvUnderTheLamp()
 	{
 		Play.OpenTask(5, "LabCabinet", "UvLamp");
-		Play.Tap("ItemToggle(Clone)");
-		Play.Tap("LabCabinetTask");
+		Play.Use(QuestItemType.LEVEL_5_TECH_ROOM_UV_LAMP, "LabCabinetTask");
 		Assert.Equal("cabinet_uv", Host.Find("LabCabinetTask").GetComponent<UnityEngine.UI.Image>().sprite.name);
 		foreach (int key in new[] { 9, 2, 5 })
 			Play.Tap("LabCabinetTask/Keys(Clone)/Key(Clone)#" + key);

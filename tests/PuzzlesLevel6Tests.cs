@@ -50,8 +50,7 @@ public class PuzzlesLevel6Tests
 		foreach (var part in new[] { QuestItemType.LEVEL_6_SAFELOCK_INNER_1, QuestItemType.LEVEL_6_SAFELOCK_INNER_6,
 			QuestItemType.LEVEL_6_SAFELOCK_OUTER_5, QuestItemType.LEVEL_6_SAFELOCK_OUTER_10 })
 		{
-			Play.Select(part);
-			Play.Tap("SafeLockTask/InnerRing");
+			Play.Use(part, "SafeLockTask/InnerRing");
 			Assert.True(ClientDataVo.userData.HasUsedItem(part));
 		}
 		Assert.True(Play.Shown("SafeLockTask/InnerRing/Piece_1") && Play.Shown("SafeLockTask/OuterRing/Piece_10"));
@@ -90,7 +89,7 @@ public class PuzzlesLevel6Tests
 	{
 		Play.OpenTask(6, "Capsule");
 		string Drum(int n) => Host.Find("CapsuleTask/CodeSpinner_" + n + "/CurrentNumber").GetComponent<UnityEngine.UI.Image>().sprite.name;
-		void Up(int n, float dy = 300) => Host.Drag(Host.Find("CapsuleTask/CodeSpinner_" + n), new Vector2(0, dy));
+		void Up(int n, float dy = 300) => Play.Drag("CapsuleTask/CodeSpinner_" + n, 0, dy);
 		Up(1, -300);
 		Assert.Equal("digit_0", Drum(1));
 		Up(1);
@@ -108,9 +107,7 @@ public class PuzzlesLevel6Tests
 		Play.OpenTask(6, "Casket", "ExpeditionPaper");
 		Play.Tap("CasketButton(Clone)#2");
 		Play.AssertDone("SecretCasketTask", QuestStep.LEVEL_6_SECRET_CASKET_TASK, false);
-		string rest = "860499";
-		for (int i = 0; i < 6; i++)
-			Tap("CasketButton(Clone)#" + (i + 1), rest[i] - '0');
+		Play.Press("CasketButton(Clone)#", "860499");
 		Assert.Equal("digit_7", Host.Find("CasketButton(Clone)#2").transform.GetChild(0).GetComponent<UnityEngine.UI.Image>().sprite.name);
 		Play.AssertDone("SecretCasketTask", QuestStep.LEVEL_6_SECRET_CASKET_TASK, true);
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_6_EXPEDITION_PAPER));
@@ -122,9 +119,7 @@ public class PuzzlesLevel6Tests
 		Play.OpenTask(6, "Commode", "Persistence");
 		Play.Tap("CommodeLockTask/Buttons/Button_2");
 		Play.AssertDone("CommodeLockTask", QuestStep.LEVEL_6_COMMODE_LOCK_TASK, false);
-		string rest = "414389";
-		for (int i = 0; i < 6; i++)
-			Tap("CommodeLockTask/Buttons/Button_" + (i + 1), rest[i] - '0');
+		Play.Press("CommodeLockTask/Buttons/Button_", "414389");
 		Play.AssertDone("CommodeLockTask", QuestStep.LEVEL_6_COMMODE_LOCK_TASK, true);
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_6_PERSISTENCE));
 	}
@@ -143,8 +138,7 @@ public class PuzzlesLevel6Tests
 		Play.Tap("PhoneTask/CloseButton");
 		Play.Tap("Room/Cable");
 		Play.Tap("Room/Phone");
-		Play.Select(QuestItemType.LEVEL_6_SIM_CARD);
-		Play.Tap("PhoneTask/Screen");
+		Play.Use(QuestItemType.LEVEL_6_SIM_CARD, "PhoneTask/Screen");
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_6_SIM_CARD));
 		Type("1466", "Enter");
 		Play.Tap("PhoneTask/Reset");

@@ -2,17 +2,10 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// Issue 6 (jobs B39-B47) and level 7's items (A9 wallet card): level 7's task windows, opened from the level's view as the player does.
+// Issue 6 (jobs B39-B47): level 7's task windows, opened from the level's view as the player does.
 [Collection("Host")]
 public class PuzzlesLevel7Tests
 {
-	// Selects the item in the inventory and taps the task's ItemRequireScreen with it.
-	static void Use(string task, QuestItemType type)
-	{
-		Play.Select(type);
-		Play.Tap(task + "/ItemRequireScreen");
-	}
-
 	[Theory]
 	[InlineData("Lock1973", QuestStep.LEVEL_7_LOCK_1973_TASK, "1973")]
 	[InlineData("TrianglesLock", QuestStep.LEVEL_7_TRIANGLES_LOCK_TASK, "3816")]
@@ -57,7 +50,7 @@ public class PuzzlesLevel7Tests
 	public void B43_SymbolsOpenOnTheirSymbols()
 	{
 		Play.OpenTask(7, "Symbols", "PrintedPaper", "CartridgeTop");
-		Use("SymbolsTask", QuestItemType.LEVEL_7_CARTRIDGE_SYMBOLS_TOP);
+		Play.Use(QuestItemType.LEVEL_7_CARTRIDGE_SYMBOLS_TOP, "SymbolsTask/ItemRequireScreen");
 		Assert.False(Play.Shown("SymbolsTask/ItemRequireScreen"));
 		int[] symbols = { 31, 29, 6, 23 };
 		for (int i = 0; i < 4; i++)
@@ -83,7 +76,7 @@ public class PuzzlesLevel7Tests
 			Play.Tap("Room/" + film);
 		Play.Tap("Room/ArchiveLightboard");
 		for (var film = QuestItemType.LEVEL_7_FILM_RED; film <= QuestItemType.LEVEL_7_FILM_YELLOW; film++)
-			Use("ArchiveLightboardTask", film);
+			Play.Use(film, "ArchiveLightboardTask/ItemRequireScreen");
 		foreach (string button in new[] { "Blue", "Green", "Green", "Red", "Yellow", "Yellow" })
 			Play.Tap("ArchiveLightboardTask/" + button + "Button");
 		Assert.False(ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_7_LASERS_CORRECT_COMBINATION));
@@ -102,7 +95,7 @@ public class PuzzlesLevel7Tests
 	public void B45_ToolboxKeySlidesTheBoxHome()
 	{
 		Play.OpenTask(7, "ToolboxKey", "ToolboxKeyRight");
-		Use("ToolboxKeyTask", QuestItemType.LEVEL_7_TOOLBOX_KEY_RIGHT);
+		Play.Use(QuestItemType.LEVEL_7_TOOLBOX_KEY_RIGHT, "ToolboxKeyTask/ItemRequireScreen");
 		Play.Tap("ToolboxKeyTask/TopLeft");
 		Play.Tap("ToolboxKeyTask/RightTop");
 		Host.RunSeconds(2);
@@ -135,20 +128,5 @@ public class PuzzlesLevel7Tests
 		Play.Tap("ClockOpen/Exit");
 		Assert.True(Play.Shown("GameCompletePanel"));
 		Assert.True(ClientDataVo.userData.IsLevelCompleted(7));
-	}
-
-	[Fact]
-	public void A9_WalletCardLiftsThenIsTaken()
-	{
-		Play.Start();
-		Play.EnterLevel(7);
-		Play.Tap("Room/WalletCard");
-		Assert.True(Play.Shown("Room/WalletCard"));
-		Assert.False(ClientDataVo.userData.HasItem(QuestItemType.LEVEL_7_MAGNET_CARD));
-		Play.Tap("Room/WalletCard");
-		Assert.False(Play.Shown("Room/WalletCard"));
-		Assert.True(ClientDataVo.userData.HasItem(QuestItemType.LEVEL_7_MAGNET_CARD));
-		Assert.NotNull(InventaryPanelUI.GetInventaryItem(QuestItemType.LEVEL_7_MAGNET_CARD));
-		Assert.Empty(Host.Errors);
 	}
 }

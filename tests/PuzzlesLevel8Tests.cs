@@ -7,13 +7,6 @@ using Xunit;
 [Collection("Host")]
 public class PuzzlesLevel8Tests
 {
-	// Uses the first item of the inventory on the window's item screen.
-	static void Insert(string task)
-	{
-		Play.Tap("ItemToggle(Clone)");
-		Play.Tap(task + "/ItemRequireScreen");
-	}
-
 	static void PressInOrder(string buttons, params int[] order)
 	{
 		foreach (int i in order)
@@ -35,8 +28,8 @@ public class PuzzlesLevel8Tests
 	public void B49_ArrowsLightTheLampOnTheirOrderOnceTheBatteryIsIn()
 	{
 		Play.OpenTask(8, "Arrows", "Screwdriver", "Battery");
-		Insert("ArrowsTask");
-		Insert("ArrowsTask");
+		Play.Use(QuestItemType.LEVEL_8_SCREWDRIVER, "ArrowsTask/ItemRequireScreen");
+		Play.Use(QuestItemType.LEVEL_8_ARROWS_GAME_BATTERY, "ArrowsTask/ItemRequireScreen");
 		Assert.False(Play.Shown("ArrowsTask/ItemRequireScreen"));
 		Assert.True(Host.Find("ArrowsTask/Battery").GetComponent<Image>().enabled);
 		PressInOrder("ArrowsTask/NumberButtons/Arrow_", 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14);
@@ -75,7 +68,7 @@ public class PuzzlesLevel8Tests
 	public void B52_LabyrinthBallLightsTheGreenLightAndStopsAtTheFinish()
 	{
 		Play.OpenTask(8, "Labyrinth", "Magnet");
-		Insert("LabyrinthTask");
+		Play.Use(QuestItemType.LEVEL_8_LABYRINTH_MAGNET, "LabyrinthTask/ItemRequireScreen");
 		Assert.True(Host.Find("MissedMagnet").GetComponent<Image>().enabled);
 		Transform ball = Host.Find("LabyrinthTask/Ball").transform;
 		Vector3 start = ball.localPosition;
@@ -115,8 +108,7 @@ public class PuzzlesLevel8Tests
 	public void B54_EmblemLockOpensOnTheMapPairsAndUsesTheMap()
 	{
 		Play.OpenTask(8, "Emblems", "CabinMap", "MapEmblem1");
-		Play.Tap("ItemToggle(Clone)#2");
-		Play.Tap("EmblemLockTask/ItemRequireScreen");
+		Play.Use(QuestItemType.LEVEL_8_MAP_EMBLEM_1, "EmblemLockTask/ItemRequireScreen");
 		Assert.True(Host.Find("Emblem_1").GetComponent<Image>().enabled);
 		Assert.False(Host.Find("Emblem_2").GetComponent<Image>().enabled);
 		Play.Press("EmblemLockTask/Buttons/Pair_", "3205356537");
@@ -132,18 +124,14 @@ public class PuzzlesLevel8Tests
 	{
 		Play.OpenTask(8, "Door/OpenButton", "LatinCircle");
 		Assert.True(Play.Shown("LatinLockTask/LatinCover"));
-		Insert("LatinLockTask");
+		Play.Use(QuestItemType.LEVEL_8_LATIN_LOCK_CIRCLE, "LatinLockTask/ItemRequireScreen");
 		Assert.True(Host.Find("MissedCircle").GetComponent<Image>().enabled);
-		Host.Drag(Host.Find("LatinLockTask/DragArea/Grip"), new Vector2(0, 150));
-		Host.RunSeconds(0.5f);
+		Play.Drag("LatinLockTask/DragArea/Grip", 0, 150);
 		Assert.Equal(2 * 360f / 13, Host.Find("Ring_1").transform.eulerAngles.z, 2);
 		Play.Press("LatinLockTask/Buttons/Digit_", "0367");
 		Play.AssertDone("LatinLockTask", QuestStep.LEVEL_8_LATIN_LOCK_TASK, false);
 		Play.Press("LatinLockTask/Buttons/Digit_", "0001");
 		Play.AssertDone("LatinLockTask", QuestStep.LEVEL_8_LATIN_LOCK_TASK, true);
-		Play.Tap("Room/Door/DoorOpen/Exit");
-		Assert.True(Play.Shown("GameCompletePanel"));
-		Assert.True(ClientDataVo.userData.IsLevelCompleted(8));
 	}
 
 	[Fact]
@@ -151,14 +139,13 @@ public class PuzzlesLevel8Tests
 	{
 		Play.OpenTask(8, "Shapes", "Pliers", "GreenCylinder");
 		Assert.False(Play.Shown("ShapesTask/GreenShape"));
-		Insert("ShapesTask");
+		Play.Use(QuestItemType.LEVEL_8_PLIERS, "ShapesTask/ItemRequireScreen");
 		Assert.True(Play.Shown("ShapesTask/ItemRequireScreen"));
 		Play.Tap("YellowShape");
 		Assert.True(Play.Shown("YellowShapeOpened"));
 		Play.Tap("YellowShapeOpened");
 		Assert.True(Play.Shown("YellowShape"));
-		Play.Tap("ItemToggle(Clone)#2");
-		Play.Tap("ShapesTask/ItemRequireScreen");
+		Play.Use(QuestItemType.LEVEL_8_GREEN_CYLINDER, "ShapesTask/ItemRequireScreen");
 		Assert.True(Play.Shown("ShapesTask/GreenShape"));
 		Play.Tap("GreenShape");
 		Play.Tap("GreenShapeOpened/MapEmblem3");

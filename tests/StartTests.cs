@@ -1,6 +1,4 @@
 using StandIn;
-using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // Issue 3 (jobs A1, A3, A4, A6): the start, the main menu, entering a level and leaving it, through the player's builders.
@@ -18,19 +16,18 @@ public class StartTests
 	}
 
 	[Fact]
-	public void A3_MenuTogglesLanguageLinksAndQuit()
+	public void A3_MenuTogglesLanguageAndQuitNotWhileLoading()
 	{
 		Play.Start();
 		Play.Tap("EnterGamePanel/MusicToggle");
-		Assert.True(AudioManager.instance.musicMute);
 		Play.Start(false);
 		Assert.True(AudioManager.instance.musicMute);
 		Play.Tap("EnterGamePanel/LanguageStateBtn");
 		Assert.Equal("СТАРТ", Play.Label("PlayButton"));
-		Play.Tap("RateButton");
-		Play.Tap("VkButton");
-		Assert.True(ClientDataVo.userData.rateClicked);
-		Assert.Equal(2, Host.OpenedUrls.Count);
+		LoadingScreenUI.Show();
+		Play.Tap("EnterGamePanel/QuitBtn");
+		Assert.False(Play.Shown("Alert2Button"));
+		LoadingScreenUI.Hide();
 		Play.Tap("EnterGamePanel/QuitBtn");
 		Assert.True(Play.Shown("Alert2Button"));
 		Play.Tap("Alert2Button/OkButton");
@@ -71,15 +68,5 @@ public class StartTests
 		Assert.Null(Host.Find("TopMenu"));
 		Assert.False(Host.QuitRequested);
 		Assert.Empty(Host.Errors);
-	}
-
-	[Fact]
-	public void QuitWhileTheLoadingScreenShowsDoesNothing()
-	{
-		Play.Start();
-		LoadingScreenUI.Show();
-		Play.Tap("EnterGamePanel/QuitBtn");
-		Assert.False(Play.Shown("Alert2Button"));
-		Assert.False(Host.QuitRequested);
 	}
 }

@@ -1,4 +1,4 @@
-// Level 1's prefabs: its game view (the views with the quest objects) and its sounds; the task windows are in Level1Tasks.cs.
+// Level 1's prefabs: its game view (the views with the quest objects); the task windows are in Level1Tasks.cs.
 // Views left to right: Altar, Room (main), Door. The tutorial runs in the phone cupboard: hairpin, drawer, paper knife.
 public static partial class Scenes
 {
@@ -84,7 +84,4 @@ GameView : InteractiveType []
         Exit : QuestAnimationTrigger animationName=door_open animationStep=LEVEL_COMPLETE
           Animation : AnimationClipUI [] length=2
       CloseButton []";
-
-	const string Level1Sounds = @"
-Sounds : AudioHolder";
 }

@@ -10,20 +10,9 @@ QuestTasks
       Spinner_2 [] sizeDelta=300,300
       Spinner_3 [] sizeDelta=400,400
       Spinner_4 [] sizeDelta=500,500
-    SpinnerCenter sizeDelta=100,100
-    DragArea [] sizeDelta=500,500
-      Grip_1 anchoredPosition=75,0
-      Grip_2 anchoredPosition=125,0
-      Grip_3 anchoredPosition=175,0
-      Grip_4 anchoredPosition=225,0
+    SpinnerCenter sizeDelta=100,100" + RingGrips + @"
     CloseButton ""Close""
-  SafeTask []
-    Buttons
-      Button_1 """"
-      Button_2 """"
-      Button_3 """"
-      Button_4 """"
-    CloseButton ""Close""
+  SafeTask []" + Code4 + @"
   DoorLockTask []
     SpriteHolder : SpriteHolder spriteArray=A,B,C,D,E,F,G,H,I,J,K,L,M,N,O,P,Q,R,S,T,U,V,W,X,Y,Z
     Buttons
@@ -38,14 +27,14 @@ QuestTasks
       Letter_9
     CloseButton ""Close""
   WireTask []
-    Wires" + L12Rows(@"
+    Wires" + Rows(@"
       Wire_#
         WireNone []
         WireConnect []", 9) + @"
-    OutDisplays" + L12Rows(@"
+    OutDisplays" + Rows(@"
       Out_# """"
         RedBg []", 9) + @"
-    InDisplay" + L12Rows(@"
+    InDisplay" + Rows(@"
       In_# """"
         RedBg []
         Connectors
@@ -53,12 +42,4 @@ QuestTasks
           Port_2
           Port_3", 3) + @"
     CloseButton ""Close""";
-
-	static string L12Rows(string lines, int n)
-	{
-		string text = "";
-		for (int i = 1; i <= n; i++)
-			text += lines.Replace("#", i.ToString());
-		return text;
-	}
 }

@@ -4,8 +4,8 @@ public static partial class Scenes
 {
 	static string Level2View => @"
 GameView : InteractiveType []
-  Room : InteractiveType [room] isMain=true" + L12Rows(@"
-    DoorKey_# : QuestItem itemType=LEVEL_2_DOOR_KEY_#", 5) + L12Rows(@"
+  Room : InteractiveType [room] isMain=true" + Rows(@"
+    DoorKey_# : QuestItem itemType=LEVEL_2_DOOR_KEY_#", 5) + Rows(@"
     PaperScrap_# : QuestItem itemType=LEVEL_2_PAPER_SCRAP_#", 4) + @"
     SurgeryKeyCard : QuestItem itemType=LEVEL_2_SURGERY_KEY_CARD
     CupboardHandle : QuestItem itemType=LEVEL_2_CUPBOARD_HANDLE
@@ -17,9 +17,9 @@ GameView : InteractiveType []
     DrillEmpty : QuestItem itemType=LEVEL_2_DRILL_EMPTY
     Auger : QuestItem itemType=LEVEL_2_AUGER
     Battery : QuestItem itemType=LEVEL_2_BATTERY
-    SurvivePaper : QuestItem itemType=LEVEL_2_SURVIVE_PAPER" + L12Rows(@"
+    SurvivePaper : QuestItem itemType=LEVEL_2_SURVIVE_PAPER" + Rows(@"
     DoorLock_# : QuestTrigger requireItem=LEVEL_2_DOOR_KEY_# messageType=1", 5) + @"
-    BookShelf : BookShelfCodeObject bookToggles=@Book_1,@Book_2,@Book_3,@Book_4,@Book_5" + L12Rows(@"
+    BookShelf : BookShelfCodeObject bookToggles=@Book_1,@Book_2,@Book_3,@Book_4,@Book_5" + Rows(@"
       Book_# : ToggleUI", 5) + @"
     Secret_0 : SecretToggleUI
     Secret_1 : SecretToggleUI
@@ -34,17 +34,17 @@ GameView : InteractiveType []
 	static string Level2Tasks => @"
 QuestTasks
   DigitalCode []
-    Toggles" + L12Rows(@"
+    Toggles" + Rows(@"
       Toggle_#", 24) + @"
     DoneButton """"
     CloseButton ""Close""
   SurgerySafe []
     SpriteHolder : SpriteHolder spriteArray=shape_0,shape_1,shape_2,shape_3
-    Buttons" + L12Rows(@"
+    Buttons" + Rows(@"
       Button_#", 9) + @"
     CloseButton ""Close""
   ResultInsertTask []
-    Buttons" + L12Rows(@"
+    Buttons" + Rows(@"
       Button_# """"", 3) + @"
     CloseButton ""Close""
   MathTask []

@@ -1,4 +1,4 @@
-// Level 3's prefabs: its game view (the views with the quest objects), its task windows and its sounds.
+// Level 3's prefabs: its game view (the views with the quest objects) and its task windows.
 // The room holds the items the puzzles use, a trigger per task step, the four pool-ball slots (each shows the image
 // named after the placed ball's item value) and the safe: each tap on it opens the next unsolved unblock puzzle, and
 // the tap after the third marks LEVEL_3_SAFE_OPEN. Each unblock field is an 80 px grid (cells 80..560, blocks 4 px
@@ -20,8 +20,8 @@ GameView : InteractiveType []
     Bottle : QuestItem [] itemType=LEVEL_3_BOTTLE
     ExitCard : QuestItem [] itemType=LEVEL_3_EXIT_CARD
     FakeDoorKey : QuestItem [] itemType=LEVEL_3_FAKE_DOOR_KEY
-    SuitcaseKey : QuestItem [] itemType=LEVEL_3_SUITCASE_KEY" + L34Rows(@"
-    Ball_# : QuestItem [] itemType=LEVEL_3_POOL_BALL_#", 4) + L34Rows(@"
+    SuitcaseKey : QuestItem [] itemType=LEVEL_3_SUITCASE_KEY" + Rows(@"
+    Ball_# : QuestItem [] itemType=LEVEL_3_POOL_BALL_#", 4) + Rows(@"
     Slot_# : QuestOrderItem [] requireItem=LEVEL_3_POOL_BALL_# resultStoreValue=LEVEL_3_POOL_BALL_# resultStep=LEVEL_3_POOL_BALL_COMBINATION acceptItems=LEVEL_3_POOL_BALL_1,LEVEL_3_POOL_BALL_2,LEVEL_3_POOL_BALL_3,LEVEL_3_POOL_BALL_4
       Ball_45 [ball_1]
       Ball_46 [ball_2]
@@ -41,16 +41,13 @@ GameView : InteractiveType []
 	static string Level3Tasks => @"
 QuestTasks
   PadLock []
-    Digits : SpriteHolder spriteArray=digit_0,digit_1,digit_2,digit_3,digit_4,digit_5,digit_6,digit_7,digit_8,digit_9" + L34Rows(@"
+    Digits : SpriteHolder spriteArray=digit_0,digit_1,digit_2,digit_3,digit_4,digit_5,digit_6,digit_7,digit_8,digit_9" + Rows(@"
     CodeSpinner_# : SpinLockUI [] imageHolder=@Digits
       PrevNumber []
       CurrentNumber []
       NextNumber []", 4) + @"
     CloseButton ""Close""
-  BarSafeTask []
-    Buttons" + L34Rows(@"
-      Button_# """"", 4) + @"
-    CloseButton ""Close""" + L34Rows(@"
+  BarSafeTask []" + Code4 + Rows(@"
   SafeUnblock_# []
     Field
       element_main [] sizeDelta=156,76 anchoredPosition=160,280
@@ -64,16 +61,4 @@ QuestTasks
     Unlocked []
     ResetBtn ""Reset""
     CloseButton ""Close""", 3);
-
-	const string Level3Sounds = @"
-Sounds : AudioHolder";
-
-	// The row repeated n times, # = 1..n.
-	static string L34Rows(string row, int n)
-	{
-		string rows = "";
-		for (int i = 1; i <= n; i++)
-			rows += row.Replace("#", i.ToString());
-		return rows;
-	}
 }

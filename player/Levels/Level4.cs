@@ -1,4 +1,4 @@
-// Level 4's prefabs: its game view (the views with the quest objects), its task windows and its sounds.
+// Level 4's prefabs: its game view (the views with the quest objects) and its task windows.
 // The room holds the items the puzzles use and a trigger per task step. The kitchen circles are nested rings round
 // the centre (ring n is n*100 px wide); a drag starts at one of the DragArea's grips, each
 // on its ring's band, because a drag here starts at an object. The scheme is one row of line chips between a begin
@@ -9,7 +9,7 @@ public static partial class Scenes
 GameView : InteractiveType []
   Room : InteractiveType [room] isMain=true
     Pager : QuestItem [] itemType=LEVEL_4_PAGER
-    KitchenCircle : QuestItem [] itemType=LEVEL_4_KITCHEN_CIRCLE" + L34Rows(@"
+    KitchenCircle : QuestItem [] itemType=LEVEL_4_KITCHEN_CIRCLE" + Rows(@"
     SchemeItem_# : QuestItem [] itemType=LEVEL_4_SCHEME_ITEM_#", 4) + @"
     ExitCard : QuestItem [] itemType=LEVEL_4_EXIT_CARD
     BicyclePump : QuestItem [] itemType=LEVEL_4_BICYCLE_PUMP
@@ -42,7 +42,7 @@ GameView : InteractiveType []
     Scheme : QuestTrigger [] step=LEVEL_4_SCHEME_TASK
     Elevator : QuestTrigger [] step=LEVEL_4_ELEVATOR_CODE
     PinCode : QuestTrigger [] step=LEVEL_4_PINCODE_TASK
-    FireGlass : QuestTrigger [] step=LEVEL_4_FIRE_GLASS_BRAKE" + L34Rows(@"
+    FireGlass : QuestTrigger [] step=LEVEL_4_FIRE_GLASS_BRAKE" + Rows(@"
     Toilet_# : QuestTrigger [] step=LEVEL_4_OPEN_TOILET_#", 3) + @"
     WarehouseLight : QuestTrigger [] step=LEVEL_4_WAREHOUSE_LIGHT_ON
     Wallet : QuestTrigger [] step=LEVEL_4_WALLET_UNFREEZE
@@ -55,7 +55,7 @@ GameView : InteractiveType []
 	static string Level4Tasks => @"
 QuestTasks
   KitchenCircleTask []
-    Spinners" + L34Rows(@"
+    Spinners" + Rows(@"
       Circle_# [] sizeDelta=#00,#00", 4) + @"
     SpinnerCenter [] sizeDelta=60,60
     DragArea [] sizeDelta=400,400
@@ -76,32 +76,9 @@ QuestTasks
       Connector-end_2 : ChipItemUI [] leftChip=@Chip_4
     ItemRequireScreen : ItemRequreLockUI [] requireItems=LEVEL_4_SCHEME_ITEM_1,LEVEL_4_SCHEME_ITEM_2,LEVEL_4_SCHEME_ITEM_3,LEVEL_4_SCHEME_ITEM_4
     CloseButton ""Close""
-  ElevatorCodeTask []
-    Buttons" + L34Rows(@"
-      Button_# """"", 4) + @"
-    CloseButton ""Close""
-  PinCodeTask : PinCodeTaskUI [] correctCodes=1234
-    Display
-      InputLabel """"
-      CorrectBg []
-      InCorrectBg []
-    NumberButtons
-      Key_0 ""0""
-      Key_1 ""1""
-      Key_2 ""2""
-      Key_3 ""3""
-      Key_4 ""4""
-      Key_5 ""5""
-      Key_6 ""6""
-      Key_7 ""7""
-      Key_8 ""8""
-      Key_9 ""9""
-    ClearButton ""Clear""
-    EnterButton ""Enter""
+  ElevatorCodeTask []" + Code4 + @"
+  PinCodeTask : PinCodeTaskUI [] correctCodes=1234" + Keyboard + @"
     ExitCard []
     ItemRequireScreen : ItemRequreLockUI [] requireItems=LEVEL_4_EXIT_CARD
     CloseButton ""Close""";
-
-	const string Level4Sounds = @"
-Sounds : AudioHolder";
 }

@@ -1,4 +1,4 @@
-// Level 5's prefabs: its game view (the views with the quest objects), its task windows and its sounds.
+// Level 5's prefabs: its game view (the views with the quest objects) and its task windows.
 public static partial class Scenes
 {
 	const string Level5View = @"
@@ -28,14 +28,6 @@ GameView : InteractiveType []
     LabCabinet : QuestTrigger [] step=LEVEL_5_LAB_CABINET_TASK
     BladesBox : QuestTrigger [] step=LEVEL_5_BLADES_BOX_TASK
     ExitDoor : QuestTrigger [] requireItem=LEVEL_5_LAST_DOOR_RADIO step=LEVEL_5_COMPLETED";
-
-	const string L5Code4 = @"
-    Buttons
-      Button_1 """"
-      Button_2 """"
-      Button_3 """"
-      Button_4 """"
-    CloseButton ""Close""";
 
 	const string Level5Tasks = @"
 QuestTasks
@@ -108,7 +100,7 @@ QuestTasks
         Lock_11
     ItemRequireScreen : ItemRequreLockUI [] requireItems=LEVEL_5_BEDROOM_TOGGLE
     CloseButton ""Close""
-  BedroomCabinetTask []" + L5Code4 + @"
+  BedroomCabinetTask []" + Code4 + @"
   EncryptionDotsTask : EncryptionDotsTaskUI [] levelPrefab=L5Round limitCellPrefab=L5Limit horizontalParentPrefab=L5RowLimits verticalParentPrefab=L5ColumnLimits
     Dots
       Dot_0
@@ -220,12 +212,9 @@ QuestTasks
   EncryptionPasswordTask : EncryptionPasswordTaskUI [] lightCellPrefab=L5Cell attemptsPrefab=L5Attempts numberButtonPrefab=L5Number numberButtonsParentPrefab=L5Numbers horizontalParentPrefab=L5Rows verticalParentPrefab=L5Columns enterButton=@EncryptionPasswordTask/EnterButton
     EnterButton : Button ""Enter"" onClick=@EncryptionPasswordTask.OnEnterButtonClick
     CloseButton ""Close""
-  BladesBoxTask []" + L5Code4;
+  BladesBoxTask []" + Code4;
 
 	const string L5Lights = "Lights", L5Keys = "Keys", L5Numbers = "Numbers", L5Rows = "RowLights", L5Columns = "ColumnLights";
 	const string L5Light = "Light : ToggleUI []", L5Key = "Key : Button [key]", L5Cell = "Cell [light]", L5Attempts = "Attempts \"\"";
 	const string L5Number = "Number : Button \"0\"", L5Round = "Round \"\"", L5Limit = "Limit \"\"", L5RowLimits = "RowLimits", L5ColumnLimits = "ColumnLimits";
-
-	const string Level5Sounds = @"
-Sounds : AudioHolder";
 }

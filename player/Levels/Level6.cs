@@ -1,4 +1,4 @@
-// Level 6's prefabs: its game view (the views with the quest objects), its task windows and its sounds.
+// Level 6's prefabs: its game view (the views with the quest objects) and its task windows.
 public static partial class Scenes
 {
 	// The room holds the items the puzzles use and a trigger per task step; the safe is a view gated by its lock,
@@ -154,7 +154,4 @@ QuestTasks
 	const string Level6CasketButton = @"
 CasketButton : Button []
   Digit [digit_0]";
-
-	const string Level6Sounds = @"
-Sounds : AudioHolder";
 }

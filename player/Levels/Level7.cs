@@ -1,4 +1,4 @@
-// Level 7's prefabs: its game view (the views with the quest objects), its task windows and its sounds.
+// Level 7's prefabs: its game view (the views with the quest objects) and its task windows.
 public static partial class Scenes
 {
 	// The room holds the items the puzzles use, the wallet card (first tap lifts it, the second picks it up)
@@ -38,52 +38,22 @@ GameView : InteractiveType []
         Exit : QuestTrigger [exit] step=LEVEL_7_COMPLETED
       CloseButton []";
 
-	const string L7Code4 = @"
-    Buttons
-      Button_1 ""0""
-      Button_2 ""0""
-      Button_3 ""0""
-      Button_4 ""0""
-    CloseButton ""Close""";
-
 	// Spinner windows: a drag starts at a grip of the drag area (its distance from the centre picks the ring).
 	// Toolbox key: a 3x3 grid (cells 0-8 by rows); each driver moves its row or column; box 0 goes 3 -> 0 -> 1.
 	const string Level7Tasks = @"
 QuestTasks
-  Lock1973Task [lock_1973]" + L7Code4 + @"
+  Lock1973Task [lock_1973]" + Code4 + @"
   LockGb24Task [lock_gb24]
     Spinners
       Ring_1 [ring_8] sizeDelta=200,200 localEulerAngles=0,0,90
       Ring_2 [ring_12] sizeDelta=300,300 localEulerAngles=0,0,90
       Ring_3 [ring_24] sizeDelta=400,400 localEulerAngles=0,0,90
       Ring_4 [ring_24] sizeDelta=500,500 localEulerAngles=0,0,90
-    SpinnerCenter [] sizeDelta=100,100
-    DragArea [] sizeDelta=500,500
-      Grip_1 anchoredPosition=75,0
-      Grip_2 anchoredPosition=125,0
-      Grip_3 anchoredPosition=175,0
-      Grip_4 anchoredPosition=225,0
+    SpinnerCenter [] sizeDelta=100,100" + RingGrips + @"
     CloseButton ""Close""
-  OfficeAlarmTask : OfficeAlarmTaskUI [office_alarm] correctCodes=2468
-    Display
-      InputLabel """"
-      CorrectBg []
-      InCorrectBg []
-    NumberButtons
-      Key_0 ""0""
-      Key_1 ""1""
-      Key_2 ""2""
-      Key_3 ""3""
-      Key_4 ""4""
-      Key_5 ""5""
-      Key_6 ""6""
-      Key_7 ""7""
-      Key_8 ""8""
-      Key_9 ""9""
-    ClearButton ""Clear""
-    EnterButton ""Enter""
+  OfficeAlarmTask : OfficeAlarmTaskUI [office_alarm] correctCodes=2468" + Keyboard + @"
     CloseButton ""Close""
-  TrianglesLockTask [triangles_lock]" + L7Code4 + @"
+  TrianglesLockTask [triangles_lock]" + Code4 + @"
   SymbolsTask : SymbolsTaskUI [symbols] topPanel=@TopPanel backgroundImages=@Symbol_1,@Symbol_2,@Symbol_3,@Symbol_4 backgroundImageTypes=symbol_0,symbol_1,symbol_2,symbol_3,symbol_4,symbol_5,symbol_6,symbol_7,symbol_8,symbol_9,symbol_10,symbol_11,symbol_12,symbol_13,symbol_14,symbol_15,symbol_16,symbol_17,symbol_18,symbol_19,symbol_20,symbol_21,symbol_22,symbol_23,symbol_24,symbol_25,symbol_26,symbol_27,symbol_28,symbol_29,symbol_30,symbol_31
     TopPanel [symbols_top]
     Symbol_1 []
@@ -163,7 +133,4 @@ LaserBlockLines : LaserBlockLines upperLeft=@UpperLeft upperRight=@UpperRight ri
   RightCollision [collision] enabled=false
   BottomCollision [collision] enabled=false
   LeftCollision [collision] enabled=false";
-
-	const string Level7Sounds = @"
-Sounds : AudioHolder";
 }

@@ -1,4 +1,4 @@
-// Level 8's prefabs: its game view (the views with the quest objects), its task windows and its sounds.
+// Level 8's prefabs: its game view (the views with the quest objects) and its task windows.
 public static partial class Scenes
 {
 	// The room holds the items the puzzles use and a trigger per task step; the door opens on the Latin lock, and
@@ -185,7 +185,4 @@ QuestTasks
       MapEmblem3 : QuestItem [] itemType=LEVEL_8_MAP_EMBLEM_3
     ItemRequireScreen : ItemRequreLockUI [] requireItems=LEVEL_8_GREEN_CYLINDER
     CloseButton ""Close""";
-
-	const string Level8Sounds = @"
-Sounds : AudioHolder";
 }

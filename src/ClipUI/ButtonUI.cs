@@ -17,20 +17,8 @@ public class ButtonUI : ClipUI
 		base.PreInit();
 		button = AddComponent<Button>(transform);
 		button.interactable = _isEnabled;
-		button.onClick.AddListener(OnClick);
-		Text[] texts = GetComponentsInChildren<Text>(true);
-		if (texts.Length > 0)
-		{
-			textLabel = texts[0];
-		}
-	}
-
-	private void OnClick()
-	{
-		if (isEnabled)
-		{
-			OnButtonClick();
-		}
+		button.onClick.AddListener(OnButtonClick);
+		textLabel = GetComponentInChildren<Text>(true);
 	}
 
 	protected virtual void OnButtonClick()

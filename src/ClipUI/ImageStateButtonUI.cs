@@ -29,8 +29,7 @@ public class ImageStateButtonUI : ButtonUI
 
 	protected virtual void IncreaseValue()
 	{
-		int count = _spriteHolder != null ? _spriteHolder.spriteArray.Length : 0;
-		currentValue = count > 0 ? (_currentValue + 1) % count : _currentValue + 1;
+		currentValue = (_currentValue + 1) % _spriteHolder.spriteArray.Length;
 	}
 
 	protected virtual void UpdateSprite()

@@ -18,11 +18,7 @@ public class ToggleUI : ClipUI
 		toggle.isOn = _value;
 		toggle.interactable = _isEnabled;
 		toggle.onValueChanged.AddListener(ToggleChanged);
-		Text[] texts = GetComponentsInChildren<Text>(true);
-		if (texts.Length > 0)
-		{
-			textLabel = texts[0];
-		}
+		textLabel = GetComponentInChildren<Text>(true);
 	}
 
 	private void ToggleChanged(bool newVal)

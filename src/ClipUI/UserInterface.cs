@@ -72,11 +72,8 @@ public class UserInterface : PanelUI
 
 	private void OnLevelClick(int level)
 	{
-		if (ClientDataVo.userData.IsLevelCompleted(level - 1))
-		{
-			ClientDataVo.userData.currentLevel = level;
-			ClientDataVo.uiCloseCallback();
-		}
+		ClientDataVo.userData.currentLevel = level;
+		ClientDataVo.uiCloseCallback();
 	}
 
 	public void FixAdvertPosition()

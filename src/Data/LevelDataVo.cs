@@ -12,7 +12,7 @@ public class LevelDataVo
 			HintType type;
 			if (row.Length < 6 || !Enum.TryParse(row[0], out type))
 				continue;
-			hints[type + ";" + row[1]] = new HintDataVo(type, row[1], int.Parse(row[2]), int.Parse(row[3]), row[4], row[5] == "1" || row[5] == "true");
+			hints[type + ";" + row[1]] = new HintDataVo(type, row[1], int.Parse(row[2]), int.Parse(row[3]), row[4], row[5] == "1");
 		}
 	}
 

@@ -61,15 +61,11 @@ public class AudioManager : MonoBehaviour
 	}
 
 	public static void PlaySound(AudioClip clip, bool isMusic = false, float volume = 1, bool loop = false, bool single = true) {
-		if (instance == null || clip == null)
+		if (instance == null || clip == null || instance._sfxMute)
 			return;
-		if (isMusic) {
-			instance.SetMusic(clip.name, instance._musicMute);
-		} else if (!instance._sfxMute) {
-			instance.lastSound = clip.name;
-			if (loop && !instance.loopedSounds.Contains(clip.name))
-				instance.loopedSounds.Add(clip.name);
-		}
+		instance.lastSound = clip.name;
+		if (loop && !instance.loopedSounds.Contains(clip.name))
+			instance.loopedSounds.Add(clip.name);
 	}
 
 	public static void PlaySound(string clipName, bool isMusic = false, float volume = 1, bool loop = false, bool single = true) {

@@ -4,18 +4,11 @@ using System.Collections.Generic;
 using StandIn;
 using UnityEngine;
 using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 
 namespace DG.Tweening.Core
 {
 	public delegate T DOGetter<out T>();
 	public delegate void DOSetter<in T>(T pNewValue);
-	public class TweenerCore<T1, T2, TPlugOptions> : Tweener { }
-}
-
-namespace DG.Tweening.Plugins.Options
-{
-	public struct ColorOptions { }
 }
 
 namespace DG.Tweening
@@ -118,10 +111,10 @@ namespace DG.Tweening
 		static List<Tween> Matching(object o) { return tweens.FindAll(t => o != null && (t == o || t.target == o)); }
 
 		// Stops once the object its getter reads from is destroyed, as DOTween's safe mode does.
-		public static TweenerCore<Color, Color, ColorOptions> ToAlpha(DOGetter<Color> getter, DOSetter<Color> setter, float endValue, float duration)
+		public static Tweener ToAlpha(DOGetter<Color> getter, DOSetter<Color> setter, float endValue, float duration)
 		{
 			float from = 0;
-			return Add(new TweenerCore<Color, Color, ColorOptions> {
+			return Add(new Tweener {
 				begin = () => from = getter().a,
 				set = f => { Color c = getter(); c.a = from + (endValue - from) * f; setter(c); } }, getter.Target, duration);
 		}

@@ -1,4 +1,4 @@
-// Stand-in for the game's online server (OnlineRequest's service, share pictures, hint videos): an HTTP listener on 127.0.0.1.
+// Stand-in for the game's online server (OnlineRequest's service, hint videos): an HTTP listener on 127.0.0.1.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -61,7 +61,7 @@ namespace StandIn
 			var form = new Dictionary<string, string>();
 			foreach (string k in q.AllKeys) if (k != null) form[k] = q[k];
 			lock (Received) Received.Add((path, form));
-			if (path.StartsWith("/levels-complete-pics/") || path.EndsWith(".mp4") || path.EndsWith(".mov") || path.EndsWith(".m4v")) c.Response.Close(new byte[16], false);
+			if (path.EndsWith(".mp4")) c.Response.Close(new byte[16], false);
 			else if (path.StartsWith("/service/")) c.Response.Close(Encoding.UTF8.GetBytes("{\"result\":\"OK\"}"), false);
 			else { c.Response.StatusCode = 404; c.Response.Close(); }
 		}

@@ -6,9 +6,8 @@ namespace UnityEngine
 {
     public class AndroidJavaObject
     {
-        internal readonly string className;
         internal string value;
-        public AndroidJavaObject(string className) { this.className = className; }
+        public AndroidJavaObject(string className) { }
 
         public void Call(string methodName, params object[] args)
         {
@@ -32,7 +31,7 @@ namespace UnityEngine
 
         public T Get<T>(string fieldName) => (T)(object)value;
 
-        public T GetStatic<T>(string fieldName) => (T)(typeof(T) == typeof(string) ? (object)fieldName : new AndroidJavaObject(className + "." + fieldName));
+        public T GetStatic<T>(string fieldName) => (T)(typeof(T) == typeof(string) ? (object)fieldName : new AndroidJavaObject(fieldName));
 
         public T CallStatic<T>(string methodName, params object[] args)
         {

@@ -1,7 +1,6 @@
 // Stand-in for Unity's Component, Behaviour and MonoBehaviour (coroutines), and the yield instructions WaitForSeconds / WaitForEndOfFrame.
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 using StandIn;
 
 namespace UnityEngine
@@ -51,11 +50,8 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
         public Coroutine StartCoroutine(string methodName)
         {
-            for (var t = GetType(); t != null; t = t.BaseType)
-            {
-                var m = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, System.Type.EmptyTypes, null);
-                if (m != null) return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
-            }
+            var m = Engine.Find(GetType(), methodName, System.Type.EmptyTypes);
+            if (m != null) return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
             Host.Write("Coroutine '" + methodName + "' couldn't be started!");
             return default;
         }
@@ -64,9 +60,7 @@ namespace UnityEngine
         public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.name == methodName);
     }
 
-    public class YieldInstruction { }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator it;
@@ -77,11 +71,11 @@ namespace UnityEngine
         internal bool done;
     }
 
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
+    public sealed class WaitForEndOfFrame { }
 }

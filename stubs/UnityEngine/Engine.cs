@@ -25,7 +25,7 @@ namespace StandIn
         }
 
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
-        static MethodInfo Find(Type type, string name, Type[] args)
+        internal static MethodInfo Find(Type type, string name, Type[] args)
         {
             if (messages.TryGetValue((type, name), out var m)) return m;
             for (var t = type; t != null && m == null && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -52,7 +52,7 @@ namespace StandIn
             {
                 if (!(c is MonoBehaviour b) || b.destroyed || b.go != go) continue;
                 if (go.activeInHierarchy && !b.awoken) { b.awoken = true; Send(b, "Awake"); }
-                bool on = go.activeInHierarchy && b.enabled && !b.destroyed;
+                bool on = go.activeInHierarchy && b.enabled;
                 if (on == b.live) continue;
                 b.live = on;
                 if (on) { live.Add(b); Send(b, "OnEnable"); }
@@ -108,13 +108,6 @@ namespace StandIn
             c.destroyed = true;
         }
 
-        internal static List<T> FindAll<T>() where T : Object
-        {
-            var l = new List<T>();
-            foreach (var r in roots.ToArray()) if (r.activeInHierarchy) foreach (var c in r.GetComponentsInChildren<Component>()) if (c is T t) l.Add(t);
-            return l;
-        }
-
         internal static void Pause(bool paused)
         {
             foreach (var b in live.ToArray()) if (b.live) Send(b, "OnApplicationPause", paused);
@@ -155,7 +148,6 @@ namespace StandIn
             return c.wait switch
             {
                 WaitForSeconds _ => time >= c.until,
-                AsyncOperation a => a.isDone,
                 WWW w => w.isDone,
                 Coroutine k => k.done,
                 _ => true,

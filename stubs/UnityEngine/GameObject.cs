@@ -9,7 +9,6 @@ namespace UnityEngine
         internal List<Component> comps = new List<Component>();
         internal bool active = true, isAsset;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;

@@ -59,12 +59,7 @@ namespace StandIn
             try { return build(); } finally { Engine.building--; }
         }
 
-        public static void RegisterPrefab(string path, Func<GameObject> build)
-        {
-            prefabs[path] = build;
-            Resources.cache.Remove("GameObject:" + path);
-            Resources.cache.Remove("Object:" + path);
-        }
+        public static void RegisterPrefab(string path, Func<GameObject> build) => prefabs[path] = build;
 
         // Every Resources.Load(Async)<GameObject>(folder + "/" + name) not registered exactly -> BuildAsset(() => build(name)), cached.
         public static void RegisterPrefabs(string folder, Func<string, GameObject> build) => folders[folder.TrimEnd('/') + "/"] = build;
@@ -92,7 +87,7 @@ namespace StandIn
         static bool Usable(Component c) => !(c is Behaviour b) || b.enabled && b.gameObject.activeInHierarchy;
 
         // Unity's ExecuteHierarchy: the first object up the parent chain with an active handler gets the event, all its handlers run.
-        static GameObject Send<T>(GameObject go, Action<T> call, ref bool took) where T : class
+        static void Send<T>(GameObject go, Action<T> call, ref bool took) where T : class
         {
             for (var t = go.transform; t != null; t = t.parent)
             {
@@ -103,45 +98,35 @@ namespace StandIn
                     if (!(h is Selectable s) || s.interactable) took = true;
                     try { call(h as T); } catch (Exception e) { Error("Exception in " + h.GetType().Name + " handler: " + e); }
                 }
-                return t.gameObject;
+                return;
             }
-            return null;
         }
 
         public static bool Tap(GameObject go)
         {
             if (!go || !go.activeInHierarchy) return false;
-            var p = ScreenPoint(go);
-            var data = new PointerEventData { position = p, pressPosition = p };
-            Input.mousePosition = p;
+            Input.mousePosition = ScreenPoint(go);
             bool took = false;
-            Send<IPointerDownHandler>(go, h => h.OnPointerDown(data), ref took);
-            Send<IPointerUpHandler>(go, h => h.OnPointerUp(data), ref took);
-            Send<IPointerClickHandler>(go, h => h.OnPointerClick(data), ref took);
+            Send<IPointerClickHandler>(go, h => h.OnPointerClick(new PointerEventData()), ref took);
             Engine.RunFrame();
             return took;
         }
 
-        public static bool Drag(GameObject go, Vector2 delta, int steps = 5)
+        // In 5 steps, a frame each.
+        public static bool Drag(GameObject go, Vector2 delta)
         {
             if (!go || !go.activeInHierarchy) return false;
-            var p = ScreenPoint(go);
-            var data = new PointerEventData { position = p, pressPosition = p };
-            Input.mousePosition = p;
-            bool took = false, ignored = false;
-            Send<IPointerDownHandler>(go, h => h.OnPointerDown(data), ref ignored);
+            var data = new PointerEventData();
+            Input.mousePosition = ScreenPoint(go);
+            bool took = false;
             Send<IBeginDragHandler>(go, h => h.OnBeginDrag(data), ref took);
-            for (int i = 0; i < steps; i++)
+            for (int i = 0; i < 5; i++)
             {
-                data.delta = delta / steps;
-                data.position += data.delta;
-                Input.mousePosition = data.position;
+                Input.mousePosition += (Vector3)(delta / 5);
                 Send<IDragHandler>(go, h => h.OnDrag(data), ref took);
                 Engine.RunFrame();
             }
-            data.delta = Vector2.zero;
             Send<IEndDragHandler>(go, h => h.OnEndDrag(data), ref took);
-            Send<IPointerUpHandler>(go, h => h.OnPointerUp(data), ref ignored);
             Engine.RunFrame();
             return took;
         }

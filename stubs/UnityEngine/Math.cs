@@ -39,7 +39,7 @@ namespace UnityEngine
         Vector3 e;
         public static Quaternion Euler(Vector3 v) => new Quaternion { e = new Vector3(Wrap(v.x), Wrap(v.y), Wrap(v.z)) };
         public static Quaternion Euler(float x, float y, float z) => Euler(new Vector3(x, y, z));
-        public Vector3 eulerAngles { get => e; set => e = Euler(value).e; }
+        public Vector3 eulerAngles => e;
         static float Wrap(float a) { a %= 360f; return a < 0 ? a + 360f : a; }
         public static Quaternion operator *(Quaternion a, Quaternion b) => Euler(a.e + b.e);
         public static Vector3 operator *(Quaternion q, Vector3 v)

@@ -22,16 +22,17 @@ namespace UnityEngine
         public override string ToString() => name + " (" + GetType().Name + ")";
 
         public static void Destroy(Object obj) { if (obj) Engine.Destroy(obj); }
-        public static T[] FindObjectsOfType<T>() where T : Object => Engine.FindAll<T>().ToArray();
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            var l = new List<T>();
+            foreach (var r in Engine.roots.ToArray()) l.AddRange(r.GetComponentsInChildren<T>());
+            return l.ToArray();
+        }
 
-        public static Object Instantiate(Object original) => Clone(original);
-        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original);
-
-        static Object Clone(Object original)
+        public static T Instantiate<T>(T original) where T : Object
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-            if (src == null) { var copy = (Object)original.MemberwiseClone(); copy.name += "(Clone)"; return copy; }
+            GameObject src = original as GameObject ?? (original as Component).gameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var list = new List<Object>();
             Collect(src, map, list);
@@ -48,7 +49,7 @@ namespace UnityEngine
             }
             if (!asset) Engine.roots.Add(root);
             Engine.Refresh(root);
-            return (Object)map[original];
+            return (T)map[original];
         }
 
         static void Collect(GameObject go, Dictionary<object, object> map, List<Object> list)
@@ -103,10 +104,10 @@ namespace UnityEngine
                 foreach (var e in (IList)v) nl.Add(Map(e, map, depth));
                 return nl;
             }
-            if (depth < 8 && t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly && !(v is Type))
+            if (depth < 8 && t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly)
             {
                 if (map.TryGetValue(v, out var done)) return done;
-                map[v] = CloneShallow(v);
+                map[v] = memberwise.Invoke(v, null);
                 Repoint(v, map, depth + 1);
                 return map[v];
             }
@@ -114,6 +115,5 @@ namespace UnityEngine
         }
 
         static readonly MethodInfo memberwise = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
-        static object CloneShallow(object v) => memberwise.Invoke(v, null);
     }
 }

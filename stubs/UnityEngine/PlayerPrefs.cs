@@ -9,16 +9,14 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         static Dictionary<string, string> values;
-        static string loadedFrom;
         static string FilePath => Path.Combine(Host.PersistentDataPath, "PlayerPrefs.txt");
 
         static Dictionary<string, string> Values
         {
             get
             {
-                if (values != null && loadedFrom == FilePath) return values;
+                if (values != null) return values;
                 values = new Dictionary<string, string>();
-                loadedFrom = FilePath;
                 if (File.Exists(FilePath))
                     foreach (var line in File.ReadAllLines(FilePath))
                     {

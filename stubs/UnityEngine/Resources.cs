@@ -1,4 +1,4 @@
-// Stand-in for Unity's Resources and asset types (Sprite, AudioClip, Texture2D, TextAsset, AsyncOperation/ResourceRequest): text files under Resources/, prefabs from StandIn.Host builders, blank placeholders for missing art.
+// Stand-in for Unity's Resources and asset types (Sprite, AudioClip, TextAsset, AsyncOperation/ResourceRequest): text files under Resources/, prefabs from StandIn.Host builders, blank placeholders for missing art.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,10 +14,7 @@ namespace UnityEngine
         public string text { get; internal set; }
     }
 
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone => true;
-    }
+    public class AsyncOperation { }
 
     public sealed class ResourceRequest : AsyncOperation
     {

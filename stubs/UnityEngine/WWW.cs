@@ -51,8 +51,8 @@ namespace UnityEngine
 
         public bool isDone => task.IsCompleted;
         public string error => isDone ? err : null;
-        public byte[] bytes => isDone ? data : new byte[0];
-        public string text => isDone ? System.Text.Encoding.UTF8.GetString(data) : "";
+        public byte[] bytes => data;
+        public string text => System.Text.Encoding.UTF8.GetString(data);
         public void Dispose() { }
     }
 }
