@@ -156,6 +156,7 @@ Game
       Star_5 [star]
     VkButton """"
     FbButton """"
+    ShareButton : Button, SocialNetworkManager [] buttonShare=@ShareButton onClick=@ShareButton.share
     CloseButton """"
   InterstitialPanel : InterstitialPanelUI [] recommendLabel=@RecommendLabel downloadLabel=@DownloadLabel textLabel=@InterstitialPanel/TextLabel downloadButton=@DownloadButton contentImage=@ContentImage androidLogo=@AndroidLogo appleLogo=@AppleLogo
     RecommendLabel : LabelUI """"

@@ -151,9 +151,7 @@ public class DataOnlineTests
 		Assert.Equal(3, Host.OpenedUrls.Count);
 		Assert.Contains(log, l => l.StartsWith("Facebook: signed in"));
 		Assert.Contains(log, l => l.StartsWith("Facebook: feed share https://apps.facebook.com/spotlight_escape/") && l.EndsWith("\"Level 2 completed\""));
-		var share = new GameObject("Share").AddComponent<SocialNetworkManager>();
-		share.buttonShare = share.gameObject.AddComponent<UnityEngine.UI.Image>();
-		log = Play.Logged(() => { share.share(); Host.RunFrames(5); });
+		log = Play.Logged(() => Play.Tap("GameCompletePanel/ShareButton"));
 		Assert.Contains(log, l => l.StartsWith("Android share sheet:") && l.Contains("Select app"));
 	}
 
