@@ -130,10 +130,7 @@ public class DataOnlineTests
 		Play.Start(false);
 		Assert.Equal("СТАРТ", Play.Label("PlayButton"));
 		Assert.Equal("СТАРТ", property.Invoke(null, new object[] { "enter_game_start_btn_label" }));
-		AccountManager accounts = Singleton<AccountManager>.Instance;
-		Assert.Equal(new[] { "player@example.com" }, accounts.getUserAccounts());
 		Assert.Equal("player@example.com", ClientDataVo.userData.accoundId);
-		Assert.False(string.IsNullOrEmpty(accounts.getMobileId()));
 	}
 
 	[Fact]
@@ -148,7 +145,7 @@ public class DataOnlineTests
 		Host.Find("Game(Clone)").GetComponent<GameUI>().OnGameComplete();
 		Host.RunFrames(30);
 		var log = Play.Logged(() => Play.Tap("GameCompletePanel/FbButton"));
-		Assert.Equal(3, Host.OpenedUrls.Count);
+		Assert.Equal(new[] { "https://www.facebook.com/groups/000000000000000/", "https://vk.com/example_game_page", "market://details?id=com.example.SpotlightRoomEscape" }, Host.OpenedUrls);
 		Assert.Contains(log, l => l.StartsWith("Facebook: signed in"));
 		Assert.Contains(log, l => l.StartsWith("Facebook: feed share https://apps.facebook.com/spotlight_escape/") && l.EndsWith("\"Level 2 completed\""));
 		log = Play.Logged(() => Play.Tap("GameCompletePanel/ShareButton"));

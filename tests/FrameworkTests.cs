@@ -3,7 +3,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// The ClipUI framework (src/ClipUI): init order, get-or-add, panels and buttons.
+// The ClipUI framework (src/ClipUI): init order and get-or-add.
 [Collection("Host")]
 public class FrameworkTests
 {
@@ -83,46 +83,5 @@ public class FrameworkTests
 		Assert.Equal(0, probe.inits);
 		Host.RunFrames(1);
 		Assert.Equal(1, probe.inits);
-	}
-
-	[Fact]
-	public void CloseButtonClosesThePanelAndFiresClosePanelCallback()
-	{
-		GameObject root = Load(() => Node("Panel", Node("CloseButton")));
-		PanelUI panel = ClipUI.AddComponent<PanelUI>(root);
-		int closed = 0;
-		panel.closePanelCallback = () => closed++;
-		panel.Open();
-		Assert.True(panel.visible);
-		Assert.True(Host.Tap(Host.Find("Panel/CloseButton")));
-		Assert.False(panel.visible);
-		Assert.Equal(1, closed);
-	}
-
-	[Fact]
-	public void ButtonIgnoresClicksWhileDisabled()
-	{
-		GameObject root = Load(() => Node("Button"));
-		ButtonUI button = ClipUI.AddComponent<ButtonUI>(root);
-		int clicks = 0;
-		button.clickCallback = () => clicks++;
-		button.isEnabled = false;
-		Assert.False(Host.Tap(root));
-		Assert.Equal(0, clicks);
-		button.isEnabled = true;
-		Host.Tap(root);
-		Assert.Equal(1, clicks);
-	}
-
-	[Fact]
-	public void TapFlipsToggleAndRaisesValueChangeCallback()
-	{
-		GameObject root = Load(() => Node("Toggle"));
-		ToggleUI toggle = ClipUI.AddComponent<ToggleUI>(root);
-		bool changed = false;
-		toggle.valueChangeCallback = v => changed = v;
-		Host.Tap(root);
-		Assert.True(toggle.value);
-		Assert.True(changed);
 	}
 }

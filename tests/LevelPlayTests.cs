@@ -307,15 +307,17 @@ public class LevelPlayTests
 		Host.RunSeconds(20);
 		Play.Tap("SettingsPanel/ContinueButton");
 		Assert.Equal(0, ClientDataVo.userData.telephoneRing);
-		Host.RunSeconds(10);
+		Assert.Contains("> AudioManager sound: phone_ring (looped)", Play.Logged(() => Host.RunSeconds(10)));
 		Assert.Equal("00:00", Play.Label("Room/Clock"));
 		Assert.Equal(1, ClientDataVo.userData.telephoneRing);
-		Assert.Contains("phone_ring", AudioManager.instance.loopedSounds);
-		Play.Tap("PhoneCupboard/OpenButton");
-		Play.Tap("Phone/OpenButton");
+		var log = Play.Logged(() =>
+		{
+			Play.Tap("PhoneCupboard/OpenButton");
+			Play.Tap("Phone/OpenButton");
+		});
 		Assert.Equal(2, ClientDataVo.userData.telephoneRing);
-		Assert.Empty(AudioManager.instance.loopedSounds);
-		Assert.Equal("phone_pick", AudioManager.instance.lastSound);
+		Assert.Contains("> AudioManager stopped: phone_ring", log);
+		Assert.Contains("> AudioManager sound: phone_pick", log);
 		Play.Start(false);
 		Play.EnterLevel(1);
 		Assert.Equal("00:00", Play.Label("Room/Clock"));

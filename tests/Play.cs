@@ -69,6 +69,14 @@ public static class Play
 		Host.RunFrames(30);
 	}
 
+	// Turns ring n of a spinner window by the given degrees: a drag from its grip round the drag area's centre.
+	public static void Turn(int ring, float degrees)
+	{
+		float r = Host.Find("Grip_" + ring).transform.position.x - Host.Find("DragArea").transform.position.x;
+		double a = degrees * Math.PI / 180;
+		Drag("Grip_" + ring, r * (float)Math.Cos(a) - r, r * (float)Math.Sin(a));
+	}
+
 	public static void Select(QuestItemType item)
 	{
 		Host.Tap(InventaryPanelUI.GetInventaryItem(item).gameObject);
@@ -106,5 +114,18 @@ public static class Play
 		Assert.Equal(done, ClientDataVo.userData.isQuestStepCompleted(step));
 		Assert.Equal(!done, Shown(task));
 		Assert.Empty(Host.Errors);
+	}
+}
+
+// The "Host" collection: its tests share the engine stand-in, so they run one at a time; the data folder goes when they end.
+[CollectionDefinition("Host")]
+public class HostCollection : ICollectionFixture<HostCollection.DataFolder>
+{
+	public class DataFolder : IDisposable
+	{
+		public void Dispose()
+		{
+			if (Directory.Exists(Play.Data)) Directory.Delete(Play.Data, true);
+		}
 	}
 }

@@ -1,4 +1,3 @@
-using System;
 using StandIn;
 using UnityEngine;
 using UnityEngine.UI;
@@ -10,13 +9,6 @@ public class PuzzlesLevel1And2Tests
 {
 	const QuestItemType Knife = QuestItemType.LEVEL_1_PAPER_KNIFE;
 
-	static void Turn(int ring, float degrees)
-	{
-		float r = Host.Find("Grip_" + ring).transform.position.x - Host.Find("DragArea").transform.position.x;
-		double a = degrees * Math.PI / 180;
-		Play.Drag("Grip_" + ring, r * (float)Math.Cos(a) - r, r * (float)Math.Sin(a));
-	}
-
 	[Fact]
 	public void B1_ToolboxOpensWhenEveryRingIsInPlace()
 	{
@@ -24,9 +16,9 @@ public class PuzzlesLevel1And2Tests
 		Play.EnterLevel(1, Knife);
 		Play.Tap("GuiControls/LeftButton");
 		Play.Tap("Altar/Toolbox");
-		Turn(1, 225); Turn(2, 30); Turn(3, 240);
+		Play.Turn(1, 225); Play.Turn(2, 30); Play.Turn(3, 240);
 		Play.AssertDone("ToolboxTask", QuestStep.LEVEL_1_STEP_TOOLBOX, false);
-		Turn(4, 225);
+		Play.Turn(4, 225);
 		Play.AssertDone("ToolboxTask", QuestStep.LEVEL_1_STEP_TOOLBOX, true);
 	}
 
@@ -44,7 +36,8 @@ public class PuzzlesLevel1And2Tests
 			taps += (char)('0' + (code[i] - "3814"[i] + (i < 3 ? 10 : 9)) % 10);
 		}
 		Play.Tap("Safe/OpenButton");
-		Play.Press("SafeTask/Buttons/Button_", taps);
+		Play.Press("SafeTask/Buttons/Button_", "000" + taps[3]);
+		Play.Press("SafeTask/Buttons/Button_", taps.Substring(0, 3));
 		Play.AssertDone("SafeTask", QuestStep.LEVEL_1_STEP_SAFE, false);
 		Play.Tap("SafeTask/Buttons/Button_4");
 		Play.AssertDone("SafeTask", QuestStep.LEVEL_1_STEP_SAFE, true);
@@ -181,10 +174,9 @@ public class PuzzlesLevel1And2Tests
 		Assert.False(Play.Shown("Room/DoorLock_5"));
 		Play.Tap("Room/CupboardKey");
 		Play.Tap("Room/Oil");
-		Play.Use(QuestItemType.LEVEL_2_CUPBOARD_KEY, "Room/CupboardLock");
-		Assert.NotEqual("metal_lock_open", AudioManager.instance.lastSound);
-		Play.Use(QuestItemType.LEVEL_2_OIL, "Room/CupboardHinges");
-		Assert.Equal("metal_lock_open", AudioManager.instance.lastSound);
+		const string Open = "> AudioManager sound: metal_lock_open";
+		Assert.DoesNotContain(Open, Play.Logged(() => Play.Use(QuestItemType.LEVEL_2_CUPBOARD_KEY, "Room/CupboardLock")));
+		Assert.Contains(Open, Play.Logged(() => Play.Use(QuestItemType.LEVEL_2_OIL, "Room/CupboardHinges")));
 		Assert.Empty(Host.Errors);
 	}
 }

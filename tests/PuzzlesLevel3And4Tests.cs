@@ -77,17 +77,16 @@ public class PuzzlesLevel3And4Tests
 	}
 
 	[Fact]
-	public void B15_KitchenCircleOpensAtAreas9000()
+	public void B15_KitchenCircleOpensOnceEveryRingIsTurnedToAreas9000()
 	{
 		Play.OpenTask(4, "KitchenDoor", "KitchenCircle");
 		Assert.False(Play.Shown("Spinners/Circle_4"));
 		Play.Use(QuestItemType.LEVEL_4_KITCHEN_CIRCLE, "KitchenCircleTask/ItemRequireScreen");
 		Assert.True(Play.Shown("Spinners/Circle_4"));
 		Assert.False(Play.Shown("KitchenCircleTask/ItemRequireScreen"));
-		float grip = 40 * Main.canvasScale;
-		Play.Drag("Grip_1", 0, 100);
+		Play.Turn(1, 120); Play.Turn(2, -15); Play.Turn(3, -30);
 		Play.AssertDone("KitchenCircleTask", QuestStep.LEVEL_4_KITCKEN_UNLOCK, false);
-		Play.Drag("Grip_1", 50 - grip, 86.6f);
+		Play.Turn(4, -45);
 		Play.AssertDone("KitchenCircleTask", QuestStep.LEVEL_4_KITCKEN_UNLOCK, true);
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_4_PAGER));
 	}

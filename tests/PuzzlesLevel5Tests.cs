@@ -125,9 +125,9 @@ public class PuzzlesLevel5Tests
 	}
 
 	[Fact]
-	public void B26_MapOpensOneAllowedDoorAtATime()
+	public void B26_MapOpensOneAllowedDoorAtATimeAndTheLabOnceCooled()
 	{
-		Play.OpenTask(5, "ComputerMap");
+		Play.OpenTask(5, "ComputerMap", "BarrelsPipe");
 		string c = "ComputerMapTask/";
 		Play.Tap(c + "BedRoomAccessDenied");
 		Assert.Equal("ACCESS DENIED", Play.Label(c + "Message"));
@@ -148,6 +148,14 @@ public class PuzzlesLevel5Tests
 		Play.Tap(c + "Locks/Lock_0");
 		Assert.False(ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_5_BEDROOM_DOOR_OPENED));
 		Play.AssertDone("ComputerMapTask", QuestStep.LEVEL_5_COMPUTER_MAP_TASK, false);
+		Play.Tap(c + "CloseButton");
+		Play.Use(QuestItemType.LEVEL_5_BARRELS_PIPE, "Room/LabCooling");
+		ClientDataVo.userData.QuestCompleted(QuestStep.LEVEL_5_ENCRYPTION_PASSWORD_TASK);
+		Play.Tap("Room/ComputerMap");
+		Assert.False(Play.Shown(c + "HighTempAlert"));
+		Assert.False(Play.Shown(c + "DoorTriggers/DoorTrigger_2"));
+		Play.Tap(c + "Locks/Lock_2");
+		Assert.True(ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_5_LAB_DOOR_OPENED));
 	}
 
 	[Fact]

@@ -47,8 +47,7 @@ public class PuzzlesLevel6Tests
 	{
 		Play.OpenTask(6, "Safe/OpenButton", "SafeInner1", "SafeInner6", "SafeOuter5", "SafeOuter10");
 		Assert.False(Play.Shown("SafeLockTask/InnerRing/Piece_1"));
-		foreach (var part in new[] { QuestItemType.LEVEL_6_SAFELOCK_INNER_1, QuestItemType.LEVEL_6_SAFELOCK_INNER_6,
-			QuestItemType.LEVEL_6_SAFELOCK_OUTER_5, QuestItemType.LEVEL_6_SAFELOCK_OUTER_10 })
+		foreach (var part in SafeParts)
 		{
 			Play.Use(part, "SafeLockTask/InnerRing");
 			Assert.True(ClientDataVo.userData.HasUsedItem(part));
@@ -60,12 +59,33 @@ public class PuzzlesLevel6Tests
 		ClientDataVo.userData.QuestCompleted(QuestStep.LEVEL_6_PHONE_TASK);
 		Play.Tap("SafeLockTask/CloseButton");
 		Play.Tap("Room/Safe/OpenButton");
+		SortRings();
+		Play.AssertDone("SafeLockTask", QuestStep.LEVEL_6_SAFE_LOCK_TASK, true);
+		Assert.True(Play.Shown("Room/Safe/SafeInside/Exit"));
+	}
+
+	// The phone answered first: as soon as the last part (an outer one) is in, the inner ring turns too.
+	[Fact]
+	public void B33_BothRingsTurnAsSoonAsTheLastPartIsIn()
+	{
+		Play.OpenTask(6, "Safe/OpenButton", "SafeInner1", "SafeInner6", "SafeOuter5", "SafeOuter10");
+		ClientDataVo.userData.QuestCompleted(QuestStep.LEVEL_6_PHONE_TASK);
+		foreach (var part in SafeParts)
+			Play.Use(part, "SafeLockTask/InnerRing");
+		SortRings();
+		Play.AssertDone("SafeLockTask", QuestStep.LEVEL_6_SAFE_LOCK_TASK, true);
+	}
+
+	static readonly QuestItemType[] SafeParts = { QuestItemType.LEVEL_6_SAFELOCK_INNER_1, QuestItemType.LEVEL_6_SAFELOCK_INNER_6,
+		QuestItemType.LEVEL_6_SAFELOCK_OUTER_5, QuestItemType.LEVEL_6_SAFELOCK_OUTER_10 };
+
+	// The safe lock's rings put in order from their start combinations.
+	static void SortRings()
+	{
 		foreach (int i in SortTaps(4, 6, 3, 0, 5, 2, 7, 1))
 			Play.Tap("SafeLockTask/InnerSlots/Slot_" + i);
 		foreach (int i in SortTaps(8, 5, 11, 7, 1, 6, 4, 0, 3, 10, 2, 9))
 			Play.Tap("SafeLockTask/OuterSlots/Slot_" + i);
-		Play.AssertDone("SafeLockTask", QuestStep.LEVEL_6_SAFE_LOCK_TASK, true);
-		Assert.True(Play.Shown("Room/Safe/SafeInside/Exit"));
 	}
 
 	[Fact]

@@ -90,19 +90,24 @@ public class PuzzlesLevel7Tests
 		Play.AssertDone("LasersTask", QuestStep.LEVEL_7_LASERS_TASK, true);
 	}
 
-	// Box 0 goes 3 -> 0 (top-left driver) -> 1 (right-top driver); a tap during the move and a blocked driver do nothing.
+	// The jammed columns, the pushed-in left drivers and a tap during a move do nothing; box 0 goes right past its
+	// place and back, box 1 right.
 	[Fact]
-	public void B45_ToolboxKeySlidesTheBoxHome()
+	public void B45_ToolboxKeySlidesTheBoxesHome()
 	{
 		Play.OpenTask(7, "ToolboxKey", "ToolboxKeyRight");
 		Play.Use(QuestItemType.LEVEL_7_TOOLBOX_KEY_RIGHT, "ToolboxKeyTask/ItemRequireScreen");
 		Play.Tap("ToolboxKeyTask/TopLeft");
+		Play.Tap("ToolboxKeyTask/LeftTop");
+		Play.Tap("ToolboxKeyTask/RightTop");
+		Play.Tap("ToolboxKeyTask/RightCenter");
+		Host.RunSeconds(2);
 		Play.Tap("ToolboxKeyTask/RightTop");
 		Host.RunSeconds(2);
-		Play.Tap("ToolboxKeyTask/RightBottom");
+		Play.Tap("ToolboxKeyTask/RightCenter");
 		Play.AssertDone("ToolboxKeyTask", QuestStep.LEVEL_7_TOOLBOX_KEY_TASK, false);
-		Assert.Equal(new Vector3(-100, 100, 0), Host.Find("ToolboxKeyTask/Box_0").transform.localPosition);
-		Play.Tap("ToolboxKeyTask/RightTop");
+		Assert.Equal(new Vector3(100, 100, 0), Host.Find("ToolboxKeyTask/Box_0").transform.localPosition);
+		Play.Tap("ToolboxKeyTask/LeftTop");
 		Play.AssertDone("ToolboxKeyTask", QuestStep.LEVEL_7_TOOLBOX_KEY_TASK, true);
 	}
 

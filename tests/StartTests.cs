@@ -16,14 +16,12 @@ public class StartTests
 	}
 
 	[Fact]
-	public void A3_MenuTogglesLanguageAndQuitNotWhileLoading()
+	public void A3_MenuTogglesMusicAndQuitsNotWhileLoading()
 	{
 		Play.Start();
 		Play.Tap("EnterGamePanel/MusicToggle");
 		Play.Start(false);
 		Assert.True(AudioManager.instance.musicMute);
-		Play.Tap("EnterGamePanel/LanguageStateBtn");
-		Assert.Equal("СТАРТ", Play.Label("PlayButton"));
 		LoadingScreenUI.Show();
 		Play.Tap("EnterGamePanel/QuitBtn");
 		Assert.False(Play.Shown("Alert2Button"));

@@ -6,6 +6,7 @@ GameView : InteractiveType []
   Room : InteractiveType [room] isMain=true
     PhotopaperPrinted : QuestItem [] itemType=LEVEL_5_LAB_PHOTOPAPER_PRINTED
     Jerrycan : QuestItem [] itemType=LEVEL_5_BARRELS_JERRYCAN
+    BarrelsPipe : QuestItem [] itemType=LEVEL_5_BARRELS_PIPE
     SwitchboardPaper : QuestItem [] itemType=LEVEL_5_SWITCHBOARD_PAPER
     IodineHelpPaper : QuestItem [] itemType=LEVEL_5_BEDROOM_IODINE_HELP_PAPER
     PcRoomPaper : QuestItem [] itemType=LEVEL_5_PC_ROOM_PAPER
@@ -16,6 +17,7 @@ GameView : InteractiveType []
     UvLamp : QuestItem [] itemType=LEVEL_5_TECH_ROOM_UV_LAMP
     PathRiddle : QuestTrigger [] step=LEVEL_5_PATH_RIDDLE_TASK
     Generator : QuestTrigger [] requireItem=LEVEL_5_BARRELS_JERRYCAN
+    LabCooling : QuestTrigger [] requireItem=LEVEL_5_BARRELS_PIPE
     PowerGenerator : QuestTrigger [] step=LEVEL_5_POWER_GENERATOR_TASK
     BedroomSafe : QuestTrigger [] step=LEVEL_5_BEDROOM_SAFE_TASK
     Switchboard : QuestTrigger [] step=LEVEL_5_SWITCHBOARD_TASK

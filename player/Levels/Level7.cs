@@ -39,7 +39,9 @@ GameView : InteractiveType []
       CloseButton []";
 
 	// Spinner windows: a drag starts at a grip of the drag area (its distance from the centre picks the ring).
-	// Toolbox key: a 3x3 grid (cells 0-8 by rows); each driver moves its row or column; box 0 goes 3 -> 0 -> 1.
+	// Toolbox key: a 3x3 grid (cells 0-8 by rows); each driver moves its row or column. The columns are jammed (both
+	// drivers off) and rows 0 and 1 start pushed left with a box at their left end, so no tap pushes a box off the
+	// grid; each box goes one cell right.
 	const string Level7Tasks = @"
 QuestTasks
   Lock1973Task [lock_1973]" + Code4 + @"
@@ -78,21 +80,21 @@ QuestTasks
     YellowButton : Button [] onClick=@ArchiveLightboardTask.onYellowButtonClick
     ItemRequireScreen : ItemRequreLockUI [] requireItems=LEVEL_7_FILM_RED,LEVEL_7_FILM_BLUE,LEVEL_7_FILM_GREEN,LEVEL_7_FILM_YELLOW
     CloseButton ""Close""
-  ToolboxKeyTask : ToolboxKeyTaskUI [toolbox] boxes=@Box_0,@Box_1 missedBox=@Box_1 boxPositions=0;3,1;4 winPositions=0;1,1;4 toolboxDrivers=@TopLeft;6+3+0;true,@TopCenter;7+4+1;true,@TopRight;8+5+2;true,@LeftTop;2+1+0;true,@LeftCenter;5+4+3;true,@LeftBottom;8+7+6;true,@RightTop;2+1+0;false,@RightCenter;5+4+3;false,@RightBottom;8+7+6;false,@BottomLeft;6+3+0;false,@BottomCenter;7+4+1;false,@BottomRight;8+5+2;false
-    Box_0 [box] anchoredPosition=-100,0
-    Box_1 [box_key] anchoredPosition=0,0
-    TopLeft : Button [driver] anchoredPosition=-100,200 onClick=@ToolboxKeyTask.onTopLeftDriverClick
-    TopCenter : Button [driver] anchoredPosition=0,200 onClick=@ToolboxKeyTask.onTopCenterDriverClick
-    TopRight : Button [driver] anchoredPosition=100,200 onClick=@ToolboxKeyTask.onTopRightDriverClick
-    LeftTop : Button [driver] anchoredPosition=-200,100 onClick=@ToolboxKeyTask.onLeftTopDriverClick
-    LeftCenter : Button [driver] anchoredPosition=-200,0 onClick=@ToolboxKeyTask.onLeftCenterDriverClick
+  ToolboxKeyTask : ToolboxKeyTaskUI [toolbox] boxes=@Box_0,@Box_1 missedBox=@Box_1 boxPositions=0;0,1;3 winPositions=0;1,1;4 toolboxDrivers=@TopLeft;6+3+0;true,@TopCenter;7+4+1;true,@TopRight;8+5+2;true,@LeftTop;2+1+0;true,@LeftCenter;5+4+3;true,@LeftBottom;8+7+6;true,@RightTop;2+1+0;false,@RightCenter;5+4+3;false,@RightBottom;8+7+6;false,@BottomLeft;6+3+0;false,@BottomCenter;7+4+1;false,@BottomRight;8+5+2;false
+    Box_0 [box] anchoredPosition=-100,100
+    Box_1 [box_key] anchoredPosition=-100,0
+    TopLeft : Button [driver] anchoredPosition=-100,200 enabled=false onClick=@ToolboxKeyTask.onTopLeftDriverClick
+    TopCenter : Button [driver] anchoredPosition=0,200 enabled=false onClick=@ToolboxKeyTask.onTopCenterDriverClick
+    TopRight : Button [driver] anchoredPosition=100,200 enabled=false onClick=@ToolboxKeyTask.onTopRightDriverClick
+    LeftTop : Button [driver] anchoredPosition=-300,100 enabled=false onClick=@ToolboxKeyTask.onLeftTopDriverClick
+    LeftCenter : Button [driver] anchoredPosition=-300,0 enabled=false onClick=@ToolboxKeyTask.onLeftCenterDriverClick
     LeftBottom : Button [driver] anchoredPosition=-200,-100 onClick=@ToolboxKeyTask.onLeftBottomDriverClick
-    RightTop : Button [driver] anchoredPosition=200,100 onClick=@ToolboxKeyTask.onRightTopDriverClick
-    RightCenter : Button [driver] anchoredPosition=200,0 onClick=@ToolboxKeyTask.onRightCenterDriverClick
+    RightTop : Button [driver] anchoredPosition=100,100 onClick=@ToolboxKeyTask.onRightTopDriverClick
+    RightCenter : Button [driver] anchoredPosition=100,0 onClick=@ToolboxKeyTask.onRightCenterDriverClick
     RightBottom : Button [driver] anchoredPosition=200,-100 onClick=@ToolboxKeyTask.onRightBottomDriverClick
-    BottomLeft : Button [driver] anchoredPosition=-100,-200 onClick=@ToolboxKeyTask.onBottomLeftDriverClick
-    BottomCenter : Button [driver] anchoredPosition=0,-200 onClick=@ToolboxKeyTask.onBottomCenterDriverClick
-    BottomRight : Button [driver] anchoredPosition=100,-200 onClick=@ToolboxKeyTask.onBottomRightDriverClick
+    BottomLeft : Button [driver] anchoredPosition=-100,-200 enabled=false onClick=@ToolboxKeyTask.onBottomLeftDriverClick
+    BottomCenter : Button [driver] anchoredPosition=0,-200 enabled=false onClick=@ToolboxKeyTask.onBottomCenterDriverClick
+    BottomRight : Button [driver] anchoredPosition=100,-200 enabled=false onClick=@ToolboxKeyTask.onBottomRightDriverClick
     ItemRequireScreen : ItemRequreLockUI [] requireItems=LEVEL_7_TOOLBOX_KEY_RIGHT
     CloseButton ""Close""
   LasersTask : LasersTaskUI [lasers] laserBlockPrefab=Level7LaserBlock laserBlockLinesPrefab=Level7LaserLines laserBlocksParentPrefab=Level7LaserBlocks laserBlockLinesParentPrefab=Level7LaserLinesGrid winLaserDotPoints=@Dot_1,@Dot_2

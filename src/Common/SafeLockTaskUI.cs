@@ -76,7 +76,8 @@ public class SafeLockTaskUI : CommonTaskUI
 			{
 				QuestTaskUI.instance.ItemUsed(itemType);
 				ring.updateParts(missedPartIds[i]);
-				parseClickArea(ring, clickArea);
+				parseClickArea(innerRing, innerClickArea);
+				parseClickArea(outerRing, outerClickArea);
 				break;
 			}
 		}

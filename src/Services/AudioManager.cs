@@ -1,18 +1,16 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// Keeps what would be audible (there is no audio device): the music, the looped sounds and the last sound.
+// Keeps what would be audible (there is no audio device): the music and the looped sounds; logs each change.
 public class AudioManager : MonoBehaviour
 {
 	public static AudioManager instance = null;
 
 	private static Dictionary<string, AudioClip> levelSounds = new Dictionary<string, AudioClip>();
 
-	public readonly List<string> loopedSounds = new List<string>();
+	private readonly List<string> loopedSounds = new List<string>();
 
 	public string music { get; private set; }
-
-	public string lastSound { get; private set; }
 
 	private bool _musicMute = false;
 
@@ -63,7 +61,7 @@ public class AudioManager : MonoBehaviour
 	public static void PlaySound(AudioClip clip, bool isMusic = false, float volume = 1, bool loop = false, bool single = true) {
 		if (instance == null || clip == null || instance._sfxMute)
 			return;
-		instance.lastSound = clip.name;
+		Utils.DebugLog("> AudioManager sound: " + clip.name + (loop ? " (looped)" : ""));
 		if (loop && !instance.loopedSounds.Contains(clip.name))
 			instance.loopedSounds.Add(clip.name);
 	}
@@ -77,8 +75,8 @@ public class AudioManager : MonoBehaviour
 	}
 
 	public static void StopLoopedSound(string clipName) {
-		if (instance != null)
-			instance.loopedSounds.Remove(clipName);
+		if (instance != null && instance.loopedSounds.Remove(clipName))
+			Utils.DebugLog("> AudioManager stopped: " + clipName);
 	}
 
 	public static void StopMusic() {

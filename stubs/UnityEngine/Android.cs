@@ -35,7 +35,7 @@ namespace UnityEngine
 
         public T CallStatic<T>(string methodName, params object[] args)
         {
-            if (methodName == "getString") return (T)(object)"0123456789abcdef";
+            if (methodName == "getString") return (T)(object)StandIn.Phone.Device.Id;
             if (methodName == "createChooser") return (T)(object)new AndroidJavaObject("android.content.Intent") { value = ((AndroidJavaObject)args[0]).value + " (" + args[1] + ")" };
             return (T)(object)new AndroidJavaObject(methodName);
         }

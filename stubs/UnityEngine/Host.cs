@@ -31,7 +31,7 @@ namespace StandIn
             Resources.cache.Clear();
             Input.down.Clear();
             Input.mousePosition = Vector3.zero;
-            UnityEngine.Random.rnd = new System.Random(0);
+            UnityEngine.Random.rnd = new System.Random();
             PlayerPrefs.Forget();
             quit = false;
             OpenedUrls.Clear();

@@ -88,7 +88,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        internal static System.Random rnd = new System.Random(0);
+        internal static System.Random rnd = new System.Random();
         public static int Range(int min, int max) => max <= min ? min : rnd.Next(min, max);
     }
 }
