@@ -35,17 +35,22 @@ public class HintShopTests
 		Assert.Empty(Host.Errors);
 	}
 
-	// The lock pick's answer is drawn anew at each opening, so its hint is a skip: no video, the step is done.
+	// The lock pick's answer is drawn anew at each opening, so its hint is a skip: without points the shop opens, with
+	// points there is no video, the step is done.
 	[Fact]
 	public void C1_SkipHintCompletesTheStepWithoutAVideo()
 	{
 		Play.Start();
 		ClientDataVo.userData.currentLevel = 6;
 		ClientDataVo.userData.UseItem(QuestItemType.LEVEL_6_INVENTORY_KEYS);
-		ClientDataVo.userData.gameCurrency = 3;
 		Play.EnterLevel(6, QuestItemType.LEVEL_6_APPARTMENT_ENTER_KEYS, QuestItemType.LEVEL_6_CROWBAR, QuestItemType.LEVEL_6_PERSISTENCE, QuestItemType.LEVEL_6_LOCKPICK);
 		Assert.Equal(607, HintUI.activeHintData.hintId);
 		Play.Tap("TopMenu/HintButton");
+		Play.Tap("HintPopup/ShowButton");
+		Assert.True(Play.Shown("Shop/HintShop"));
+		Assert.False(ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_6_LOCK_PICK_TASK));
+		ClientDataVo.userData.gameCurrency = 3;
+		Play.Tap("HintShop/CloseButton");
 		Assert.Equal("Skip", Play.Label("HintPopup/ShowButton"));
 		var log = Play.Logged(() => Play.Tap("HintPopup/ShowButton"));
 		Assert.True(ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_6_LOCK_PICK_TASK));

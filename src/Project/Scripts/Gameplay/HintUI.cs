@@ -106,7 +106,7 @@ public class HintUI : ClipUI
 		increaseCashOnHint = false;
 		if (isHintAvailable)
 		{
-			if (hintLoaded || skip)
+			if (hintLoaded || skip && (ClientDataVo.userData.hasUnlimitedItem || ClientDataVo.userData.gameCurrency >= levelHint.hintData.price))
 			{
 				if (skip)
 					SkipHint();
