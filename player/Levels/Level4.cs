@@ -1,8 +1,8 @@
 // Level 4's prefabs: its game view (the views with the quest objects) and its task windows.
 // The room holds the items the puzzles use and a trigger per task step. The kitchen circles are nested rings round
 // the centre (ring n is n*100 px wide and starts turned n*10 degrees, off its answer); a drag starts at one of the
-// DragArea's grips, each on its ring's band, because a drag here starts at an object. The scheme is one row of line chips between a begin
-// and an end connector, each chip shown once its scheme item is used.
+// DragArea's grips, each on its ring's band, because a drag here starts at an object. The scheme is one row of line
+// chips between a begin and an end connector, each chip shown once its scheme item is used.
 public static partial class Scenes
 {
 	static string Level4View => @"

@@ -63,12 +63,12 @@ public class SafeLockTaskUI : CommonTaskUI
 		InventaryItemUI selectedItem = InventaryPanelUI.GetSelectedItem();
 		if (selectedItem != null)
 		{
-			checkRingParts(selectedItem.type, innerRing, innerClickArea, INNER_QUEST_ITEMS, INNER_MISSED_PART_IDS);
-			checkRingParts(selectedItem.type, outerRing, outerClickArea, OUTER_QUEST_ITEMS, OUTER_MISSED_PART_IDS);
+			checkRingParts(selectedItem.type, innerRing, INNER_QUEST_ITEMS, INNER_MISSED_PART_IDS);
+			checkRingParts(selectedItem.type, outerRing, OUTER_QUEST_ITEMS, OUTER_MISSED_PART_IDS);
 		}
 	}
 
-	private void checkRingParts(QuestItemType itemType, CircleLayout ring, CircleLayout clickArea, QuestItemType[] missedParts, int[] missedPartIds)
+	private void checkRingParts(QuestItemType itemType, CircleLayout ring, QuestItemType[] missedParts, int[] missedPartIds)
 	{
 		for (int i = 0; i < missedParts.Length; ++i)
 		{
