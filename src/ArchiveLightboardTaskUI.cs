@@ -25,24 +25,28 @@ public class ArchiveLightboardTaskUI : CommonTaskUI {
 	}
 
 	public void onBlueButtonClick() {
+		DOTween.Complete(filmBlue);
 		filmBlue.DORotate(new Vector3(0f, 0f, filmBlue.localEulerAngles.z + 90f), 0.1f);
 		updateFilmPosition(0);
 		checkCombination();
 	}
 
 	public void onGreenButtonClick() {
+		DOTween.Complete(filmGreen);
 		filmGreen.DORotate(new Vector3(0f, 0f, filmGreen.localEulerAngles.z + 90f), 0.1f);
 		updateFilmPosition(1);
 		checkCombination();
 	}
 
 	public void onRedButtonClick() {
+		DOTween.Complete(filmRed);
 		filmRed.DORotate(new Vector3(0f, 0f, filmRed.localEulerAngles.z + 90f), 0.1f);
 		updateFilmPosition(2);
 		checkCombination();
 	}
 
 	public void onYellowButtonClick() {
+		DOTween.Complete(filmYellow);
 		filmYellow.DORotate(new Vector3(0f, 0f, filmYellow.localEulerAngles.z + 90f), 0.1f);
 		updateFilmPosition(3);
 		checkCombination();

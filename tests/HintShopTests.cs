@@ -105,8 +105,9 @@ public class HintShopTests
 		Play.EnterLevel(1);
 		Play.Tap("Main/AdButton");
 		Play.Tap("AdvButton");
-		Assert.True(Play.Shown("Alert1Button"));
+		Assert.True(Play.Shown("Alert1Button") && AdvertisementUI.isAdvertActive);
 		Play.Tap("Alert1Button/CancelButton");
+		Assert.False(AdvertisementUI.isAdvertActive);
 		Assert.Equal(0, ClientDataVo.userData.gameCurrency);
 		Advertisement.TestResult = ShowResult.Finished;
 		for (int i = 1; i <= 4; i++)

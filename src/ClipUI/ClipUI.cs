@@ -11,7 +11,7 @@ public class ClipUI : MonoBehaviour
 {
 	private bool inited;
 
-	public static T AddComponent<T>(GameObject go) where T : Component, new()
+	public static T AddComponent<T>(GameObject go) where T : Component
 	{
 		T component = go.GetComponent<T>();
 		if (component == null)
@@ -26,7 +26,7 @@ public class ClipUI : MonoBehaviour
 		return component;
 	}
 
-	public static T AddComponent<T>(Transform t) where T : Component, new()
+	public static T AddComponent<T>(Transform t) where T : Component
 	{
 		return AddComponent<T>(t.gameObject);
 	}

@@ -84,6 +84,7 @@ namespace UnityEngine
         public static float Atan(float f) => (float)Math.Atan(f);
         public static float Pow(float f, float p) => (float)Math.Pow(f, p);
         public static float Min(float a, float b) => a < b ? a : b;
+        public static int RoundToInt(float f) => (int)Math.Round(f);
     }
 
     public static class Random

@@ -28,9 +28,9 @@ public abstract class OnlineRequest
 
 		WWWForm formData = ProcessData(new WWWForm(), data);
 
-		Singleton<OnlineManager>.Instance.StartCoroutine(RequestRoutine(formData));
-
         this.callback = callback;
+
+		Singleton<OnlineManager>.Instance.StartCoroutine(RequestRoutine(formData));
     }
 
 

@@ -292,7 +292,7 @@ public class QuestTaskUI : ClipUI
 			if(viewToOpen != null)
 			{
                 viewToOpen.CheckItemActivity();
-				viewToOpen.Show();
+				if (autoShow) viewToOpen.Show();
 			}
 
 			if(completeCallback != null)

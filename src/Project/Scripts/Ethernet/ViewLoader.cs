@@ -29,6 +29,8 @@ public class ViewLoader : ClipUI
 
 	IEnumerator SpriteLoader()
 	{
+		InteractiveView viewToOpen = this.viewToOpen;
+		List<InteractiveView> viewToReset = this.viewToReset;
         float initTime = Time.realtimeSinceStartup;
 		ResourceRequest resReq  = Resources.LoadAsync<GameObject>("Prefabs/Level_" + ClientDataVo.userData.currentLevel + "/Screens/" + viewToOpen.imageToLoad);
 		yield return resReq;

@@ -63,13 +63,16 @@ public class QuestPlacedItem : MessageActivator
 			{
 				ClientDataVo.userData.UseItem(itemType);
 				InventaryPanelUI.RemoveItem(itemType);
-				if (RemoveOnComplete)
+				if (itemImage != null)
 				{
-					itemImage.enabled = false;
-				}
-				else
-				{
-					itemImage.enabled = true;
+					if (RemoveOnComplete)
+					{
+						itemImage.enabled = false;
+					}
+					else
+					{
+						itemImage.enabled = true;
+					}
 				}
 				HintUI.UpdateHint();
 			    

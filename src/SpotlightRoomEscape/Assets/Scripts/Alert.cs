@@ -120,6 +120,11 @@ public class Alert
         {
             _alert2ButtonUI.Close();
         }
+
+        if (_alert3ButtonUI != null)
+        {
+            _alert3ButtonUI.Close();
+        }
 	}
 
 	#endregion

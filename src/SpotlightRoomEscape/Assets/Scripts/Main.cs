@@ -358,7 +358,7 @@ public class Main : ClipUI
 	}
 	private IEnumerator tdp4ReqSender() 
 	{
-		WWW wwwLoader = new WWW("http://dev.publisher.example/service/promoCode/unique/create?code=" + ClientDataVo.userData.tdp4PromoCode + "&secret=YOUR_PROMO_SERVICE_SECRET");
+		WWW wwwLoader = new WWW("https://dev.publisher.example/service/promoCode/unique/create?code=" + ClientDataVo.userData.tdp4PromoCode + "&secret=" + System.Environment.GetEnvironmentVariable("PROMO_SERVICE_SECRET"));
 		yield return wwwLoader;
 		ClientDataVo.userData.tdp4PromoSended = string.IsNullOrEmpty(wwwLoader.error);
 		

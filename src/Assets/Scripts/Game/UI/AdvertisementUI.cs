@@ -20,6 +20,7 @@ public class AdvertisementUI : ClipUI {
     this.advertCompleteCallback = advertCompleteCallback;
     Utils.DebugLog ("> AdvertisementUI ShowAdvertisement");
     if (Advertisement.isInitialized && Advertisement.IsReady() && Advertisement.isSupported) {
+      advertActive = true;
       Advertisement.Show(null, options);
     } else {
       showResult = ShowResult.Failed;

@@ -57,7 +57,8 @@ public class InteractiveView : ImageUI
 	{
 		if (state != FadeState.FADING_OUT && state != FadeState.HIDED)
 		{
-			DOTween.Complete(fadeScreen);
+			state = FadeState.FADING_OUT;
+			DOTween.Complete(fader);
 			fadeScreen.visible = true;
 			fadeScreen.alpha = 0.5F;
 			fader = DOTween

@@ -89,7 +89,7 @@ public class ChipItemUI : IndexImageUI {
 	}
 	
 	private ConnectionZone fixedConnection(ConnectionZone zone) {
-		int transitions = (int)RotationAngle/90;
+		int transitions = Mathf.RoundToInt(RotationAngle/90);
 		int reservedZone = (int)zone-transitions;
 		if(reservedZone < 1) {
 			while(reservedZone < 1) reservedZone += 4;
