@@ -7,11 +7,3 @@ public enum HintType
 	ITEM_PICKUP = 2, 
 	ITEM_USE = 3
 }
-
-public enum MathSignType
-{
-	PLUS,
-	MINUS,
-	MULTIPLY,
-	DIVISION
-}

@@ -1,0 +1,7 @@
+public enum MathSignType
+{
+	PLUS,
+	MINUS,
+	MULTIPLY,
+	DIVISION
+}
