@@ -5,7 +5,7 @@ using StandIn.Phone;
 using UnityEngine;
 using Xunit;
 
-// Issue 8 (jobs D1-D6, E1-E3): saved progress, the wallet, online reports, promo code, locale, account, social links, UI services, audio.
+// Saved progress, the wallet, online reports, promo code, locale, account, social links, UI services, audio.
 [Collection("Host")]
 public class DataOnlineTests
 {

@@ -3,7 +3,7 @@ using StandIn.Phone;
 using UnityEngine.Advertisements;
 using Xunit;
 
-// Issue 7 (jobs C1-C7): hints, the hint shop, purchases, rewarded videos, the banner and the cross-promotion panel.
+// Hints, the hint shop, purchases, rewarded videos, the banner and the cross-promotion panel.
 [Collection("Host")]
 public class HintShopTests
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 4 (jobs A5, A7-A17): a loaded level outside the puzzle windows, mostly through level 1's view.
+// A loaded level outside the puzzle windows, mostly through level 1's view.
 [Collection("Host")]
 public class LevelPlayTests
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 5 (jobs B1-B10) and level 2 of issue 4 (its view, A10's door keys and cupboard): each puzzle opened from its level's view.
+// Level 1 and 2 puzzles, each opened from its level's view, and level 2's view (its door keys and cupboard).
 [Collection("Host")]
 public class PuzzlesLevel1And2Tests
 {

@@ -1,7 +1,7 @@
 using StandIn;
 using Xunit;
 
-// Issue 5 (jobs B11-B18) and issue 4's A11 pool balls: level 3 and 4 puzzles, opened from the level's view as the player does.
+// Level 3 and 4 puzzles and level 3's pool balls, opened from the level's view as the player does.
 [Collection("Host")]
 public class PuzzlesLevel3And4Tests
 {

@@ -1,7 +1,7 @@
 using StandIn;
 using Xunit;
 
-// Issue 6 (jobs B19-B31): level 5's task windows, opened from the level's view as the player does.
+// Level 5's task windows, opened from the level's view as the player does.
 [Collection("Host")]
 public class PuzzlesLevel5Tests
 {

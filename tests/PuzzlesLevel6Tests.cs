@@ -4,7 +4,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// Issue 6 (jobs B32-B38): level 6's task windows, opened from the level's view as the player does.
+// Level 6's task windows, opened from the level's view as the player does.
 [Collection("Host")]
 public class PuzzlesLevel6Tests
 {

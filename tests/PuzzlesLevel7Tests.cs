@@ -2,7 +2,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// Issue 6 (jobs B39-B47): level 7's task windows, opened from the level's view as the player does.
+// Level 7's task windows, opened from the level's view as the player does.
 [Collection("Host")]
 public class PuzzlesLevel7Tests
 {

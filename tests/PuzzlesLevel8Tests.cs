@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 6 (jobs B48-B56): level 8's task windows, opened from the level's view as the player does.
+// Level 8's task windows, opened from the level's view as the player does.
 [Collection("Host")]
 public class PuzzlesLevel8Tests
 {

@@ -1,7 +1,7 @@
 using StandIn;
 using Xunit;
 
-// Issue 3 (jobs A1, A3, A4, A6): the start, the main menu, entering a level and leaving it, through the player's builders.
+// The start, the main menu, entering a level and leaving it, through the player's builders.
 [Collection("Host")]
 public class StartTests
 {
