@@ -123,13 +123,13 @@ public class DataOnlineTests
 	public void D5_D6_LocaleKeptAcrossRestartsAndTheAccount()
 	{
 		Play.Start();
-		var property = typeof(Main).Assembly.GetType("Locale").GetMethod("GetProperty");
-		Assert.Equal("no_such_key", property.Invoke(null, new object[] { "no_such_key" }));
-		Assert.Equal("Hairpin", property.Invoke(null, new object[] { "item_name_1" }));
+		var getProperty = typeof(Main).Assembly.GetType("Locale").GetMethod("GetProperty");
+		Assert.Equal("no_such_key", getProperty.Invoke(null, new object[] { "no_such_key" }));
+		Assert.Equal("Hairpin", getProperty.Invoke(null, new object[] { "item_name_1" }));
 		Play.Tap("EnterGamePanel/LanguageStateBtn");
 		Play.Start(false);
 		Assert.Equal("СТАРТ", Play.Label("PlayButton"));
-		Assert.Equal("СТАРТ", property.Invoke(null, new object[] { "enter_game_start_btn_label" }));
+		Assert.Equal("СТАРТ", getProperty.Invoke(null, new object[] { "enter_game_start_btn_label" }));
 		Assert.Equal("player@example.com", ClientDataVo.userData.accoundId);
 	}
 

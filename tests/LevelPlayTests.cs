@@ -284,7 +284,7 @@ public class LevelPlayTests
 		string text = Play.Label("GameCompletePanel/TextLabel");
 		Assert.Contains("Your time: <size=50><color='green'>00:15:0", text);
 		Assert.Contains("Your place: <size=50><color='green'>1000<", text);
-		Assert.Equal(4, System.Array.FindAll(Host.Find("StarsPanel").GetComponentsInChildren<Image>(), i => i.enabled).Length);
+		Assert.Equal(4, System.Array.FindAll(Host.Find("StarsPanel").GetComponentsInChildren<Image>(), star => star.enabled).Length);
 		Assert.Equal("level_1", Host.Find("GameCompletePanel/LevelImage").GetComponent<Image>().sprite.name);
 		Assert.True(ClientDataVo.userData.IsLevelCompleted(1));
 		Assert.Empty(ClientDataVo.userData.collectedItems);

@@ -64,19 +64,19 @@ public class PuzzlesLevel5Tests
 	public void B20_GeneratorLightsTheSwitchboardAndStartsOnlyWithFuel()
 	{
 		Play.OpenTask(5, "PowerGenerator", "Jerrycan", "SwitchboardPaper");
-		string g = "PowerGeneratorTask/Spinners/Dial_";
-		Play.Drag(g + 1, -50, -87);
-		Play.Drag(g + 2, -100, 0);
+		string dial = "PowerGeneratorTask/Spinners/Dial_";
+		Play.Drag(dial + 1, -50, -87);
+		Play.Drag(dial + 2, -100, 0);
 		Assert.Equal("0010", ClientDataVo.userData.GetCachedParam(CachedParam.LEVEL_5_SWITCHBOARD_LIGHTS, ""));
-		Play.Drag(g + 3, -87, -50);
-		Play.Drag(g + 4, 50, -87);
+		Play.Drag(dial + 3, -87, -50);
+		Play.Drag(dial + 4, 50, -87);
 		Assert.Equal("1111", ClientDataVo.userData.GetCachedParam(CachedParam.LEVEL_5_SWITCHBOARD_LIGHTS, ""));
 		Play.AssertDone("PowerGeneratorTask", QuestStep.LEVEL_5_POWER_GENERATOR_TASK, false);
 		Play.Tap("PowerGeneratorTask/CloseButton");
 		Play.Use(QuestItemType.LEVEL_5_BARRELS_JERRYCAN, "Room/Generator");
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_5_BARRELS_JERRYCAN));
 		Play.Tap("Room/PowerGenerator");
-		Play.Drag(g + 4, 100, 0);
+		Play.Drag(dial + 4, 100, 0);
 		Play.AssertDone("PowerGeneratorTask", QuestStep.LEVEL_5_POWER_GENERATOR_TASK, true);
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_5_SWITCHBOARD_PAPER));
 	}
@@ -85,23 +85,23 @@ public class PuzzlesLevel5Tests
 	public void B22_SwitchboardPlateOpensOnOneColumnAndTogglesSetSteps()
 	{
 		Play.OpenTask(5, "Switchboard", "ToggleItem");
-		string s = "SwitchboardTask/";
-		Play.Tap(s + "MetalPlate/Locks/Lock_0");
-		Assert.True(Play.Shown(s + "MetalPlate"));
-		Play.Tap(s + "MetalPlate/Locks/Lock_4");
-		Play.Tap(s + "MetalPlate/Locks/Lock_8");
-		Assert.False(Play.Shown(s + "MetalPlate"));
-		Play.Tap(s + "Toggles/Toggle_0");
-		Assert.False(Play.Shown(s + "Toggles/Toggle_1"));
-		Play.Tap(s + "ItemRequireScreen");
-		Assert.True(Play.Shown(s + "ItemRequireScreen"));
-		Play.Use(QuestItemType.LEVEL_5_BEDROOM_TOGGLE, s + "ItemRequireScreen");
-		Play.Tap(s + "Toggles/Toggle_1");
+		string task = "SwitchboardTask/";
+		Play.Tap(task + "MetalPlate/Locks/Lock_0");
+		Assert.True(Play.Shown(task + "MetalPlate"));
+		Play.Tap(task + "MetalPlate/Locks/Lock_4");
+		Play.Tap(task + "MetalPlate/Locks/Lock_8");
+		Assert.False(Play.Shown(task + "MetalPlate"));
+		Play.Tap(task + "Toggles/Toggle_0");
+		Assert.False(Play.Shown(task + "Toggles/Toggle_1"));
+		Play.Tap(task + "ItemRequireScreen");
+		Assert.True(Play.Shown(task + "ItemRequireScreen"));
+		Play.Use(QuestItemType.LEVEL_5_BEDROOM_TOGGLE, task + "ItemRequireScreen");
+		Play.Tap(task + "Toggles/Toggle_1");
 		foreach (QuestStep step in new[] { QuestStep.LEVEL_5_SWITCHBOARD_METAL_PLATE_REMOVED, QuestStep.LEVEL_5_BEDROOM_POWER_ON, QuestStep.LEVEL_5_BEDROOM_DOOR_OPENED, QuestStep.LEVEL_5_PC_ROOM_POWER_ON })
 			Assert.True(ClientDataVo.userData.isQuestStepCompleted(step));
-		Play.Tap(s + "Toggles/Toggle_0");
+		Play.Tap(task + "Toggles/Toggle_0");
 		Assert.False(ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_5_BEDROOM_DOOR_OPENED));
-		Play.AssertDone(s.TrimEnd('/'), QuestStep.LEVEL_5_SWITCHBOARD_TASK, false);
+		Play.AssertDone(task.TrimEnd('/'), QuestStep.LEVEL_5_SWITCHBOARD_TASK, false);
 	}
 
 	[Fact]
@@ -128,33 +128,33 @@ public class PuzzlesLevel5Tests
 	public void B26_MapOpensOneAllowedDoorAtATimeAndTheLabOnceCooled()
 	{
 		Play.OpenTask(5, "ComputerMap", "BarrelsPipe");
-		string c = "ComputerMapTask/";
-		Play.Tap(c + "BedRoomAccessDenied");
-		Assert.Equal("ACCESS DENIED", Play.Label(c + "Message"));
-		Play.Tap(c + "HighTempAlert");
-		Assert.Equal("HIGH TEMPERATURE", Play.Label(c + "Message"));
-		Play.Tap(c + "Message");
-		Play.Tap(c + "CloseButton");
+		string task = "ComputerMapTask/";
+		Play.Tap(task + "BedRoomAccessDenied");
+		Assert.Equal("ACCESS DENIED", Play.Label(task + "Message"));
+		Play.Tap(task + "HighTempAlert");
+		Assert.Equal("HIGH TEMPERATURE", Play.Label(task + "Message"));
+		Play.Tap(task + "Message");
+		Play.Tap(task + "CloseButton");
 		ClientDataVo.userData.QuestCompleted(QuestStep.LEVEL_5_ENCRYPTION_RUBICS_TASK);
 		Play.Tap("Room/ComputerMap");
-		Assert.False(Play.Shown(c + "BedRoomAccessDenied"));
-		Assert.False(Play.Shown(c + "DoorTriggers/DoorTrigger_0"));
-		Assert.True(Play.Shown(c + "DoorTriggers/DoorTrigger_1"));
-		Play.Tap(c + "Locks/Lock_0");
+		Assert.False(Play.Shown(task + "BedRoomAccessDenied"));
+		Assert.False(Play.Shown(task + "DoorTriggers/DoorTrigger_0"));
+		Assert.True(Play.Shown(task + "DoorTriggers/DoorTrigger_1"));
+		Play.Tap(task + "Locks/Lock_0");
 		Assert.True(ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_5_BEDROOM_DOOR_OPENED));
-		Assert.True(Host.Find(c + "DoorBlocks/DoorBlock_1").GetComponent<UnityEngine.UI.Image>().enabled);
-		Play.Tap(c + "DoorBlocks/DoorBlock_1");
-		Assert.Equal("MORE THAN 1 DOOR OPENED", Play.Label(c + "Message"));
-		Play.Tap(c + "Locks/Lock_0");
+		Assert.True(Host.Find(task + "DoorBlocks/DoorBlock_1").GetComponent<UnityEngine.UI.Image>().enabled);
+		Play.Tap(task + "DoorBlocks/DoorBlock_1");
+		Assert.Equal("MORE THAN 1 DOOR OPENED", Play.Label(task + "Message"));
+		Play.Tap(task + "Locks/Lock_0");
 		Assert.False(ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_5_BEDROOM_DOOR_OPENED));
 		Play.AssertDone("ComputerMapTask", QuestStep.LEVEL_5_COMPUTER_MAP_TASK, false);
-		Play.Tap(c + "CloseButton");
+		Play.Tap(task + "CloseButton");
 		Play.Use(QuestItemType.LEVEL_5_BARRELS_PIPE, "Room/LabCooling");
 		ClientDataVo.userData.QuestCompleted(QuestStep.LEVEL_5_ENCRYPTION_PASSWORD_TASK);
 		Play.Tap("Room/ComputerMap");
-		Assert.False(Play.Shown(c + "HighTempAlert"));
-		Assert.False(Play.Shown(c + "DoorTriggers/DoorTrigger_2"));
-		Play.Tap(c + "Locks/Lock_2");
+		Assert.False(Play.Shown(task + "HighTempAlert"));
+		Assert.False(Play.Shown(task + "DoorTriggers/DoorTrigger_2"));
+		Play.Tap(task + "Locks/Lock_2");
 		Assert.True(ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_5_LAB_DOOR_OPENED));
 	}
 
@@ -216,18 +216,18 @@ public class PuzzlesLevel5Tests
 	public void B30_PasswordOpensOnTheDrawnNumbers()
 	{
 		Play.OpenTask(5, "EncryptionPassword");
-		string n = "EncryptionPasswordTask/Numbers(Clone)/Number(Clone)#";
+		string number = "EncryptionPasswordTask/Numbers(Clone)/Number(Clone)#";
 		for (int i = 0; i < 9; i++)
-			Play.Tap(n + 1);
+			Play.Tap(number + 1);
 		Play.Tap("EncryptionPasswordTask/EnterButton");
 		Assert.Equal("1/10", Play.Label("EncryptionPasswordTask/Attempts(Clone)"));
 		Play.AssertDone("EncryptionPasswordTask", QuestStep.LEVEL_5_ENCRYPTION_PASSWORD_TASK, false);
-		Play.Tap(n + 1);
+		Play.Tap(number + 1);
 		var task = Host.Find("EncryptionPasswordTask").GetComponent<EncryptionPasswordTaskUI>();
 		var drawn = (int[])typeof(EncryptionPasswordTaskUI).GetField("winNumbers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(task);
-		for (int i = 0; i < 9; i++)
+		for (int i = 0; i < drawn.Length; i++)
 			for (int k = 0; k < drawn[i]; k++)
-				Play.Tap(n + (i + 1));
+				Play.Tap(number + (i + 1));
 		Play.Tap("EncryptionPasswordTask/EnterButton");
 		Play.AssertDone("EncryptionPasswordTask", QuestStep.LEVEL_5_ENCRYPTION_PASSWORD_TASK, true);
 	}

@@ -24,7 +24,7 @@ public class PuzzlesLevel6Tests
 		Tap("LockPin(Clone)#2", 1);
 		Assert.All(Enumerable.Range(1, 6), i => Assert.Equal(0f, Host.Find("LockPin(Clone)#" + i).transform.localPosition.y));
 		Play.AssertDone("LockPickTask", QuestStep.LEVEL_6_LOCK_PICK_TASK, false);
-		for (int i = 0; i < 6; i++)
+		for (int i = 0; i < win.Length; i++)
 			Tap("LockPin(Clone)#" + (i + 1), win[i]);
 		Play.AssertDone("LockPickTask", QuestStep.LEVEL_6_LOCK_PICK_TASK, true);
 		Assert.True(ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_6_LOCKPICK));

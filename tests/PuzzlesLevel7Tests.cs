@@ -53,7 +53,7 @@ public class PuzzlesLevel7Tests
 		Play.Use(QuestItemType.LEVEL_7_CARTRIDGE_SYMBOLS_TOP, "SymbolsTask/ItemRequireScreen");
 		Assert.False(Play.Shown("SymbolsTask/ItemRequireScreen"));
 		int[] symbols = { 31, 29, 6, 23 };
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < symbols.Length; i++)
 			for (int n = 0; n < symbols[i]; n++)
 				Play.Tap("SymbolsTask/Buttons/Button_" + (i + 1));
 		Play.AssertDone("SymbolsTask", QuestStep.LEVEL_7_SYMBOLS_TASK, false);
