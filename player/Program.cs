@@ -9,8 +9,8 @@ static class Program
 {
 	static void Main(string[] args)
 	{
-		int data = Array.IndexOf(args, "--data");
-		Host.PersistentDataPath = Path.GetFullPath(data >= 0 && data + 1 < args.Length ? args[data + 1] : "playerdata");
+		int dataIndex = Array.IndexOf(args, "--data");
+		Host.PersistentDataPath = Path.GetFullPath(dataIndex >= 0 && dataIndex + 1 < args.Length ? args[dataIndex + 1] : "playerdata");
 		Directory.CreateDirectory(Host.PersistentDataPath);
 		Environment.SetEnvironmentVariable("SERVER_URL", GameServer.Start() + "service/");
 		Scenes.Register();
@@ -26,29 +26,29 @@ static class Program
 		GameServer.Stop();
 	}
 
-	static string Run(string[] c)
+	static string Run(string[] words)
 	{
-		if (c.Length == 0)
+		if (words.Length == 0)
 			return "";
-		if (c[0] == "tree")
+		if (words[0] == "tree")
 			return Host.Tree();
-		if (c[0] == "key" && c.Length == 2 && Enum.TryParse(c[1], true, out KeyCode key))
+		if (words[0] == "key" && words.Length == 2 && Enum.TryParse(words[1], true, out KeyCode key))
 		{
 			Host.PressKey(key);
 			return "ok";
 		}
-		if (c[0] == "wait" && c.Length == 2 && Number(c[1], out float seconds))
+		if (words[0] == "wait" && words.Length == 2 && Number(words[1], out float seconds))
 		{
 			Host.RunSeconds(seconds);
 			return "ok";
 		}
 		float dx = 0, dy = 0;
-		if ((c[0] == "click" && c.Length == 2) || (c[0] == "drag" && c.Length == 4 && Number(c[2], out dx) && Number(c[3], out dy)))
+		if ((words[0] == "click" && words.Length == 2) || (words[0] == "drag" && words.Length == 4 && Number(words[2], out dx) && Number(words[3], out dy)))
 		{
-			GameObject go = Host.Find(c[1]);
+			GameObject go = Host.Find(words[1]);
 			if (go == null)
 				return "no such object";
-			if (c[0] == "click")
+			if (words[0] == "click")
 				return Host.Tap(go) ? "ok" : "nothing took the tap";
 			return Host.Drag(go, new Vector2(dx, dy)) ? "ok" : "nothing took the drag";
 		}

@@ -231,7 +231,7 @@ ItemToggle []
 		Host.RegisterPrefab("Prefabs/UserInterface", () => Build(UserInterface));
 		Host.RegisterPrefab("Prefabs/Game", () => Build(Game));
 		Host.RegisterPrefab("Prefabs/ItemToggle", () => Build(ItemToggle));
-		for (int n = 1; n <= 8; n++)
+		for (int n = 1; n <= Levels.Length; n++)
 		{
 			string[] level = Levels[n - 1];
 			Host.RegisterPrefab("Prefabs/Level_" + n + "/GameView", () => Build(level[0]));
@@ -283,16 +283,16 @@ ItemToggle []
 			else
 				root = go;
 			stack.Add((depth, go));
-			foreach (string t in tokens.Skip(1))
+			foreach (string token in tokens.Skip(1))
 			{
-				if (t[0] == '"')
-					go.AddComponent<Text>().text = t.Trim('"');
-				else if (t[0] == '[')
-					go.AddComponent<Image>().sprite = t.Length > 2 ? Resources.Load<Sprite>(t.Substring(1, t.Length - 2)) : null;
-				else if (t.Contains('='))
-					sets.Add((go, t.Substring(0, t.IndexOf('=')), t.Substring(t.IndexOf('=') + 1)));
+				if (token[0] == '"')
+					go.AddComponent<Text>().text = token.Trim('"');
+				else if (token[0] == '[')
+					go.AddComponent<Image>().sprite = token.Length > 2 ? Resources.Load<Sprite>(token.Substring(1, token.Length - 2)) : null;
+				else if (token.Contains('='))
+					sets.Add((go, token.Substring(0, token.IndexOf('=')), token.Substring(token.IndexOf('=') + 1)));
 				else
-					typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(TypeOf(t)).Invoke(go, null);
+					typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(TypeOf(token)).Invoke(go, null);
 			}
 		}
 		foreach (var s in sets)
@@ -326,11 +326,11 @@ ItemToggle []
 	{
 		if (type.IsArray)
 		{
-			Type e = type.GetElementType();
+			Type elementType = type.GetElementType();
 			var items = v.Split(',', StringSplitOptions.RemoveEmptyEntries);
-			var array = Array.CreateInstance(e, items.Length);
+			var array = Array.CreateInstance(elementType, items.Length);
 			for (int i = 0; i < items.Length; i++)
-				array.SetValue(Value(e, items[i], root), i);
+				array.SetValue(Value(elementType, items[i], root), i);
 			return array;
 		}
 		if (typeof(UnityEngine.Events.UnityEventBase).IsAssignableFrom(type))
@@ -338,9 +338,9 @@ ItemToggle []
 			var call = new UnityEngine.Events.PersistentCall { method = v.Substring(v.LastIndexOf('.') + 1) };
 			var target = (GameObject)Value(typeof(GameObject), v.Substring(0, v.LastIndexOf('.')), root);
 			call.target = target.GetComponents<Component>().First(c => c.GetType().GetMethod(call.method) != null);
-			var e = (UnityEngine.Events.UnityEventBase)Activator.CreateInstance(type);
-			e.persistentCalls.Add(call);
-			return e;
+			var unityEvent = (UnityEngine.Events.UnityEventBase)Activator.CreateInstance(type);
+			unityEvent.persistentCalls.Add(call);
+			return unityEvent;
 		}
 		if (type.IsClass && type.Assembly != typeof(object).Assembly && type.IsDefined(typeof(SerializableAttribute), false) && !typeof(UnityEngine.Object).IsAssignableFrom(type))
 		{
