@@ -13,7 +13,7 @@ public class DataOnlineTests
 	static readonly string CloudPass = MD5Wrapper.Md5Sum("YOUR_SECURE_DATA_PASSWORD" + Device.SignIn());
 
 	[Fact]
-	public void D1_ProgressSurvivesARestart()
+	public void ProgressSurvivesARestart()
 	{
 		Play.Start();
 		Play.EnterLevel(1);
@@ -43,7 +43,7 @@ public class DataOnlineTests
 	}
 
 	[Fact]
-	public void D2_WalletEncryptedTamperedStartsFromZeroCloudWins()
+	public void WalletEncryptedTamperedStartsFromZeroCloudWins()
 	{
 		Play.Start();
 		Play.EnterLevel(1);
@@ -80,7 +80,7 @@ public class DataOnlineTests
 	}
 
 	[Fact]
-	public void D3_ReportsReachTheStandInServerSignedAndInvalidSendsNothing()
+	public void ReportsReachTheStandInServerSignedAndInvalidSendsNothing()
 	{
 		int from = GameServer.Received.Count;
 		Play.Start();
@@ -107,7 +107,7 @@ public class DataOnlineTests
 	}
 
 	[Fact]
-	public void D4_PromoCodeOnTheSafeCodePaper()
+	public void PromoCodeOnTheSafeCodePaper()
 	{
 		Play.Start();
 		Assert.False(ClientDataVo.userData.tdp4PromoSended);
@@ -120,7 +120,7 @@ public class DataOnlineTests
 	}
 
 	[Fact]
-	public void D5_D6_LocaleKeptAcrossRestartsAndTheAccount()
+	public void LocaleKeptAcrossRestartsAndTheAccount()
 	{
 		Play.Start();
 		var getProperty = typeof(Main).Assembly.GetType("Locale").GetMethod("GetProperty");
@@ -134,7 +134,7 @@ public class DataOnlineTests
 	}
 
 	[Fact]
-	public void E1_SocialLinksAndTheFacebookShareOfACompletedLevel()
+	public void SocialLinksAndTheFacebookShareOfACompletedLevel()
 	{
 		Play.Start();
 		Play.Tap("EnterGamePanel/FacebookButton");
@@ -153,7 +153,7 @@ public class DataOnlineTests
 	}
 
 	[Fact]
-	public void E2_E3_AlertsMessagesLockAndAudio()
+	public void AlertsMessagesLockAndAudio()
 	{
 		Play.Start();
 		Play.EnterLevel(6);

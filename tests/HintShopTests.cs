@@ -8,7 +8,7 @@ using Xunit;
 public class HintShopTests
 {
 	[Fact]
-	public void C1_C3_HintRefusedBoughtThenShown()
+	public void HintRefusedBoughtThenShown()
 	{
 		Play.Start();
 		Play.EnterLevel(1);
@@ -38,7 +38,7 @@ public class HintShopTests
 	// The lock pick's answer is drawn anew at each opening, so its hint is a skip: without points the shop opens, with
 	// points there is no video, the step is done.
 	[Fact]
-	public void C1_SkipHintCompletesTheStepWithoutAVideo()
+	public void SkipHintCompletesTheStepWithoutAVideo()
 	{
 		Play.Start();
 		ClientDataVo.userData.currentLevel = 6;
@@ -60,7 +60,7 @@ public class HintShopTests
 	}
 
 	[Fact]
-	public void C1_FailedDownloadAlertsAndChargesNothing()
+	public void FailedDownloadAlertsAndChargesNothing()
 	{
 		Play.Start();
 		Play.EnterLevel(1);
@@ -80,7 +80,7 @@ public class HintShopTests
 	}
 
 	[Fact]
-	public void C2_HintFollowsTheStateAndHidesWhenDone()
+	public void HintFollowsTheStateAndHidesWhenDone()
 	{
 		Play.Start();
 		Play.EnterLevel(1);
@@ -99,7 +99,7 @@ public class HintShopTests
 	}
 
 	[Fact]
-	public void C4_RewardOnlyWhenFinishedAndCapped()
+	public void RewardOnlyWhenFinishedAndCapped()
 	{
 		Play.Start();
 		Play.EnterLevel(1);
@@ -128,7 +128,7 @@ public class HintShopTests
 	}
 
 	[Fact]
-	public void C5_BannerShownHiddenAndItsSpaceDroppedWithAdsOff()
+	public void BannerShownHiddenAndItsSpaceDroppedWithAdsOff()
 	{
 		Play.Start();
 		Assert.False(Banner.Shown);
@@ -146,7 +146,7 @@ public class HintShopTests
 	}
 
 	[Fact]
-	public void C6_C7_NoRestoreButtonAndCrossPromotionAfterTheLastLevel()
+	public void NoRestoreButtonAndCrossPromotionAfterTheLastLevel()
 	{
 		Play.Start();
 		Play.EnterLevel(8);

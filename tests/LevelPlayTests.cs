@@ -18,7 +18,7 @@ public class LevelPlayTests
 	static bool Has(QuestItemType item) => ClientDataVo.userData.HasItem(item);
 
 	[Fact]
-	public void A5_LevelLoadsWithItsViewAndPanels()
+	public void LevelLoadsWithItsViewAndPanels()
 	{
 		Play.Start();
 		Play.EnterLevel(1, Knife);
@@ -32,7 +32,7 @@ public class LevelPlayTests
 	}
 
 	[Fact]
-	public void A7_LeftRightAndBackMoveBetweenViews()
+	public void LeftRightAndBackMoveBetweenViews()
 	{
 		Play.Start();
 		Play.EnterLevel(1, Knife);
@@ -52,7 +52,7 @@ public class LevelPlayTests
 	}
 
 	[Fact]
-	public void A8_A10_SubViewsOpenCloseAndGatedOnesNeedTheirItemOrTask()
+	public void SubViewsOpenCloseAndGatedOnesNeedTheirItemOrTask()
 	{
 		Play.Start();
 		Play.EnterLevel(1, Knife, QuestItemType.LEVEL_1_DOOR_HANDLE);
@@ -78,7 +78,7 @@ public class LevelPlayTests
 	}
 
 	[Fact]
-	public void A9_PickedItemsMoveToTheInventory()
+	public void PickedItemsMoveToTheInventory()
 	{
 		Play.Start();
 		Play.EnterLevel(1, Knife);
@@ -102,7 +102,7 @@ public class LevelPlayTests
 	}
 
 	[Fact]
-	public void A9_A13_LadderIsTakenAndPutBackWalletCardLiftsThenIsTakenAndTheCameraFilterCycles()
+	public void LadderIsTakenAndPutBackWalletCardLiftsThenIsTakenAndTheCameraFilterCycles()
 	{
 		Play.Start();
 		Play.EnterLevel(7);
@@ -134,7 +134,7 @@ public class LevelPlayTests
 	}
 
 	[Fact]
-	public void A11_FragmentsArePlacedOnlyInTheirOwnSpot()
+	public void FragmentsArePlacedOnlyInTheirOwnSpot()
 	{
 		Play.Start();
 		Play.EnterLevel(1, Knife, QuestItemType.LEVEL_1_MIRROR_FRAGMENT_1, QuestItemType.LEVEL_1_FLASHLIGHT_ON);
@@ -154,7 +154,7 @@ public class LevelPlayTests
 	}
 
 	[Fact]
-	public void A12_CombineAWrongPairAndInfo()
+	public void CombineAWrongPairAndInfo()
 	{
 		Play.Start();
 		Play.EnterLevel(1, Knife, QuestItemType.LEVEL_1_BATTERY, QuestItemType.LEVEL_1_FLASHLIGHT_OFF, QuestItemType.LEVEL_1_PASSWORD_PAPER);
@@ -179,7 +179,7 @@ public class LevelPlayTests
 	}
 
 	[Fact]
-	public void A13_TriggersGrantItemsOpenTasksAndShowMessages()
+	public void TriggersGrantItemsOpenTasksAndShowMessages()
 	{
 		Play.Start();
 		Play.EnterLevel(1, Knife, QuestItemType.LEVEL_1_PLUNGER);
@@ -199,7 +199,7 @@ public class LevelPlayTests
 	}
 
 	[Fact]
-	public void A13_TheValveRotatesOnceAndCompletesItsStep()
+	public void TheValveRotatesOnceAndCompletesItsStep()
 	{
 		Play.Start();
 		Play.EnterLevel(4);
@@ -214,7 +214,7 @@ public class LevelPlayTests
 	}
 
 	[Fact]
-	public void A14_TutorialLeadsToThePaperKnifeAndKeepsTasksClosed()
+	public void TutorialLeadsToThePaperKnifeAndKeepsTasksClosed()
 	{
 		Play.Start();
 		Play.EnterLevel(1);
@@ -242,7 +242,7 @@ public class LevelPlayTests
 	}
 
 	[Fact]
-	public void A15_SettingsPanelAndTopMenu()
+	public void SettingsPanelAndTopMenu()
 	{
 		Play.Start();
 		Play.EnterLevel(1, Knife);
@@ -270,7 +270,7 @@ public class LevelPlayTests
 	}
 
 	[Fact]
-	public void A16_CompletedLevelShowsTimePlaceStarsAndOpensTheNext()
+	public void CompletedLevelShowsTimePlaceStarsAndOpensTheNext()
 	{
 		Play.Start();
 		PrefsData.Write(900f, "levelTime");
@@ -297,7 +297,7 @@ public class LevelPlayTests
 	}
 
 	[Fact]
-	public void A17_PhoneTimerCountsRingsAndStopsAtThePhone()
+	public void PhoneTimerCountsRingsAndStopsAtThePhone()
 	{
 		Play.Start();
 		PrefsData.Write(590f, "timerPass");

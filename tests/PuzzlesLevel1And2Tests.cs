@@ -10,7 +10,7 @@ public class PuzzlesLevel1And2Tests
 	const QuestItemType Knife = QuestItemType.LEVEL_1_PAPER_KNIFE;
 
 	[Fact]
-	public void B1_ToolboxOpensWhenEveryRingIsInPlace()
+	public void ToolboxOpensWhenEveryRingIsInPlace()
 	{
 		Play.Start();
 		Play.EnterLevel(1, Knife);
@@ -23,7 +23,7 @@ public class PuzzlesLevel1And2Tests
 	}
 
 	[Fact]
-	public void B2_SafeOpensOnTheWallCode()
+	public void SafeOpensOnTheWallCode()
 	{
 		Play.Start();
 		ClientDataVo.userData.UseItem(QuestItemType.LEVEL_1_FLASHLIGHT_ON);
@@ -44,7 +44,7 @@ public class PuzzlesLevel1And2Tests
 	}
 
 	[Fact]
-	public void B3_DoorLockTakesKuroitvasOnlyWithThePasswordPaper()
+	public void DoorLockTakesKuroitvasOnlyWithThePasswordPaper()
 	{
 		Play.Start();
 		Play.EnterLevel(1, Knife);
@@ -58,7 +58,7 @@ public class PuzzlesLevel1And2Tests
 	}
 
 	[Fact]
-	public void B4_WiresOpenWhenEveryDisplayReachesItsSum()
+	public void WiresOpenWhenEveryDisplayReachesItsSum()
 	{
 		Play.Start();
 		ClientDataVo.userData.UseItem(QuestItemType.LEVEL_1_SCREWDRIVER);
@@ -80,7 +80,7 @@ public class PuzzlesLevel1And2Tests
 	}
 
 	[Fact]
-	public void B5_DigitalCodeOpensOnItsPatternAndResetsOnAnother()
+	public void DigitalCodeOpensOnItsPatternAndResetsOnAnother()
 	{
 		Play.Start();
 		Play.EnterLevel(2);
@@ -99,7 +99,7 @@ public class PuzzlesLevel1And2Tests
 	}
 
 	[Fact]
-	public void B6_SurgerySafeOpensOnItsCodeAndKeepsTheLastTry()
+	public void SurgerySafeOpensOnItsCodeAndKeepsTheLastTry()
 	{
 		Play.Start();
 		Play.EnterLevel(2, QuestItemType.LEVEL_2_SHAPES_PAPER);
@@ -115,7 +115,7 @@ public class PuzzlesLevel1And2Tests
 	}
 
 	[Fact]
-	public void B7_B8_ResultCodeAndExpressionOpenOnTheirAnswers()
+	public void ResultCodeAndExpressionOpenOnTheirAnswers()
 	{
 		Play.Start();
 		Play.EnterLevel(2);
@@ -138,7 +138,7 @@ public class PuzzlesLevel1And2Tests
 	}
 
 	[Fact]
-	public void B9_B10_BooksAndSecretTogglesCompleteTheirSteps()
+	public void BooksAndSecretTogglesCompleteTheirSteps()
 	{
 		Play.Start();
 		Play.EnterLevel(2);
@@ -159,7 +159,7 @@ public class PuzzlesLevel1And2Tests
 	}
 
 	[Fact]
-	public void A10_AnyLevel2DoorKeyUsesAllFiveAndCupboardKeyWithOilUnlocks()
+	public void AnyLevel2DoorKeyUsesAllFiveAndCupboardKeyWithOilUnlocks()
 	{
 		Play.Start();
 		Play.EnterLevel(2);

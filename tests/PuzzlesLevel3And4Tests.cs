@@ -6,7 +6,7 @@ using Xunit;
 public class PuzzlesLevel3And4Tests
 {
 	[Fact]
-	public void B11_PadLockOpensWhenTheWheelsRead7428()
+	public void PadLockOpensWhenTheWheelsRead7428()
 	{
 		Play.OpenTask(3, "DoorPadlock", "PacientsPaper");
 		Play.Drag("CodeSpinner_1", 40, 0);
@@ -22,7 +22,7 @@ public class PuzzlesLevel3And4Tests
 	[Theory]
 	[InlineData(3, "BarSafe", "BarSafeTask", QuestStep.LEVEL_3_BAR_SAFE, "1596")]
 	[InlineData(4, "Elevator", "ElevatorCodeTask", QuestStep.LEVEL_4_ELEVATOR_CODE, "5334")]
-	public void B12_B17_CodeButtonsOpenOnTheirCode(int level, string trigger, string task, QuestStep step, string rest)
+	public void CodeButtonsOpenOnTheirCode(int level, string trigger, string task, QuestStep step, string rest)
 	{
 		Play.OpenTask(level, trigger);
 		Play.Press(task + "/Buttons/Button_", "1");
@@ -32,7 +32,7 @@ public class PuzzlesLevel3And4Tests
 	}
 
 	[Fact]
-	public void B13_TheSafeOpensAfterItsThreeUnblockPuzzles()
+	public void TheSafeOpensAfterItsThreeUnblockPuzzles()
 	{
 		Play.OpenTask(3, "Safe");
 		Play.Drag("SafeUnblock_1/Field/element_main", 400, 0);
@@ -56,7 +56,7 @@ public class PuzzlesLevel3And4Tests
 	}
 
 	[Fact]
-	public void B14_A11_PoolBallsInTheirOrderCompleteTheCombination()
+	public void PoolBallsInTheirOrderCompleteTheCombination()
 	{
 		Play.Start();
 		Play.EnterLevel(3);
@@ -77,7 +77,7 @@ public class PuzzlesLevel3And4Tests
 	}
 
 	[Fact]
-	public void B15_KitchenCircleOpensOnceEveryRingIsTurnedToAreas9000()
+	public void KitchenCircleOpensOnceEveryRingIsTurnedToAreas9000()
 	{
 		Play.OpenTask(4, "KitchenDoor", "KitchenCircle");
 		Assert.False(Play.Shown("Spinners/Circle_4"));
@@ -92,7 +92,7 @@ public class PuzzlesLevel3And4Tests
 	}
 
 	[Fact]
-	public void B16_SchemeConnectsOnceEveryChipIsInAndTurned()
+	public void SchemeConnectsOnceEveryChipIsInAndTurned()
 	{
 		Play.OpenTask(4, "Scheme", "SchemeItem_1", "SchemeItem_2", "SchemeItem_3", "SchemeItem_4");
 		Assert.False(Play.Shown("Chips/Chip_1"));
@@ -107,7 +107,7 @@ public class PuzzlesLevel3And4Tests
 	}
 
 	[Fact]
-	public void B18_PinCodeTakesACorrectCode()
+	public void PinCodeTakesACorrectCode()
 	{
 		Play.OpenTask(4, "PinCode", "ExitCard");
 		void Type(string code)

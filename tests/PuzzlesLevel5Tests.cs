@@ -8,7 +8,7 @@ public class PuzzlesLevel5Tests
 	[Theory]
 	[InlineData("BladesBox", QuestStep.LEVEL_5_BLADES_BOX_TASK, "2141", "PiPaper", QuestItemType.LEVEL_5_BARRELS_PI_PAPER)]
 	[InlineData("BedroomCabinet", QuestStep.LEVEL_5_BEDROOM_CABINET_TASK, "1451", "PcRoomPaper", QuestItemType.LEVEL_5_PC_ROOM_PAPER)]
-	public void B23_B29_CodeBoxesOpenOnTheirCode(string name, QuestStep step, string rest, string item, QuestItemType paper)
+	public void CodeBoxesOpenOnTheirCode(string name, QuestStep step, string rest, string item, QuestItemType paper)
 	{
 		Play.OpenTask(5, name, item);
 		Play.Press(name + "Task" + "/Buttons/Button_", "1");
@@ -19,7 +19,7 @@ public class PuzzlesLevel5Tests
 	}
 
 	[Fact]
-	public void B19_PathRiddleTakesTheCodeOnlyWithThePrintedPhoto()
+	public void PathRiddleTakesTheCodeOnlyWithThePrintedPhoto()
 	{
 		Play.OpenTask(5, "PathRiddle");
 		void Type(params int[] keys)
@@ -40,7 +40,7 @@ public class PuzzlesLevel5Tests
 	}
 
 	[Fact]
-	public void B21_BedroomSafeOpensOn1960AndRestartsOnAWrongArea()
+	public void BedroomSafeOpensOn1960AndRestartsOnAWrongArea()
 	{
 		Play.OpenTask(5, "BedroomSafe", "IodineHelpPaper");
 		void Turn(float dx, float dy)
@@ -61,7 +61,7 @@ public class PuzzlesLevel5Tests
 	}
 
 	[Fact]
-	public void B20_GeneratorLightsTheSwitchboardAndStartsOnlyWithFuel()
+	public void GeneratorLightsTheSwitchboardAndStartsOnlyWithFuel()
 	{
 		Play.OpenTask(5, "PowerGenerator", "Jerrycan", "SwitchboardPaper");
 		string dial = "PowerGeneratorTask/Spinners/Dial_";
@@ -82,7 +82,7 @@ public class PuzzlesLevel5Tests
 	}
 
 	[Fact]
-	public void B22_SwitchboardPlateOpensOnOneColumnAndTogglesSetSteps()
+	public void SwitchboardPlateOpensOnOneColumnAndTogglesSetSteps()
 	{
 		Play.OpenTask(5, "Switchboard", "ToggleItem");
 		string task = "SwitchboardTask/";
@@ -105,7 +105,7 @@ public class PuzzlesLevel5Tests
 	}
 
 	[Fact]
-	public void B24_DotsPassThreeRoundsOfLineCounts()
+	public void DotsPassThreeRoundsOfLineCounts()
 	{
 		Play.OpenTask(5, "EncryptionDots");
 		void Dots(params int[] dots)
@@ -125,7 +125,7 @@ public class PuzzlesLevel5Tests
 	}
 
 	[Fact]
-	public void B26_MapOpensOneAllowedDoorAtATimeAndTheLabOnceCooled()
+	public void MapOpensOneAllowedDoorAtATimeAndTheLabOnceCooled()
 	{
 		Play.OpenTask(5, "ComputerMap", "BarrelsPipe");
 		string task = "ComputerMapTask/";
@@ -159,7 +159,7 @@ public class PuzzlesLevel5Tests
 	}
 
 	[Fact]
-	public void B31_RadioAtTheExitPlaysTheFinaleAndCompletesTheLevel()
+	public void RadioAtTheExitPlaysTheFinaleAndCompletesTheLevel()
 	{
 		Play.OpenTask(5, "ExitDoor");
 		Play.Tap("Room/Radio");
@@ -173,7 +173,7 @@ public class PuzzlesLevel5Tests
 	}
 
 	[Fact]
-	public void B25_RubicsLightsLeftUpperAndBottomSquares()
+	public void RubicsLightsLeftUpperAndBottomSquares()
 	{
 		Play.OpenTask(5, "EncryptionRubics");
 		Play.Tap("EncryptionRubicsTask/Arrows/DownLeftSimple");
@@ -184,7 +184,7 @@ public class PuzzlesLevel5Tests
 	}
 
 	[Fact]
-	public void B27_MirrorLightsFiveCellsAfterItsGlassIsBroken()
+	public void MirrorLightsFiveCellsAfterItsGlassIsBroken()
 	{
 		Play.OpenTask(5, "LabMirror", "PipePaper");
 		Play.Tap("LabMirrorTask/MirrorNormal");
@@ -199,7 +199,7 @@ public class PuzzlesLevel5Tests
 	}
 
 	[Fact]
-	public void B28_LabCabinetOpensOn815AndShowsUvUnderTheLamp()
+	public void LabCabinetOpensOn815AndShowsUvUnderTheLamp()
 	{
 		Play.OpenTask(5, "LabCabinet", "UvLamp");
 		Play.Use(QuestItemType.LEVEL_5_TECH_ROOM_UV_LAMP, "LabCabinetTask");
@@ -213,7 +213,7 @@ public class PuzzlesLevel5Tests
 	}
 
 	[Fact]
-	public void B30_PasswordOpensOnTheDrawnNumbers()
+	public void PasswordOpensOnTheDrawnNumbers()
 	{
 		Play.OpenTask(5, "EncryptionPassword");
 		string number = "EncryptionPasswordTask/Numbers(Clone)/Number(Clone)#";

@@ -15,7 +15,7 @@ public class PuzzlesLevel6Tests
 	}
 
 	[Fact]
-	public void B32_LockPickOpensOnTheDrawnPinsAndDropsThemOnAWrongOne()
+	public void LockPickOpensOnTheDrawnPinsAndDropsThemOnAWrongOne()
 	{
 		Play.OpenTask(6, "DoorLock", "Lockpick");
 		var win = (int[])typeof(LockPickTaskUI).GetField("winNumbers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
@@ -43,7 +43,7 @@ public class PuzzlesLevel6Tests
 	}
 
 	[Fact]
-	public void B33_SafeLockTakesItsPartsTurnsOnlyAfterThePhoneAndOpensTheSafe()
+	public void SafeLockTakesItsPartsTurnsOnlyAfterThePhoneAndOpensTheSafe()
 	{
 		Play.OpenTask(6, "Safe/OpenButton", "SafeInner1", "SafeInner6", "SafeOuter5", "SafeOuter10");
 		Assert.False(Play.Shown("SafeLockTask/InnerRing/Piece_1"));
@@ -66,7 +66,7 @@ public class PuzzlesLevel6Tests
 
 	// The phone answered first: as soon as the last part (an outer one) is in, the inner ring turns too.
 	[Fact]
-	public void B33_BothRingsTurnAsSoonAsTheLastPartIsIn()
+	public void BothRingsTurnAsSoonAsTheLastPartIsIn()
 	{
 		Play.OpenTask(6, "Safe/OpenButton", "SafeInner1", "SafeInner6", "SafeOuter5", "SafeOuter10");
 		ClientDataVo.userData.QuestCompleted(QuestStep.LEVEL_6_PHONE_TASK);
@@ -89,7 +89,7 @@ public class PuzzlesLevel6Tests
 	}
 
 	[Fact]
-	public void B34_WallLockOpensAtColumns224400()
+	public void WallLockOpensAtColumns224400()
 	{
 		Play.OpenTask(6, "WallLock");
 		Assert.Equal("064017025", Play.Label("WallLockTask/Column_1"));
@@ -105,7 +105,7 @@ public class PuzzlesLevel6Tests
 	}
 
 	[Fact]
-	public void B35_CapsuleDrumsTurnTogetherUpwardOnlyAndOpenAt202()
+	public void CapsuleDrumsTurnTogetherUpwardOnlyAndOpenAt202()
 	{
 		Play.OpenTask(6, "Capsule");
 		string Drum(int n) => Host.Find("CapsuleTask/CodeSpinner_" + n + "/CurrentNumber").GetComponent<UnityEngine.UI.Image>().sprite.name;
@@ -122,7 +122,7 @@ public class PuzzlesLevel6Tests
 	}
 
 	[Fact]
-	public void B36_SecretCasketOpensOn870499()
+	public void SecretCasketOpensOn870499()
 	{
 		Play.OpenTask(6, "Casket", "ExpeditionPaper");
 		Play.Tap("CasketButton(Clone)#2");
@@ -134,7 +134,7 @@ public class PuzzlesLevel6Tests
 	}
 
 	[Fact]
-	public void B37_CommodeLockOpensOn424389()
+	public void CommodeLockOpensOn424389()
 	{
 		Play.OpenTask(6, "Commode", "Persistence");
 		Play.Tap("CommodeLockTask/Buttons/Button_2");
@@ -145,7 +145,7 @@ public class PuzzlesLevel6Tests
 	}
 
 	[Fact]
-	public void B38_PhoneWorksPluggedWithTheSimCallsThenTakesTheSmsCode()
+	public void PhoneWorksPluggedWithTheSimCallsThenTakesTheSmsCode()
 	{
 		Play.OpenTask(6, "Phone", "SimCard", "SecurityPaper");
 		void Type(string keys, string button)

@@ -9,7 +9,7 @@ public class PuzzlesLevel7Tests
 	[Theory]
 	[InlineData("Lock1973", QuestStep.LEVEL_7_LOCK_1973_TASK, "1973")]
 	[InlineData("TrianglesLock", QuestStep.LEVEL_7_TRIANGLES_LOCK_TASK, "3816")]
-	public void B39_B42_CodeLocksOpenOnTheirCode(string name, QuestStep step, string code)
+	public void CodeLocksOpenOnTheirCode(string name, QuestStep step, string code)
 	{
 		Play.OpenTask(7, name);
 		Play.Press(name + "Task" + "/Buttons/Button_", code.Substring(0, 1));
@@ -19,7 +19,7 @@ public class PuzzlesLevel7Tests
 	}
 
 	[Fact]
-	public void B40_LockGb24OpensWithAllRingsAtZero()
+	public void LockGb24OpensWithAllRingsAtZero()
 	{
 		Play.OpenTask(7, "LockGb24", "PaperBall");
 		for (int i = 1; i <= 3; i++)
@@ -32,7 +32,7 @@ public class PuzzlesLevel7Tests
 	}
 
 	[Fact]
-	public void B41_OfficeAlarmTakesItsCode()
+	public void OfficeAlarmTakesItsCode()
 	{
 		Play.OpenTask(7, "OfficeAlarm", "AlarmCodePaper");
 		foreach (string code in new[] { "1234", "2468" })
@@ -47,7 +47,7 @@ public class PuzzlesLevel7Tests
 	}
 
 	[Fact]
-	public void B43_SymbolsOpenOnTheirSymbols()
+	public void SymbolsOpenOnTheirSymbols()
 	{
 		Play.OpenTask(7, "Symbols", "PrintedPaper", "CartridgeTop");
 		Play.Use(QuestItemType.LEVEL_7_CARTRIDGE_SYMBOLS_TOP, "SymbolsTask/ItemRequireScreen");
@@ -64,7 +64,7 @@ public class PuzzlesLevel7Tests
 
 	// The lasers can win only after the lightboard's films are turned right; a sixth block takes no tap.
 	[Fact]
-	public void B44_B46_LightboardThenLasers()
+	public void LightboardThenLasers()
 	{
 		Play.OpenTask(7, "Lasers");
 		foreach (int block in new[] { 3, 9, 11, 13, 17 })
@@ -93,7 +93,7 @@ public class PuzzlesLevel7Tests
 	// The jammed columns, the pushed-in left drivers and a tap during a move do nothing; box 0 goes right past its
 	// place and back, box 1 right.
 	[Fact]
-	public void B45_ToolboxKeySlidesTheBoxesHome()
+	public void ToolboxKeySlidesTheBoxesHome()
 	{
 		Play.OpenTask(7, "ToolboxKey", "ToolboxKeyRight");
 		Play.Use(QuestItemType.LEVEL_7_TOOLBOX_KEY_RIGHT, "ToolboxKeyTask/ItemRequireScreen");
@@ -114,7 +114,7 @@ public class PuzzlesLevel7Tests
 	// Hands at (11, 4), button 1; then (6, 5), button 2. A miss shows up at button 2 and goes back to stage 1.
 	// The solved clock opens the way out, which completes the level.
 	[Fact]
-	public void B47_ClockTakesTwoTimesAndOpensTheWayOut()
+	public void ClockTakesTwoTimesAndOpensTheWayOut()
 	{
 		Play.OpenTask(7, "Clock/OpenButton");
 		Play.Drag("ClockTask/DragArea/Grip_1", -13.4f, -50);

@@ -14,7 +14,7 @@ public class PuzzlesLevel8Tests
 	}
 
 	[Fact]
-	public void B48_DeskCardsOpenOn330AndGiveTheKingEmblem()
+	public void DeskCardsOpenOn330AndGiveTheKingEmblem()
 	{
 		Play.OpenTask(8, "DeskCards");
 		Play.Press("DeskCardsLockTask/Buttons/Card_", "1");
@@ -25,7 +25,7 @@ public class PuzzlesLevel8Tests
 	}
 
 	[Fact]
-	public void B49_ArrowsLightTheLampOnTheirOrderOnceTheBatteryIsIn()
+	public void ArrowsLightTheLampOnTheirOrderOnceTheBatteryIsIn()
 	{
 		Play.OpenTask(8, "Arrows", "Screwdriver", "Battery");
 		Play.Use(QuestItemType.LEVEL_8_SCREWDRIVER, "ArrowsTask/ItemRequireScreen");
@@ -41,7 +41,7 @@ public class PuzzlesLevel8Tests
 	}
 
 	[Fact]
-	public void B50_ChainsOpenOnTheirSymbols()
+	public void ChainsOpenOnTheirSymbols()
 	{
 		Play.OpenTask(8, "Chains");
 		Play.Press("ChainsLockTask/Buttons/Chain_", "1");
@@ -52,7 +52,7 @@ public class PuzzlesLevel8Tests
 	}
 
 	[Fact]
-	public void B51_FireplaceBlocksOpenOnTheirOrderAndUseTheCupAndPaper()
+	public void FireplaceBlocksOpenOnTheirOrderAndUseTheCupAndPaper()
 	{
 		Play.OpenTask(8, "Fireplace", "HotCup", "FireplacePaper");
 		PressInOrder("FireplaceBlocksTask/NumberButtons/Block_", 0, 1, 2, 3, 4, 5, 6, 7);
@@ -65,7 +65,7 @@ public class PuzzlesLevel8Tests
 	}
 
 	[Fact]
-	public void B52_LabyrinthBallLightsTheGreenLightAndStopsAtTheFinish()
+	public void LabyrinthBallLightsTheGreenLightAndStopsAtTheFinish()
 	{
 		Play.OpenTask(8, "Labyrinth", "Magnet");
 		Play.Use(QuestItemType.LEVEL_8_LABYRINTH_MAGNET, "LabyrinthTask/ItemRequireScreen");
@@ -94,7 +94,7 @@ public class PuzzlesLevel8Tests
 	}
 
 	[Fact]
-	public void B53_ToolboxLockOpensOnItsDots()
+	public void ToolboxLockOpensOnItsDots()
 	{
 		Play.OpenTask(8, "Toolbox");
 		PressInOrder("ToolboxLockTask/NumberButtons/Dot_", 0, 1, 2, 3);
@@ -105,7 +105,7 @@ public class PuzzlesLevel8Tests
 	}
 
 	[Fact]
-	public void B54_EmblemLockOpensOnTheMapPairsAndUsesTheMap()
+	public void EmblemLockOpensOnTheMapPairsAndUsesTheMap()
 	{
 		Play.OpenTask(8, "Emblems", "CabinMap", "MapEmblem1");
 		Play.Use(QuestItemType.LEVEL_8_MAP_EMBLEM_1, "EmblemLockTask/ItemRequireScreen");
@@ -120,7 +120,7 @@ public class PuzzlesLevel8Tests
 	}
 
 	[Fact]
-	public void B55_LatinLockOpensOn0368UnderItsCover()
+	public void LatinLockOpensOn0368UnderItsCover()
 	{
 		Play.OpenTask(8, "Door/OpenButton", "LatinCircle");
 		Assert.True(Play.Shown("LatinLockTask/LatinCover"));
@@ -135,7 +135,7 @@ public class PuzzlesLevel8Tests
 	}
 
 	[Fact]
-	public void B56_ShapesOpenAndTheGreenOneShowsWithItsCylinder()
+	public void ShapesOpenAndTheGreenOneShowsWithItsCylinder()
 	{
 		Play.OpenTask(8, "Shapes", "Pliers", "GreenCylinder");
 		Assert.False(Play.Shown("ShapesTask/GreenShape"));

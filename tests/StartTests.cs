@@ -6,7 +6,7 @@ using Xunit;
 public class StartTests
 {
 	[Fact]
-	public void A1_MainStartsAndOpensTheMenu()
+	public void MainStartsAndOpensTheMenu()
 	{
 		Play.Start();
 		Assert.False(LoadingScreenUI.isActive);
@@ -16,7 +16,7 @@ public class StartTests
 	}
 
 	[Fact]
-	public void A3_MenuTogglesMusicAndQuitsNotWhileLoading()
+	public void MenuTogglesMusicAndQuitsNotWhileLoading()
 	{
 		Play.Start();
 		Play.Tap("EnterGamePanel/MusicToggle");
@@ -33,7 +33,7 @@ public class StartTests
 	}
 
 	[Fact]
-	public void A4_OnlyAnOpenLevelIsEntered()
+	public void OnlyAnOpenLevelIsEntered()
 	{
 		Play.Start();
 		Play.Tap("PlayButton");
@@ -52,7 +52,7 @@ public class StartTests
 	}
 
 	[Fact]
-	public void A6_SettingsQuitReturnsToTheMenu()
+	public void SettingsQuitReturnsToTheMenu()
 	{
 		Play.Start();
 		Play.Tap("PlayButton");
