@@ -35,88 +35,88 @@ public class BigSquare : ClipUI
 
     public bool externalLeftShift(bool value)
     {
-        bool tmp = getShiftedSquare(0, 0).enabled;
+        bool shiftedOut = getShiftedSquare(0, 0).enabled;
         getShiftedSquare(0, 0).enabled = getShiftedSquare(1, 0).enabled;
         getShiftedSquare(1, 0).enabled = value;
-        return tmp;
+        return shiftedOut;
     }
     public bool externalRightShift(bool value)
     {
-        bool tmp = getShiftedSquare(1, 0).enabled;
+        bool shiftedOut = getShiftedSquare(1, 0).enabled;
         getShiftedSquare(1, 0).enabled = getShiftedSquare(0, 0).enabled;
         getShiftedSquare(0, 0).enabled = value;
-        return tmp;
+        return shiftedOut;
     }
     public bool internalLeftShift(bool value)
     {
-        bool tmp = getShiftedSquare(3, 0).enabled;
+        bool shiftedOut = getShiftedSquare(3, 0).enabled;
         getShiftedSquare(3, 0).enabled = getShiftedSquare(2, 0).enabled;
         getShiftedSquare(2, 0).enabled = value;
-        return tmp;
+        return shiftedOut;
     }
     public bool internalRightShift(bool value)
     {
-        bool tmp = getShiftedSquare(2, 0).enabled;
+        bool shiftedOut = getShiftedSquare(2, 0).enabled;
         getShiftedSquare(2, 0).enabled = getShiftedSquare(3, 0).enabled;
         getShiftedSquare(3, 0).enabled = value;
-        return tmp;
+        return shiftedOut;
     }
 
 
     public bool upLeftShift(bool value)
     {
-        bool tmp = getShiftedSquare(0, shift).enabled;
+        bool shiftedOut = getShiftedSquare(0, shift).enabled;
         getShiftedSquare(0, shift).enabled = getShiftedSquare(3, shift).enabled;
         getShiftedSquare(3, shift).enabled = value;
-        return tmp;
+        return shiftedOut;
     }
     public bool upRightShift(bool value)
     {
-        bool tmp = getShiftedSquare(1, shift).enabled;
+        bool shiftedOut = getShiftedSquare(1, shift).enabled;
         getShiftedSquare(1, shift).enabled = getShiftedSquare(2, shift).enabled;
         getShiftedSquare(2, shift).enabled = value;
-        return tmp;
+        return shiftedOut;
     }
     public bool downLeftShift(bool value)
     {
-        bool tmp = getShiftedSquare(3, shift).enabled;
+        bool shiftedOut = getShiftedSquare(3, shift).enabled;
         getShiftedSquare(3, shift).enabled = getShiftedSquare(0, shift).enabled;
         getShiftedSquare(0, shift).enabled = value;
-        return tmp;
+        return shiftedOut;
     }
     public bool downRightShift(bool value)
     {
-        bool tmp = getShiftedSquare(2, shift).enabled;
+        bool shiftedOut = getShiftedSquare(2, shift).enabled;
         getShiftedSquare(2, shift).enabled = getShiftedSquare(1, shift).enabled;
         getShiftedSquare(1, shift).enabled = value;
-        return tmp;
+        return shiftedOut;
     }
     public bool upperLeftShift(bool value)
     {
-        bool tmp = getShiftedSquare(0, shift).enabled;
+        bool shiftedOut = getShiftedSquare(0, shift).enabled;
         getShiftedSquare(0, shift).enabled = getShiftedSquare(1, shift).enabled;
         getShiftedSquare(1, shift).enabled = value;
-        return tmp;
+        return shiftedOut;
     }
     public bool upperRightShift(bool value)
     {
-        bool tmp = getShiftedSquare(1, shift).enabled;
+        bool shiftedOut = getShiftedSquare(1, shift).enabled;
         getShiftedSquare(1, shift).enabled = getShiftedSquare(0, shift).enabled;
         getShiftedSquare(0, shift).enabled = value;
-        return tmp;
+        return shiftedOut;
     }
     public bool bottomLeftShift(bool value)
     {
-        bool tmp = getShiftedSquare(3, shift).enabled;
+        bool shiftedOut = getShiftedSquare(3, shift).enabled;
         getShiftedSquare(3, shift).enabled = getShiftedSquare(2, shift).enabled;
         getShiftedSquare(2, shift).enabled = value;
-        return tmp;
+        return shiftedOut;
     }
     public bool bottomRightShift(bool value)
     {
-        bool tmp = getShiftedSquare(2, shift).enabled;
+        bool shiftedOut = getShiftedSquare(2, shift).enabled;
         getShiftedSquare(2, shift).enabled = getShiftedSquare(3, shift).enabled;
         getShiftedSquare(3, shift).enabled = value;
-        return tmp;
+        return shiftedOut;
     }
 }
