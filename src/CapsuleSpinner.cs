@@ -49,8 +49,7 @@ public class CapsuleSpinner : ClipUI {
 
 	private float distanceY {
 		get {
-			float value = (dragArea.cursorPos.y - dragArea.cursorInitPos.y) / Main.canvasScale;
-			return value;
+			return (dragArea.cursorPos.y - dragArea.cursorInitPos.y) / Main.canvasScale;
 		}
 	}
 
@@ -76,20 +75,20 @@ public class CapsuleSpinner : ClipUI {
 				}
 
 				if (isMouseDrag) {
-					int index1 = Array.IndexOf(parentTask.spinLocks, this);
-					int index2 = (index1 + 1) % parentTask.spinLocks.Length;
-					int index3 = index1 - 1;
-					if (index3 < 0) {
-						index3 = parentTask.spinLocks.Length - 1;
+					int ownIndex = Array.IndexOf(parentTask.spinLocks, this);
+					int nextIndex = (ownIndex + 1) % parentTask.spinLocks.Length;
+					int prevIndex = ownIndex - 1;
+					if (prevIndex < 0) {
+						prevIndex = parentTask.spinLocks.Length - 1;
 					}
-					CapsuleSpinner spinner2 = parentTask.spinLocks[index2];
-					spinner2.dragArea.cursorInitPos = dragArea.cursorInitPos;
-					spinner2.dragArea.cursorPos = dragArea.cursorInitPos + (dragArea.cursorPos - dragArea.cursorInitPos);
-					spinner2.OnSpriteDrag();
-					CapsuleSpinner spinner3 = parentTask.spinLocks[index3];
-					spinner3.dragArea.cursorInitPos = dragArea.cursorInitPos;
-					spinner3.dragArea.cursorPos = dragArea.cursorInitPos - (dragArea.cursorPos - dragArea.cursorInitPos);
-					spinner3.OnSpriteDrag();
+					CapsuleSpinner nextSpinner = parentTask.spinLocks[nextIndex];
+					nextSpinner.dragArea.cursorInitPos = dragArea.cursorInitPos;
+					nextSpinner.dragArea.cursorPos = dragArea.cursorInitPos + (dragArea.cursorPos - dragArea.cursorInitPos);
+					nextSpinner.OnSpriteDrag();
+					CapsuleSpinner prevSpinner = parentTask.spinLocks[prevIndex];
+					prevSpinner.dragArea.cursorInitPos = dragArea.cursorInitPos;
+					prevSpinner.dragArea.cursorPos = dragArea.cursorInitPos - (dragArea.cursorPos - dragArea.cursorInitPos);
+					prevSpinner.OnSpriteDrag();
 				}
 			}
 		}
@@ -155,17 +154,17 @@ public class CapsuleSpinner : ClipUI {
 					AudioManager.PlaySound(switchAudio, false, 1f);
 				}
 				if (isMouseDrag) {
-					int i1 = Array.IndexOf(parentTask.spinLocks, this);
-					int i2 = (i1 + 1) % parentTask.spinLocks.Length;
-					int i3 = (i1 - 1 + parentTask.spinLocks.Length) % parentTask.spinLocks.Length;
-					CapsuleSpinner spinner2 = parentTask.spinLocks[i2];
-					spinner2.dragArea.cursorInitPos = dragArea.cursorInitPos;
-					spinner2.dragArea.cursorPos = dragArea.cursorInitPos + (dragArea.cursorPos - dragArea.cursorInitPos);
-					spinner2.OnEndSpriteDrag();
-					CapsuleSpinner spinner3 = parentTask.spinLocks[i3];
-					spinner3.dragArea.cursorInitPos = dragArea.cursorInitPos;
-					spinner3.dragArea.cursorPos = dragArea.cursorInitPos - (dragArea.cursorPos - dragArea.cursorInitPos);
-					spinner3.OnEndSpriteDrag();
+					int ownIndex = Array.IndexOf(parentTask.spinLocks, this);
+					int nextIndex = (ownIndex + 1) % parentTask.spinLocks.Length;
+					int prevIndex = (ownIndex - 1 + parentTask.spinLocks.Length) % parentTask.spinLocks.Length;
+					CapsuleSpinner nextSpinner = parentTask.spinLocks[nextIndex];
+					nextSpinner.dragArea.cursorInitPos = dragArea.cursorInitPos;
+					nextSpinner.dragArea.cursorPos = dragArea.cursorInitPos + (dragArea.cursorPos - dragArea.cursorInitPos);
+					nextSpinner.OnEndSpriteDrag();
+					CapsuleSpinner prevSpinner = parentTask.spinLocks[prevIndex];
+					prevSpinner.dragArea.cursorInitPos = dragArea.cursorInitPos;
+					prevSpinner.dragArea.cursorPos = dragArea.cursorInitPos - (dragArea.cursorPos - dragArea.cursorInitPos);
+					prevSpinner.OnEndSpriteDrag();
 					parentTask.OnSpinnerValueChanged();
 				}
 			}
