@@ -34,9 +34,7 @@ public class Alert1ButtonUI : PanelUI
 
 	protected override ChildrenParseResult OnChildParse (Transform child, int index)
 	{
-		string name = child.name;
-
-		switch (name) 
+		switch (child.name) 
 		{
             case "CancelButton":
         		cancelButton = ClipUI.AddComponent<ButtonUI>(child.transform);

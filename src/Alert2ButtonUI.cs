@@ -30,9 +30,7 @@ public class Alert2ButtonUI : Alert1ButtonUI
 
     protected override ChildrenParseResult OnChildParse(Transform child, int index)
     {
-        string name = child.name;
-
-        switch (name)
+        switch (child.name)
         {
             case "OkButton":
                 okButton = ClipUI.AddComponent<ButtonUI>(child.transform);

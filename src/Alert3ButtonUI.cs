@@ -30,9 +30,7 @@ public class Alert3ButtonUI : Alert2ButtonUI
 
     protected override ChildrenParseResult OnChildParse(Transform child, int index)
     {
-        string name = child.name;
-
-        switch (name)
+        switch (child.name)
         {
             case "OkButton2":
                 okButton2 = ClipUI.AddComponent<ButtonUI>(child.transform);

@@ -30,9 +30,7 @@ public class CommonUI : ClipUI
 
 	protected override ChildrenParseResult OnChildParse (Transform child, int index)
 	{
-		string name = child.name;
-
-		switch (name) 
+		switch (child.name) 
 		{
             case "Alert":
                 ParseChildrens(child, GetAlertsGui);
