@@ -12,7 +12,7 @@ public class BookShelfCodeObject : ClipUI
 	{
 		base.OnInit ();
 		var code = ClientDataVo.userData.GetCachedParam(CachedParam.LEVEL_2_BOOK_CODE, defValue);
-		for (var i = 0; i < 5; i++)
+		for (var i = 0; i < bookToggles.Length; i++)
 		{
 			bookToggles[i].Init ();			
 			bookToggles[i].value = (code[i] == '1');
@@ -24,7 +24,7 @@ public class BookShelfCodeObject : ClipUI
 	private void OnBookMoved(bool val)
 	{
 		string newCode = string.Empty;
-		for (var i = 0; i < 5; i++)
+		for (var i = 0; i < bookToggles.Length; i++)
 		{
 			if (bookToggles[i].value)
 			{
@@ -44,7 +44,7 @@ public class BookShelfCodeObject : ClipUI
 		string rightCode = "10011";
 		if (rightCode == code)
 		{
-			for (var i = 0; i < 5; i++)
+			for (var i = 0; i < bookToggles.Length; i++)
 			{
 				bookToggles[i].isEnabled = false;
 			}
