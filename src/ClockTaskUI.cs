@@ -51,9 +51,9 @@ public class ClockTaskUI : SpinnerTaskUI {
 	}
 
 
-	private void updateGameStatus(bool task1, bool task2, int[] values) {
-		buttonTask1.gameObject.SetActive(task1);
-		buttonTask2.gameObject.SetActive(task2);
+	private void updateGameStatus(bool task1ButtonVisible, bool task2ButtonVisible, int[] values) {
+		buttonTask1.gameObject.SetActive(task1ButtonVisible);
+		buttonTask2.gameObject.SetActive(task2ButtonVisible);
 		initCorrectValues(values);
 	}
 }
