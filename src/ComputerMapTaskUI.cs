@@ -54,9 +54,9 @@ public class ComputerMapTaskUI : CommonTaskUI
         }
     }
 
-    private void initClickListener(MonoBehaviour obj, Action onObjectClick)
+    private void initClickListener(MonoBehaviour clickTarget, Action onObjectClick)
     {
-        ClickListener listener = AddComponent<ClickListener>(obj.gameObject);
+        ClickListener listener = AddComponent<ClickListener>(clickTarget.gameObject);
         listener.clickCallback = onObjectClick;
     }
 
