@@ -91,11 +91,11 @@ public class GameCompletePanelUI : PanelUI
 		}
 		else if (scaleCoefficient < 0.9f && scaleCoefficient >= 0.15f)
 		{
-			float fValue = MIN_PLACE + Mathf.Pow(MAX_PLACE, (float)scaleCoefficient);
-			int iValue = (int)fValue;
+			float rawPlace = MIN_PLACE + Mathf.Pow(MAX_PLACE, scaleCoefficient);
+			int place = (int)rawPlace;
 			// the place has to end in five or zero
-			iValue += (5 - iValue%5);
-			return iValue;
+			place += (5 - place%5);
+			return place;
 		}
 			
 		return MIN_PLACE;
