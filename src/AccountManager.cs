@@ -29,16 +29,16 @@ using UnityEngine;
 
 			List<String> emailAccounts = new List<String>();
 					
-			AndroidJavaObject[] gList =  accountAndroidManager.Call<AndroidJavaObject[]>("getAccounts");
+			AndroidJavaObject[] accounts =  accountAndroidManager.Call<AndroidJavaObject[]>("getAccounts");
 			
-			for(int i=0; i < gList.Length; i++){
+			for(int i=0; i < accounts.Length; i++){
 
-				String email =   gList[i].Get<string>("name");
+				String email =   accounts[i].Get<string>("name");
 				bool isValid = pattern.Call<AndroidJavaObject>("matcher", email).Call<bool>("matches");
 				
 				
 				if(isValid){ 
-					Debug.Log(  "ACCOUNT["+i+"] = " + gList[i].Get<string>("name"));
+					Debug.Log(  "ACCOUNT["+i+"] = " + accounts[i].Get<string>("name"));
 					emailAccounts.Add(email);
 
 				}
