@@ -129,20 +129,20 @@ namespace DG.Tweening
 	{
 		public static Tweener DOLocalMove(this Transform t, Vector3 endValue, float duration)
 		{
-			Vector3 s = Vector3.zero;
-			return DOTween.Add(new Tweener { begin = () => s = t.localPosition, set = f => t.localPosition = s + (endValue - s) * f }, t, duration);
+			Vector3 from = Vector3.zero;
+			return DOTween.Add(new Tweener { begin = () => from = t.localPosition, set = f => t.localPosition = from + (endValue - from) * f }, t, duration);
 		}
 
 		public static Tweener DOLocalMoveX(this Transform t, float endValue, float duration) { return MoveAxis(t, true, endValue, duration); }
 
 		public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration) { return MoveAxis(t, false, endValue, duration); }
 
-		static Tweener MoveAxis(Transform t, bool x, float endValue, float duration)
+		static Tweener MoveAxis(Transform t, bool alongX, float endValue, float duration)
 		{
-			float s = 0;
+			float from = 0;
 			return DOTween.Add(new Tweener {
-				begin = () => s = x ? t.localPosition.x : t.localPosition.y,
-				set = f => { Vector3 p = t.localPosition; if (x) p.x = s + (endValue - s) * f; else p.y = s + (endValue - s) * f; t.localPosition = p; } }, t, duration);
+				begin = () => from = alongX ? t.localPosition.x : t.localPosition.y,
+				set = f => { Vector3 p = t.localPosition; if (alongX) p.x = from + (endValue - from) * f; else p.y = from + (endValue - from) * f; t.localPosition = p; } }, t, duration);
 		}
 
 		public static Tweener DOLocalRotate(this Transform t, Vector3 endValue, float duration, RotateMode mode) { return Rotate(t, true, endValue, duration, mode); }
@@ -152,14 +152,14 @@ namespace DG.Tweening
 		// Euler angles from the start to the end; Fast takes the short way round on each axis.
 		static Tweener Rotate(Transform t, bool local, Vector3 endValue, float duration, RotateMode mode)
 		{
-			Vector3 s = Vector3.zero, d = Vector3.zero;
+			Vector3 from = Vector3.zero, delta = Vector3.zero;
 			return DOTween.Add(new Tweener {
 				begin = () => {
-					s = local ? t.localEulerAngles : t.eulerAngles;
-					d = endValue - s;
-					if (mode == RotateMode.Fast) d = new Vector3(Short(d.x), Short(d.y), Short(d.z));
+					from = local ? t.localEulerAngles : t.eulerAngles;
+					delta = endValue - from;
+					if (mode == RotateMode.Fast) delta = new Vector3(Short(delta.x), Short(delta.y), Short(delta.z));
 				},
-				set = f => { if (local) t.localEulerAngles = s + d * f; else t.eulerAngles = s + d * f; } }, t, duration);
+				set = f => { if (local) t.localEulerAngles = from + delta * f; else t.eulerAngles = from + delta * f; } }, t, duration);
 		}
 
 		static float Short(float a)
