@@ -100,71 +100,71 @@ public class UnblockItemUI : ImageUI
 	{
 		overMin = 0f;
 		overMax = 0f;
-		Vector3 vector = iniPos;
+		Vector3 targetPos = iniPos;
 		if (isVertical)
 		{
-			vector.y = iniPos.y + (dragListener.cursorPos.y - iniCursorPos.y) / Main.canvasScale;
+			targetPos.y = iniPos.y + (dragListener.cursorPos.y - iniCursorPos.y) / Main.canvasScale;
 		}
 		else
 		{
-			vector.x = iniPos.x + (dragListener.cursorPos.x - iniCursorPos.x) / Main.canvasScale;
+			targetPos.x = iniPos.x + (dragListener.cursorPos.x - iniCursorPos.x) / Main.canvasScale;
 		}
-		MoveByDragSteps(vector);
+		MoveByDragSteps(targetPos);
 	}
 
 	private void MoveByDragSteps(Vector3 finalPos)
 	{
-		float num = 0f;
+		float dragDelta = 0f;
 		if (isVertical)
 		{
-			num = finalPos.y - base.transform.localPosition.y;
+			dragDelta = finalPos.y - base.transform.localPosition.y;
 		}
 		else
 		{
-			num = finalPos.x - base.transform.localPosition.x;
+			dragDelta = finalPos.x - base.transform.localPosition.x;
 		}
 		Vector3 localPosition = base.transform.localPosition;
-		float num2 = fieldCellSize / 2f;
-		bool flag = false;
-		while (!flag)
+		float stepSize = fieldCellSize / 2f;
+		bool reachedFinalPos = false;
+		while (!reachedFinalPos)
 		{
 			if (isVertical)
 			{
-				if (num > 0f)
+				if (dragDelta > 0f)
 				{
-					localPosition.y += num2;
+					localPosition.y += stepSize;
 					if (localPosition.y > finalPos.y)
 					{
 						localPosition.y = finalPos.y;
-						flag = true;
+						reachedFinalPos = true;
 					}
 				}
 				else
 				{
-					localPosition.y -= num2;
+					localPosition.y -= stepSize;
 					if (localPosition.y < finalPos.y)
 					{
 						localPosition.y = finalPos.y;
-						flag = true;
+						reachedFinalPos = true;
 					}
 				}
 			}
-			else if (num > 0f)
+			else if (dragDelta > 0f)
 			{
-				localPosition.x += num2;
+				localPosition.x += stepSize;
 				if (localPosition.x > finalPos.x)
 				{
 					localPosition.x = finalPos.x;
-					flag = true;
+					reachedFinalPos = true;
 				}
 			}
 			else
 			{
-				localPosition.x -= num2;
+				localPosition.x -= stepSize;
 				if (localPosition.x < finalPos.x)
 				{
 					localPosition.x = finalPos.x;
-					flag = true;
+					reachedFinalPos = true;
 				}
 			}
 			base.transform.localPosition = localPosition;
@@ -182,11 +182,11 @@ public class UnblockItemUI : ImageUI
 			return false;
 		}
 		Bounds bounds = new Bounds(base.transform.localPosition, new Vector3(width, height));
-		Bounds bounds2 = default(Bounds);
+		Bounds otherBounds = default(Bounds);
 		for (int i = 0; i < boundableList.Count; i++)
 		{
-			bounds2 = new Bounds(boundableList[i].transform.localPosition, new Vector3(boundableList[i].width, boundableList[i].height));
-			if (boundableList[i].name != base.name && bounds.Intersects(bounds2))
+			otherBounds = new Bounds(boundableList[i].transform.localPosition, new Vector3(boundableList[i].width, boundableList[i].height));
+			if (boundableList[i].name != base.name && bounds.Intersects(otherBounds))
 			{
 				if (boundableList[i].name == "Complete_Trigger")
 				{
@@ -197,7 +197,7 @@ public class UnblockItemUI : ImageUI
 				}
 				else
 				{
-					CollidedWithObject(bounds, boundableList[i], bounds2);
+					CollidedWithObject(bounds, boundableList[i], otherBounds);
 					return true;
 				}
 			}
@@ -273,17 +273,15 @@ public class UnblockItemUI : ImageUI
 
 	private float FixCoordinate(float coordValue, float sizeValue)
 	{
-		int num = 0;
-		int num2 = IncludedSteps(fieldCellSize, sizeValue) + 1;
-		num = (int)((coordValue - (float)num2 / 2f * fieldCellSize) / fieldCellSize + 0.5f);
-		float num3 = (float)num * fieldCellSize + (float)num2 * fieldCellSize / 2f;
-		return num3;
+		int cellIndex = 0;
+		int stepCount = IncludedSteps(fieldCellSize, sizeValue) + 1;
+		cellIndex = (int)((coordValue - stepCount / 2f * fieldCellSize) / fieldCellSize + 0.5f);
+		return cellIndex * fieldCellSize + stepCount * fieldCellSize / 2f;
 	}
 
 	private int IncludedSteps(float step, float size)
 	{
-		int num = (int)(size / step);
-		return num;
+		return (int)(size / step);
 	}
 
 	public bool isEnabled
