@@ -39,7 +39,7 @@ public class ToolboxKeyTaskUI : CommonTaskUI {
                     new int[] { 5, 8 },
                     new int[] { 0, 1, 2 },
                     new int[] { 3, 6 },
-                    isSomeDriverButtonDisabled(new int[] { 10, 11 }),
+                    areDriverButtonsEnabled(new int[] { 10, 11 }),
                     false);
     }
 
@@ -48,7 +48,7 @@ public class ToolboxKeyTaskUI : CommonTaskUI {
                     new int[] { 5, 8 },
                     new int[] { 0, 1, 2 },
                     new int[] { 3, 6 },
-                    isSomeDriverButtonDisabled(new int[] { 9, 11 }),
+                    areDriverButtonsEnabled(new int[] { 9, 11 }),
                     false);
     }
 
@@ -57,7 +57,7 @@ public class ToolboxKeyTaskUI : CommonTaskUI {
                     new int[] { 5, 8 },
                     new int[] { 0, 1, 2 },
                     new int[] { 3, 6 },
-                    isSomeDriverButtonDisabled(new int[] { 9, 10 }),
+                    areDriverButtonsEnabled(new int[] { 9, 10 }),
                     false);
     }
 
@@ -66,7 +66,7 @@ public class ToolboxKeyTaskUI : CommonTaskUI {
                     new int[] { 2, 11 },
                     new int[] { 3, 4, 5 },
                     new int[] { 0, 9 },
-                    isSomeDriverButtonDisabled(new int[] { 7, 8 }),
+                    areDriverButtonsEnabled(new int[] { 7, 8 }),
                     true);
     }
 
@@ -75,7 +75,7 @@ public class ToolboxKeyTaskUI : CommonTaskUI {
                     new int[] { 2, 11 },
                     new int[] { 3, 4, 5 },
                     new int[] { 0, 9 },
-                    isSomeDriverButtonDisabled(new int[] { 6, 8 }),
+                    areDriverButtonsEnabled(new int[] { 6, 8 }),
                     true);
     }
 
@@ -84,7 +84,7 @@ public class ToolboxKeyTaskUI : CommonTaskUI {
                     new int[] { 2, 11 },
                     new int[] { 3, 4, 5 },
                     new int[] { 0, 9 },
-                    isSomeDriverButtonDisabled(new int[] { 6, 7 }),
+                    areDriverButtonsEnabled(new int[] { 6, 7 }),
                     true);
     }
 
@@ -93,7 +93,7 @@ public class ToolboxKeyTaskUI : CommonTaskUI {
                     new int[] { 0, 9 },
                     new int[] { 6, 7, 8 },
                     new int[] { 2, 11 },
-                    isSomeDriverButtonDisabled(new int[] { 4, 5 }),
+                    areDriverButtonsEnabled(new int[] { 4, 5 }),
                     true);
     }
 
@@ -102,7 +102,7 @@ public class ToolboxKeyTaskUI : CommonTaskUI {
                     new int[] { 0, 9 },
                     new int[] { 6, 7, 8 },
                     new int[] { 2, 11 },
-                    isSomeDriverButtonDisabled(new int[] { 3, 5 }),
+                    areDriverButtonsEnabled(new int[] { 3, 5 }),
                     true);
     }
 
@@ -111,7 +111,7 @@ public class ToolboxKeyTaskUI : CommonTaskUI {
                     new int[] { 0, 9 },
                     new int[] { 6, 7, 8 },
                     new int[] { 2, 11 },
-                    isSomeDriverButtonDisabled(new int[] { 3, 4 }),
+                    areDriverButtonsEnabled(new int[] { 3, 4 }),
                     true);
     }
 
@@ -120,7 +120,7 @@ public class ToolboxKeyTaskUI : CommonTaskUI {
                     new int[] { 3, 6 },
                     new int[] { 9, 10, 11 },
                     new int[] { 5, 8 },
-                    isSomeDriverButtonDisabled(new int[] { 1, 2 }),
+                    areDriverButtonsEnabled(new int[] { 1, 2 }),
                     false);
     }
 
@@ -129,7 +129,7 @@ public class ToolboxKeyTaskUI : CommonTaskUI {
                     new int[] { 3, 6 },
                     new int[] { 9, 10, 11 },
                     new int[] { 5, 8 },
-                    isSomeDriverButtonDisabled(new int[] { 0, 2 }),
+                    areDriverButtonsEnabled(new int[] { 0, 2 }),
                     false);
     }
 
@@ -138,7 +138,7 @@ public class ToolboxKeyTaskUI : CommonTaskUI {
                     new int[] { 3, 6 },
                     new int[] { 9, 10, 11 },
                     new int[] { 5, 8 },
-                    isSomeDriverButtonDisabled(new int[] { 0, 1 }),
+                    areDriverButtonsEnabled(new int[] { 0, 1 }),
                     false);
     }
 
@@ -283,7 +283,7 @@ public class ToolboxKeyTaskUI : CommonTaskUI {
         return null;
     }
 
-    private bool isSomeDriverButtonDisabled(int[] driverIndexes) {
+    private bool areDriverButtonsEnabled(int[] driverIndexes) {
         for (int i = 0; i < driverIndexes.Length; i++) {
             if (!this.toolboxDrivers[driverIndexes[i]].driverButton.enabled) {
                 return false;
@@ -293,22 +293,22 @@ public class ToolboxKeyTaskUI : CommonTaskUI {
     }
 
     private void printDrivers() {
-        Vector2 a = ((RectTransform)this.toolboxDrivers[0].driverButton.transform).anchoredPosition;
-        Vector2 b = ((RectTransform)this.toolboxDrivers[1].driverButton.transform).anchoredPosition;
-        Vector2 c = ((RectTransform)this.toolboxDrivers[2].driverButton.transform).anchoredPosition;
-        Vector2 d = ((RectTransform)this.toolboxDrivers[3].driverButton.transform).anchoredPosition;
-        Vector2 e = ((RectTransform)this.toolboxDrivers[4].driverButton.transform).anchoredPosition;
-        Vector2 f = ((RectTransform)this.toolboxDrivers[5].driverButton.transform).anchoredPosition;
-        Vector2 g = ((RectTransform)this.toolboxDrivers[6].driverButton.transform).anchoredPosition;
-        Vector2 h = ((RectTransform)this.toolboxDrivers[7].driverButton.transform).anchoredPosition;
-        Vector2 i = ((RectTransform)this.toolboxDrivers[8].driverButton.transform).anchoredPosition;
-        Vector2 j = ((RectTransform)this.toolboxDrivers[9].driverButton.transform).anchoredPosition;
-        Vector2 k = ((RectTransform)this.toolboxDrivers[10].driverButton.transform).anchoredPosition;
-        Vector2 l = ((RectTransform)this.toolboxDrivers[11].driverButton.transform).anchoredPosition;
+        Vector2 topLeft = ((RectTransform)this.toolboxDrivers[0].driverButton.transform).anchoredPosition;
+        Vector2 topCenter = ((RectTransform)this.toolboxDrivers[1].driverButton.transform).anchoredPosition;
+        Vector2 topRight = ((RectTransform)this.toolboxDrivers[2].driverButton.transform).anchoredPosition;
+        Vector2 leftTop = ((RectTransform)this.toolboxDrivers[3].driverButton.transform).anchoredPosition;
+        Vector2 leftCenter = ((RectTransform)this.toolboxDrivers[4].driverButton.transform).anchoredPosition;
+        Vector2 leftBottom = ((RectTransform)this.toolboxDrivers[5].driverButton.transform).anchoredPosition;
+        Vector2 rightTop = ((RectTransform)this.toolboxDrivers[6].driverButton.transform).anchoredPosition;
+        Vector2 rightCenter = ((RectTransform)this.toolboxDrivers[7].driverButton.transform).anchoredPosition;
+        Vector2 rightBottom = ((RectTransform)this.toolboxDrivers[8].driverButton.transform).anchoredPosition;
+        Vector2 bottomLeft = ((RectTransform)this.toolboxDrivers[9].driverButton.transform).anchoredPosition;
+        Vector2 bottomCenter = ((RectTransform)this.toolboxDrivers[10].driverButton.transform).anchoredPosition;
+        Vector2 bottomRight = ((RectTransform)this.toolboxDrivers[11].driverButton.transform).anchoredPosition;
 
         Debug.Log("-----------------DRIVERS------------------");
-        Debug.Log(string.Format("TopLeft:[{0}] | TopCent:[{1}] | TopRight:[{2}] \n LeftTop:[{3}] | LeftCent:[{4}] : LeftBottom:[{5}]\n", a, b, c, d, e, f));
-        Debug.Log(string.Format("RightTop:[{0}] | RightCenter:[{1}] | RightBottom:[{2}] \n BottomLeft:[{3}] | BottomCenter:[{4}] : BottomRight:[{5}]\n", g, h, i, j, k, l));
+        Debug.Log(string.Format("TopLeft:[{0}] | TopCent:[{1}] | TopRight:[{2}] \n LeftTop:[{3}] | LeftCent:[{4}] : LeftBottom:[{5}]\n", topLeft, topCenter, topRight, leftTop, leftCenter, leftBottom));
+        Debug.Log(string.Format("RightTop:[{0}] | RightCenter:[{1}] | RightBottom:[{2}] \n BottomLeft:[{3}] | BottomCenter:[{4}] : BottomRight:[{5}]\n", rightTop, rightCenter, rightBottom, bottomLeft, bottomCenter, bottomRight));
         Debug.Log("------------------------------------------");
     }
 
