@@ -41,23 +41,23 @@ public class TutorialManager : ClipUI
                 if (activeTip.step == TutorialTipStep.SELECT_HAIRPIN) {
                     ItemUI selectedItem = InventaryPanelUI.GetSelectedItem();
                     if (selectedItem != null && selectedItem.type == QuestItemType.LEVEL_1_HAIR_PIN) {
-                        UpdateTip(tutorialSteps[3]);
+                        UpdateTip(tutorialSteps[(int)TutorialTipStep.CUPBOARD_UNLOCK]);
                         return;
                     }
                 } else if (activeTip.step == TutorialTipStep.CUPBOARD_UNLOCK) {
                     if (ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_1_HAIR_PIN)) {
-                        UpdateTip(tutorialSteps[4]);
+                        UpdateTip(tutorialSteps[(int)TutorialTipStep.PICK_PAPER_KNIFE]);
                         return;
                     }
                 } else if (activeTip.step == TutorialTipStep.PICK_PAPER_KNIFE) {
                     if (ClientDataVo.userData.HasItem(QuestItemType.LEVEL_1_PAPER_KNIFE)) {
-                        UpdateTip(tutorialSteps[4]);
+                        UpdateTip(tutorialSteps[(int)TutorialTipStep.PICK_PAPER_KNIFE]);
                         return;
                     }
                 }
                 helpComponent.transform.position = activeTip.globalPos;
             } else {
-                UpdateTip(tutorialSteps[0]);
+                UpdateTip(tutorialSteps[(int)TutorialTipStep.CUPBOARD_CLICK]);
             }
         }
     }
@@ -79,7 +79,7 @@ public class TutorialManager : ClipUI
 				if(tipPos.step == TutorialTipStep.PICK_HAIRPIN)
 				{
 					if (ClientDataVo.userData.HasItem(QuestItemType.LEVEL_1_HAIR_PIN)) {
-						ItemPickedStep(tutorialSteps[2]);
+						ItemPickedStep(tutorialSteps[(int)TutorialTipStep.SELECT_HAIRPIN]);
 						return;
 					}
 				}
@@ -118,8 +118,8 @@ public class TutorialManager : ClipUI
     public void ItemPickedStep(TutorialTipPosition tipPos)
     {
         if (ClientDataVo.userData.HasItem(QuestItemType.LEVEL_1_HAIR_PIN)) {
-            TutorialTipPosition pickStep = tutorialSteps[2];
-            pickStep.targetItem = InventaryPanelUI.GetInventaryItem(QuestItemType.LEVEL_1_HAIR_PIN).transform;
+            TutorialTipPosition selectHairpinTip = tutorialSteps[(int)TutorialTipStep.SELECT_HAIRPIN];
+            selectHairpinTip.targetItem = InventaryPanelUI.GetInventaryItem(QuestItemType.LEVEL_1_HAIR_PIN).transform;
         }
         UpdateTip(tipPos);
     }
