@@ -5,7 +5,7 @@ public class WallLockTaskUI : CommonTaskUI
 {
 	public AudioClip buttonClickSound;
 
-	private int[,] labels = new int[6, 6]
+	private int[,] labels = new int[LOCKS_COUNT, COLUMN_LABELS_COUNT]
 	{
 		{ 17, 25, 31, 48, 52, 64 },
 		{ 42, 35, 49, 23, 26, 68 },
@@ -15,9 +15,9 @@ public class WallLockTaskUI : CommonTaskUI
 		{ 235, 183, 222, 228, 211, 199 }
 	};
 
-	private int[] currentLabelPosition = new int[6];
+	private int[] currentLabelPosition = new int[LOCKS_COUNT];
 
-	private int[] WIN_LABEL_POSITIONS = new int[6] { 2, 2, 4, 4, 0, 0 };
+	private int[] WIN_LABEL_POSITIONS = new int[LOCKS_COUNT] { 2, 2, 4, 4, 0, 0 };
 
 	private const int COLUMN_LABELS_COUNT = 6;
 
@@ -72,7 +72,7 @@ public class WallLockTaskUI : CommonTaskUI
 		if (isEnabled)
 		{
 			playButtonClickSound();
-			currentLabelPosition[index] = (currentLabelPosition[index] + indexValueShift) % 6;
+			currentLabelPosition[index] = (currentLabelPosition[index] + indexValueShift) % COLUMN_LABELS_COUNT;
 			textLabels[index].text = getLabelText(index);
 			if (checkWinPositions())
 			{
@@ -114,13 +114,13 @@ public class WallLockTaskUI : CommonTaskUI
 
 	private string getLabelText(int index)
 	{
-		string empty = string.Empty;
+		string labelText = string.Empty;
 		for (int i = 0; i < 3; i++)
 		{
 			string text = string.Empty+labels[index, getLabelShift(index, i)];
-			empty += ((text.Length % 2 != 0) ? text : ("0" + text));
+			labelText += ((text.Length % 2 != 0) ? text : ("0" + text));
 		}
-		return empty;
+		return labelText;
 	}
 
 	private int getLabelShift(int index, int iterationIndex)
@@ -128,11 +128,11 @@ public class WallLockTaskUI : CommonTaskUI
 		switch (iterationIndex)
 		{
 		case 0:
-			return (currentLabelPosition[index] + 6 - 1) % 6;
+			return (currentLabelPosition[index] + COLUMN_LABELS_COUNT - 1) % COLUMN_LABELS_COUNT;
 		case 1:
 			return currentLabelPosition[index];
 		case 2:
-			return (currentLabelPosition[index] + 1) % 6;
+			return (currentLabelPosition[index] + 1) % COLUMN_LABELS_COUNT;
 		default:
 			return currentLabelPosition[index];
 		}
