@@ -88,7 +88,7 @@ public class UserDataVo {
 	private string[] cachedParams = new string[10];
 	private void LoadCachedParams()
 	{
-		for(int i = 0; i < 10; i++) {
+		for(int i = 0; i < cachedParams.Length; i++) {
 			cachedParams[i] = null;
 			PrefsData.ReadString(ref cachedParams[i], "CachedParam_" + i);
 		}
@@ -196,9 +196,9 @@ public class UserDataVo {
 	{
 		string paramName = "completedLevelStars_" + currentLevel;
 		if(_completedLevelList.Contains(currentLevel)) {		
-			int cs = 0;
-			PrefsData.ReadInt(ref cs, paramName);
-			if(stars <= cs)
+			int savedStars = 0;
+			PrefsData.ReadInt(ref savedStars, paramName);
+			if(stars <= savedStars)
 				return;
 		}
 		PrefsData.Write(stars, paramName);
@@ -335,8 +335,7 @@ public class UserDataVo {
 	public string levelTimeString {
 		get {
 			System.TimeSpan span = System.TimeSpan.FromSeconds(_levelTime);
-			string timeString = string.Format("{0:D2}:{1:D2}:{2:D2}", span.Hours, span.Minutes, span.Seconds);
-			return timeString;
+			return string.Format("{0:D2}:{1:D2}:{2:D2}", span.Hours, span.Minutes, span.Seconds);
 		}
 	}
 	
@@ -349,12 +348,12 @@ public class UserDataVo {
 	public int lastCompletedLevel
 	{
 		get{
-			int lcl = 0;
+			int lastLevel = 0;
 			for(int i = 0; i < _completedLevelList.Count; i++) {
-				if(lcl < _completedLevelList[i])
-					lcl = _completedLevelList[i];
+				if(lastLevel < _completedLevelList[i])
+					lastLevel = _completedLevelList[i];
 			}
-			return lcl;
+			return lastLevel;
 		}
 	}
 
