@@ -48,8 +48,8 @@ public class SafeCodeItem : ClipUI
 	
 	public void SelectSprite()
 	{
-		int num = Utils.CharToNumber(ClientDataVo.userData.safeCode[_index - 1]);
+		int digit = Utils.CharToNumber(ClientDataVo.userData.safeCode[_index - 1]);
 
-        spriteImage.sprite = spriteHolder.spriteArray[num];
+        spriteImage.sprite = spriteHolder.spriteArray[digit];
 	}
 }

@@ -45,14 +45,14 @@ public class ViewLoader : ClipUI
 		}
 		else
 		{
-			SpriteHolder sph = resourceObj.GetComponent<SpriteHolder>();
+			SpriteHolder spriteHolder = resourceObj.GetComponent<SpriteHolder>();
 			
-			if (sph != null)
-				sprite = sph.spriteArray[0];
+			if (spriteHolder != null)
+				sprite = spriteHolder.spriteArray[0];
 			else
 			{
-				SpriteRenderer sprt = resourceObj.GetComponent<SpriteRenderer>();
-				sprite = sprt.sprite;
+				SpriteRenderer spriteRenderer = resourceObj.GetComponent<SpriteRenderer>();
+				sprite = spriteRenderer.sprite;
 			}
 		}
 		

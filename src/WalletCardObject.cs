@@ -42,9 +42,9 @@ class WalletCardObject : ClipUI
 		} 
 		else
 		{
-			Vector3 vect = initPos;
-			vect.y += 100;
-			transform.localPosition = vect;
+			Vector3 raisedPos = initPos;
+			raisedPos.y += 100;
+			transform.localPosition = raisedPos;
 		}
 		upped = !upped;
 	}

@@ -82,16 +82,16 @@ public class WireTaskUI : CommonTaskUI
 		{
 			btn.ConnectWire(displayOutToggleUI);
 		}
-		bool flag = true;
+		bool allDone = true;
 		for (int j = 0; j < inDisplayList.Count; j++)
 		{
 			if (!inDisplayList[j].isDone)
 			{
-				flag = false;
+				allDone = false;
 				break;
 			}
 		}
-		if (flag)
+		if (allDone)
 		{
 			for (int k = 0; k < outDisplayList.Count; k++)
 			{
