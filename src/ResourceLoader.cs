@@ -35,7 +35,7 @@ public class ResourceLoader : ClipUI
         
 		if (instantiate)
 		{
-			loadedObject = GameObject.Instantiate((GameObject)reqView.asset) as GameObject;
+			loadedObject = GameObject.Instantiate((GameObject)reqView.asset);
 		}
 		else
 		{

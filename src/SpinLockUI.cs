@@ -79,8 +79,7 @@ public class SpinLockUI : ClipUI
 	{
 		get
 		{
-			float distanceX = (dragArea.cursorPos.x - dragArea.cursorInitPos.x) / Main.canvasScale;
-			return distanceX;
+			return (dragArea.cursorPos.x - dragArea.cursorInitPos.x) / Main.canvasScale;
 		}
 	}
 
