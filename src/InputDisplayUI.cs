@@ -7,7 +7,7 @@ internal class InputDisplayUI : ClipUI
     public Color correctColor = Color.green;
 
     private LabelUI inputLabel;
-    private ImageUI correcrBg;
+    private ImageUI correctBg;
     private ImageUI incorrectBg;
 
     protected override void OnInit()
@@ -21,7 +21,7 @@ internal class InputDisplayUI : ClipUI
         switch (child.name)
         {
             case "InputLabel": inputLabel       = AddComponent<LabelUI>(child); return ChildrenParseResult.CONTINUE;
-            case "CorrectBg": correcrBg         = AddComponent<ImageUI>(child); return ChildrenParseResult.CONTINUE;
+            case "CorrectBg": correctBg         = AddComponent<ImageUI>(child); return ChildrenParseResult.CONTINUE;
             case "InCorrectBg": incorrectBg     = AddComponent<ImageUI>(child); return ChildrenParseResult.CONTINUE;
             default:
                 return base.OnChildParse(child, index);
@@ -32,11 +32,11 @@ internal class InputDisplayUI : ClipUI
     {
         get
         {
-            return correcrBg.visible;
+            return correctBg.visible;
         }
         set
         {
-            correcrBg.visible = value;
+            correctBg.visible = value;
             incorrectBg.visible = !value;
 
             if (value)
