@@ -76,7 +76,7 @@ public class LabyrinthTaskUI : CommonTaskUI {
 	}
 
 	private void checkGreenLights() {
-		bool isAllLightsTurnedOn = false;
+		bool isAnyLightOff = false;
 		for (int i = 0; i < greenLights.Length; i++) {
 			if (greenLights[i].bigSquareIndex == currentBigSquareIndex 
 			    && bigSquares[currentBigSquareIndex].getRotatedGreenLightRowIndex(greenLights[i].x, greenLights[i].y) == (ballRowPosition % LabyrinthBigSquare.SQUARE_SIZE) 
@@ -89,12 +89,12 @@ public class LabyrinthTaskUI : CommonTaskUI {
 			}
 
 			if (finishCover.enabled) {
-				isAllLightsTurnedOn = isAllLightsTurnedOn || !greenLights[i].gameObject.activeSelf;
+				isAnyLightOff = isAnyLightOff || !greenLights[i].gameObject.activeSelf;
 			}
 		}
 
-		if (finishCover.enabled && !isAllLightsTurnedOn) {
-			finishCover.enabled = isAllLightsTurnedOn;
+		if (finishCover.enabled && !isAnyLightOff) {
+			finishCover.enabled = isAnyLightOff;
 			if (finishCoverRemoveSound != null) {
 				AudioManager.PlaySound(finishCoverRemoveSound);
 			}
