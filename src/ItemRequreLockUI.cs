@@ -55,18 +55,18 @@ public class ItemRequreLockUI : ImageUI
 
     public void UpdateScreen()
     {
-        bool visible = true;
+        bool allItemsUsed = true;
 
         for (int i = 0; i < requireItems.Length; ++i )
         {
             if (!ClientDataVo.userData.HasUsedItem(requireItems[i]))
             {
-                visible = false;
+                allItemsUsed = false;
                 break;
             }
         }
 
-        this.visible = !visible;
+        this.visible = !allItemsUsed;
 
         if(itemUseCallback != null) itemUseCallback();
     }
