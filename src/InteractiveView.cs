@@ -527,7 +527,7 @@ public class InteractiveView : ImageUI
 
 	}
 
-	private void DisableHidebleObjects()
+	private void ResetResetObjectViews()
 	{
 		if (resetObjects != null && resetObjects.Count > 0)
 		{
@@ -600,7 +600,7 @@ public class InteractiveView : ImageUI
 		{
 			RunCallbacks ();
 		}
-		DisableHidebleObjects();
+		ResetResetObjectViews();
 	}
 
 	private void RunCallbacks()
