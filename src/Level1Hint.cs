@@ -10,12 +10,12 @@ public class Level1Hint : CommonHint
         this._hintData = null;
 
         // declaring item array
-        QuestItemType[] arr = null;
+        QuestItemType[] questItems = null;
 
         if (!ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_1_STEP_TOOLBOX))
         {
             //validating pickers
-            arr = new QuestItemType[]
+            questItems = new QuestItemType[]
             {
                 QuestItemType.LEVEL_1_HAIR_PIN,
                 QuestItemType.LEVEL_1_PAPER_KNIFE,
@@ -28,7 +28,7 @@ public class Level1Hint : CommonHint
                 QuestItemType.LEVEL_1_MIRROR_FRAGMENT_4
             };
 
-            if (!isAllItemsActonsCompleted(arr)) return true;
+            if (!isAllItemsActonsCompleted(questItems)) return true;
 
             //manage quest
             if (!isStepActionCompleted(QuestStep.LEVEL_1_STEP_TOOLBOX)) return true;
@@ -36,13 +36,13 @@ public class Level1Hint : CommonHint
         else if (!ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_1_STEP_WIRE_CONNECT))
         {
             //validating pickers
-            arr = new QuestItemType[]
+            questItems = new QuestItemType[]
             {
                 QuestItemType.LEVEL_1_SCREWDRIVER,
                 QuestItemType.LEVEL_1_WIRE
             };
 
-            if (!isAllItemsActonsCompleted(arr)) return true;
+            if (!isAllItemsActonsCompleted(questItems)) return true;
 
             //manage quest
             if (!isStepActionCompleted(QuestStep.LEVEL_1_STEP_WIRE_CONNECT)) return true;
@@ -50,36 +50,36 @@ public class Level1Hint : CommonHint
         else if (!ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_1_STEP_SAFE))
         {
             //validating pickers
-            arr = new QuestItemType[]
+            questItems = new QuestItemType[]
             {
                 QuestItemType.LEVEL_1_LOCKER_KEY,
                 QuestItemType.LEVEL_1_WIRE
             };
 
-            if (!isAllItemsActonsCompleted(arr)) return true;
+            if (!isAllItemsActonsCompleted(questItems)) return true;
 
-            arr = new QuestItemType[]
+            questItems = new QuestItemType[]
             {
                 QuestItemType.LEVEL_1_AXE_HANDLE,
                 QuestItemType.LEVEL_1_AXE_BLADE
             };
 
-            if (!isItemCombineCompleted(QuestItemType.LEVEL_1_AXE, arr)) return true;
+            if (!isItemCombineCompleted(QuestItemType.LEVEL_1_AXE, questItems)) return true;
 
-            arr = new QuestItemType[]
+            questItems = new QuestItemType[]
             {
                 QuestItemType.LEVEL_1_BATTERY,
                 QuestItemType.LEVEL_1_FLASHLIGHT_OFF
             };
 
-            if (!isItemCombineCompleted(QuestItemType.LEVEL_1_FLASHLIGHT_ON, arr)) return true;
+            if (!isItemCombineCompleted(QuestItemType.LEVEL_1_FLASHLIGHT_ON, questItems)) return true;
 
-            arr = new QuestItemType[]
+            questItems = new QuestItemType[]
             {
                 QuestItemType.LEVEL_1_FLASHLIGHT_ON,
             };
 
-            if (!isAllItemsActonsCompleted(arr)) return true;
+            if (!isAllItemsActonsCompleted(questItems)) return true;
 
     		//manage quest
             if (!isStepActionCompleted(QuestStep.LEVEL_1_STEP_SAFE)) return true;

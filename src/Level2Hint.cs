@@ -10,17 +10,17 @@ public class Level2Hint : CommonHint
 		this._hintData = null;
 		
 		// declaring item array
-		QuestItemType[] arr = null;
+		QuestItemType[] questItems = null;
 		
 		if (!ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_2_BOOK_SHELF_TASK))
 		{
 			//validating pickers
-			arr = new QuestItemType[]
+			questItems = new QuestItemType[]
 			{
 				QuestItemType.LEVEL_2_DOOR_KEY_4
 			};
 			
-			if (!isAllItemsActonsCompleted(arr)) return true;
+			if (!isAllItemsActonsCompleted(questItems)) return true;
 			
 			//manage quest
 			if (!isStepActionCompleted(QuestStep.LEVEL_2_BOOK_SHELF_TASK)) return true;
@@ -28,16 +28,16 @@ public class Level2Hint : CommonHint
 		else if (!ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_2_DIGITAL_CODE_TASK))
 		{
 			//validating pickers
-			arr = new QuestItemType[]
+			questItems = new QuestItemType[]
 			{
 				QuestItemType.LEVEL_2_SURGERY_KEY_CARD,
 				QuestItemType.LEVEL_2_CUPBOARD_HANDLE
 			};
 			
-			if (!isAllItemsActonsCompleted(arr)) return true;
+			if (!isAllItemsActonsCompleted(questItems)) return true;
 
 			//validating pickers
-			arr = new QuestItemType[]
+			questItems = new QuestItemType[]
 			{
 				QuestItemType.LEVEL_2_PAPER_SCRAP_3,
 				QuestItemType.LEVEL_2_PAPER_SCRAP_1,
@@ -45,7 +45,7 @@ public class Level2Hint : CommonHint
 				QuestItemType.LEVEL_2_PAPER_SCRAP_4
 			};
 			
-			if (!isPickupItemsCompleted(arr)) return true;
+			if (!isPickupItemsCompleted(questItems)) return true;
 			
 			//manage quest
 			if (!isStepActionCompleted(QuestStep.LEVEL_2_DIGITAL_CODE_TASK)) return true;
@@ -57,14 +57,14 @@ public class Level2Hint : CommonHint
 		else if (!ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_2_VENT_REMOVE))
 		{
 			//validating pickers
-			arr = new QuestItemType[]
+			questItems = new QuestItemType[]
 			{
 				QuestItemType.LEVEL_2_CUPBOARD_KEY,
 				QuestItemType.LEVEL_2_OIL,
 				QuestItemType.LEVEL_2_LADDER
 			};
 			
-			if (!isAllItemsActonsCompleted(arr)) return true;
+			if (!isAllItemsActonsCompleted(questItems)) return true;
 			
 			//manage quest
 			if (!isStepActionCompleted(QuestStep.LEVEL_2_VENT_REMOVE)) return true;
@@ -76,13 +76,13 @@ public class Level2Hint : CommonHint
 		else if (!ClientDataVo.userData.isQuestStepCompleted(QuestStep.LEVEL_2_SURGERY_SAFE))
 		{
 			//validating pickers
-			arr = new QuestItemType[]
+			questItems = new QuestItemType[]
 			{
 				QuestItemType.LEVEL_2_ELEVATOR_CARD,
 				QuestItemType.LEVEL_2_SHAPES_PAPER
 			};
 			
-			if (!isAllItemsActonsCompleted(arr)) return true;
+			if (!isAllItemsActonsCompleted(questItems)) return true;
 			
 			//manage quest
 			if (!isStepActionCompleted(QuestStep.LEVEL_2_POSTER_REMOVE_TASK)) return true;
@@ -100,7 +100,7 @@ public class Level2Hint : CommonHint
 
 	private bool IsDrillUsed()
 	{
-		QuestItemType[] arr = null;
+		QuestItemType[] questItems = null;
 		
 		if( !ClientDataVo.userData.HasUsedItem(QuestItemType.LEVEL_2_DRILL_COMPLETE) )
 		{
@@ -115,21 +115,21 @@ public class Level2Hint : CommonHint
 			{
 				if( ClientDataVo.userData.HasItem(QuestItemType.LEVEL_2_DRILL_AUGER) )
 				{
-					arr = new QuestItemType[]{
+					questItems = new QuestItemType[]{
 						QuestItemType.LEVEL_2_DRILL_AUGER,
 						QuestItemType.LEVEL_2_BATTERY
 					};
 				}
 				else if( ClientDataVo.userData.HasItem( QuestItemType.LEVEL_2_DRILL_BATTERY ) )
 				{
-					arr = new QuestItemType[]{
+					questItems = new QuestItemType[]{
 						QuestItemType.LEVEL_2_DRILL_BATTERY,
 						QuestItemType.LEVEL_2_AUGER
 					};
 				}
 				else
 				{
-					arr = new QuestItemType[]{
+					questItems = new QuestItemType[]{
 						QuestItemType.LEVEL_2_DRILL_EMPTY,
 						QuestItemType.LEVEL_2_BATTERY,
 						QuestItemType.LEVEL_2_AUGER
@@ -137,7 +137,7 @@ public class Level2Hint : CommonHint
 				}
 				
 				//validating item combine
-				return isItemCombineCompleted(QuestItemType.LEVEL_2_DRILL_COMPLETE, arr);
+				return isItemCombineCompleted(QuestItemType.LEVEL_2_DRILL_COMPLETE, questItems);
 			}
 		}
 		

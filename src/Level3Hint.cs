@@ -12,19 +12,19 @@ public class Level3Hint : CommonHint
 		base._hintData = null;
 
 		// declaring item array
-		QuestItemType[] arr = null;
+		QuestItemType[] questItems = null;
 
 		if( !ClientDataVo.userData.isQuestStepCompleted( QuestStep.LEVEL_3_PADLOCK ) )
 		{
 			//validating pickers
-			arr = new QuestItemType[]
+			questItems = new QuestItemType[]
 			{
 				QuestItemType.LEVEL_3_PIPE,
 				QuestItemType.LEVEL_3_ELEVATOR_SMALL_KEY,
 				QuestItemType.LEVEL_3_PACIENTS_PAPER
 			};
 			
-			if( !isAllItemsActonsCompleted( arr ) )	return true;
+			if( !isAllItemsActonsCompleted( questItems ) )	return true;
 			
 			//manage quest
 			if ( !isStepActionCompleted( QuestStep.LEVEL_3_PADLOCK ) ) return true;
@@ -33,12 +33,12 @@ public class Level3Hint : CommonHint
 		else if( !ClientDataVo.userData.isQuestStepCompleted( QuestStep.LEVEL_3_BAR_BUTTON_PRESSED ) )
 		{
 			//validating pickers
-			arr = new QuestItemType[]
+			questItems = new QuestItemType[]
 			{
 				QuestItemType.LEVEL_3_DOOR_KEY
 			};
 
-			if (!isAllItemsActonsCompleted(arr)) return true;
+			if (!isAllItemsActonsCompleted(questItems)) return true;
 
 			//manage quest
 			if (!isStepActionCompleted( QuestStep.LEVEL_3_BAR_BUTTON_PRESSED )) return true;
@@ -46,13 +46,13 @@ public class Level3Hint : CommonHint
 		else if( !ClientDataVo.userData.isQuestStepCompleted( QuestStep.LEVEL_3_SAFE_OPEN ) )
 		{
 			//validating pickers
-			arr = new QuestItemType[]
+			questItems = new QuestItemType[]
 			{
 				QuestItemType.LEVEL_3_SUITCASE_KEY,
 				QuestItemType.LEVEL_3_HAMMER
 			};
 			
-			if (!isAllItemsActonsCompleted(arr)) return true;
+			if (!isAllItemsActonsCompleted(questItems)) return true;
 
 			//manage quest
 			if (!isStepActionCompleted( QuestStep.LEVEL_3_HAT_REMOVE ) ) return true;
@@ -61,13 +61,13 @@ public class Level3Hint : CommonHint
 		else if( !ClientDataVo.userData.isQuestStepCompleted( QuestStep.LEVEL_3_BAR_SAFE ) )
 		{
 			//validating pickers
-			arr = new QuestItemType[]
+			questItems = new QuestItemType[]
 			{
 				QuestItemType.LEVEL_3_VEGETABLE_KNIFE,
 				QuestItemType.LEVEL_3_SAFE_CODE_PAPER
 			};
 			
-			if( !isAllItemsActonsCompleted(arr) ) return true;
+			if( !isAllItemsActonsCompleted(questItems) ) return true;
 			
 			//manage quest
 			if( !isStepActionCompleted( QuestStep.LEVEL_3_BAR_SAFE ) ) return true;
@@ -75,7 +75,7 @@ public class Level3Hint : CommonHint
 		else if( !ClientDataVo.userData.isQuestStepCompleted( QuestStep.LEVEL_3_POOL_BALL_COMBINATION ) )
 		{
 			//validating pickers
-			arr = new QuestItemType[]
+			questItems = new QuestItemType[]
 			{
 				QuestItemType.LEVEL_3_POOL_BALL_1,
 				QuestItemType.LEVEL_3_POOL_BALL_2,
@@ -83,7 +83,7 @@ public class Level3Hint : CommonHint
 				QuestItemType.LEVEL_3_POOL_BALL_4,
 			};
 
-			if( !isPickupItemsCompleted(arr) )	return true;
+			if( !isPickupItemsCompleted(questItems) )	return true;
 
 			//manage quest
 			if (!isStepActionCompleted( QuestStep.LEVEL_3_POOL_BALL_COMBINATION )) return ValidateBallsUsage();
@@ -91,13 +91,13 @@ public class Level3Hint : CommonHint
 		else if( !ClientDataVo.userData.isQuestStepCompleted( QuestStep.LEVEL_3_OPEN_CASH_REGISTER ) )
 		{
 			//validating pickers
-			arr = new QuestItemType[]
+			questItems = new QuestItemType[]
 			{
 				QuestItemType.LEVEL_3_MACHINE_CARD,
 				QuestItemType.LEVEL_3_BOTTLE
 			};
 			
-			if( !isAllItemsActonsCompleted( arr ) )	return true;
+			if( !isAllItemsActonsCompleted( questItems ) )	return true;
 
 			//manage quest
 			if( !isStepActionCompleted(QuestStep.LEVEL_3_OPEN_CASH_REGISTER) )	return true;
@@ -105,12 +105,12 @@ public class Level3Hint : CommonHint
 		else 
 		{
 			//validating pickers
-			arr = new QuestItemType[]
+			questItems = new QuestItemType[]
 			{
 				QuestItemType.LEVEL_3_EXIT_CARD
 			};
 
-			if( !isAllItemsActonsCompleted( arr ) ) return true;
+			if( !isAllItemsActonsCompleted( questItems ) ) return true;
 		}
 		
 		return false;
