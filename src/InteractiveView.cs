@@ -527,7 +527,7 @@ public class InteractiveView : ImageUI
 
 	}
 
-	private void ResetResetObjectViews()
+	private void ResetLinkedViews()
 	{
 		if (resetObjects != null && resetObjects.Count > 0)
 		{
@@ -600,7 +600,7 @@ public class InteractiveView : ImageUI
 		{
 			RunCallbacks ();
 		}
-		ResetResetObjectViews();
+		ResetLinkedViews();
 	}
 
 	private void RunCallbacks()
