@@ -150,7 +150,7 @@ public class Main : ClipUI
 
         rectSize = screenRealRectSize;
         
-        float heightWihtNoBanner = containerRectSize.x / containerRectSize.y;
+        float containerAspect = containerRectSize.x / containerRectSize.y;
         
         float advertBannerHeight = 0;
         canvasScale = 1;
@@ -161,30 +161,30 @@ public class Main : ClipUI
             Utils.DebugLog("> Main Banner height: " + advertBannerHeight);
         }
         
-        float screenHeight2 = screenRealRectSize.x / (screenRealRectSize.y - advertBannerHeight);
-        if (screenHeight2 > heightWihtNoBanner)
+        float screenAspectWithoutBanner = screenRealRectSize.x / (screenRealRectSize.y - advertBannerHeight);
+        if (screenAspectWithoutBanner > containerAspect)
         {
             canvasScale = (screenRealRectSize.y - advertBannerHeight) / containerRectSize.y;
         }
-        else if (screenHeight2 <= heightWihtNoBanner)
+        else if (screenAspectWithoutBanner <= containerAspect)
         {
             canvasScale = screenRealRectSize.x / containerRectSize.x;
         }
         
-        float canvasStaticCanvasWidth = screenRealRectSize.x;
-        float workAreaWidth = screenRealRectSize.y;
+        float screenWidth = screenRealRectSize.x;
+        float screenHeight = screenRealRectSize.y;
 
-        float screenHeightt = canvasStaticCanvasWidth / workAreaWidth;
+        float screenAspect = screenWidth / screenHeight;
 
         advertExcludeRectScale = 1;
 
-        if (screenHeightt >= heightWihtNoBanner)
+        if (screenAspect >= containerAspect)
         {
-            advertExcludeRectScale = workAreaWidth / containerRectSize.y / canvasScale;
+            advertExcludeRectScale = screenHeight / containerRectSize.y / canvasScale;
         }
-        else if (screenHeightt < heightWihtNoBanner)
+        else if (screenAspect < containerAspect)
         {
-            advertExcludeRectScale = canvasStaticCanvasWidth / containerRectSize.x / canvasScale;
+            advertExcludeRectScale = screenWidth / containerRectSize.x / canvasScale;
         }
         
         container.transform.localScale = Vector3.one * canvasScale;
@@ -279,18 +279,18 @@ public class Main : ClipUI
         }
     }
     
-    private void GameLoaded(GameObject obj) 
+    private void GameLoaded(GameObject loadedObject) 
     {
-        gameUI = ClipUI.AddComponent<GameUI>(obj);
+        gameUI = ClipUI.AddComponent<GameUI>(loadedObject);
         gameUI.transform.SetParent(container, false);
         gameUI.Open();        
     }
     
-    private void UILoaded(GameObject obj) 
+    private void UILoaded(GameObject loadedObject) 
     {
         Utils.DebugLog("> Main: UILoaded");
 
-        userInterface = ClipUI.AddComponent<UserInterface>(obj);
+        userInterface = ClipUI.AddComponent<UserInterface>(loadedObject);
         userInterface.transform.SetParent(container, false);
         userInterface.Open();
 
