@@ -11,13 +11,13 @@ public class MathSighButtonUI : ImageStateButtonUI
 		{
 			switch (currentValue)
 			{
-				case 0:
+				case (int)MathSignType.PLUS:
 					return "+";
-				case 1:
+				case (int)MathSignType.MINUS:
 					return  "-";
-				case 2:
+				case (int)MathSignType.MULTIPLY:
 					return "*";
-				case 3:
+				case (int)MathSignType.DIVISION:
 					return "/";
 				default:
 					return " ";
