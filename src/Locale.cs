@@ -705,11 +705,11 @@ internal static class Locale {
         //Process csv
         string csvText = Locale.csv.text;
         Type type = Type.GetType("Locale");
-        string carriageReturnChar = "\n";
+        string lineEnding = "\n";
         if(csvText.EndsWith("\r\n")) {
-            carriageReturnChar = "\r\n";
+            lineEnding = "\r\n";
         }
-        string[] lines = csvText.Split(new string[] { carriageReturnChar }, StringSplitOptions.None);
+        string[] lines = csvText.Split(new string[] { lineEnding }, StringSplitOptions.None);
         //Loop through cvs lines
         //First line is reference line -> skip it!
         for(int i = 1; i < lines.Length - 1; ++i) {

@@ -102,8 +102,8 @@ public class PhoneTaskUI : CommonTaskUI
 		UnityAction<int> action = onNumberButtonClick;
 		for (int idx = 0; idx < NUMBER_BUTTONS; ++idx)
 		{
-			var tidx = idx;
-			numberButtons[idx].onClick.AddListener(() => { action(tidx); });
+			var buttonIndex = idx;
+			numberButtons[idx].onClick.AddListener(() => { action(buttonIndex); });
 		}
 	}
 

@@ -53,7 +53,7 @@ public class QuestOrderItem : QuestItem
 			else
 			{
 				if (itemType == QuestItemType.NONE 
-				    && Array.Exists(acceptItems, (QuestItemType i) => i == item.type))
+				    && Array.Exists(acceptItems, (QuestItemType acceptItem) => acceptItem == item.type))
 				{
 					itemType = item.type;
 					ClientDataVo.userData.UseItem(item.type);
