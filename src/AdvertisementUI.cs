@@ -57,7 +57,7 @@ public class AdvertisementUI : ClipUI {
     watchedAdverts += 1;
     ClientDataVo.userData.watchedAdverts = watchedAdverts;
     ClientDataVo.userData.SaveSecureData (ActionCompleteCallback);
-    NetworkService.saveSession (3);
+    NetworkService.saveSession (NetworkService.BALANCE_SOURCE_WATCH_ADS);
     if (HintUI.activeHintData != null) {
       MobileHandler.SendStatisticEvent ("Advert", "Watched", "Level_" + ClientDataVo.userData.currentLevel + "_Hint_" + HintUI.activeHintData.hintId);
     }

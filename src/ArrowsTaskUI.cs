@@ -51,7 +51,7 @@ public class ArrowsTaskUI : CommonTaskUI {
 	}
 
 	private void NumberClickCallback( int index) {
-		numberButtons[index].isEnabled = !true;
+		numberButtons[index].isEnabled = false;
 		win &= (winCombination[nextButtonIndex] == index);
 		if ((nextButtonIndex = ((nextButtonIndex + 1) % winCombination.Length)) == 0) {
 			if (win) {

@@ -116,7 +116,7 @@ public class EncryptionDotsTaskUI : CommonTaskUI
         if (currentLevel < TOTAL_LEVELS - 1)
         {
             ClientDataVo.userData.QuestCompleted(questSteps[currentLevel]);
-            currentLevel = ++currentLevel;
+            currentLevel++;
 
             for (int i = 0; i < dots.GetLength(1); i++)
             {

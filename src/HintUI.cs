@@ -145,7 +145,7 @@ public class HintUI : ClipUI
 				loadingPanelUI.allowCanceling = false;
 				ClientDataVo.userData.gameCurrency -= levelHint.hintData.price;
 				ClientDataVo.userData.SaveSecureData(PlayHintVideo);
-				NetworkService.saveSession(2);
+				NetworkService.saveSession(NetworkService.BALANCE_SOURCE_USE_HINT);
 			}
 			else
 				PlayHintVideo();
